@@ -1,0 +1,360 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+using SbmLib;
+
+using GarneVo.Utils;
+using GarneVo.Business;
+using GarneVo.Business.ELMDataSource;
+
+namespace GarneVo.AnalyzeMail
+{
+    /// <summary>
+    /// Adds points to contacts and their domains for sent, received, replied and read emails. Every
+    /// scoring call has two overloads, and the engine overload is used whenever _elmEngine was set
+    /// by the constructor.
+    /// </summary>
+    public class RdoMailPointsStatistics
+    {
+        private QueueBusiness _queueBusines;
+        private ConversationBusiness _conversationBusines;
+
+        private CSbmApiClass _elmEngine;
+
+        /// <summary>
+        /// The argument is cast to CSbmApiClass, so an elmEngine of another CSbmApi implementation
+        /// throws InvalidCastException here. The queue starts in async mode, and
+        /// SetQueueBusinessIsAsync can change that.
+        /// </summary>
+        public RdoMailPointsStatistics(CSbmApi elmEngine)
+        {
+            _queueBusines = new QueueBusiness();
+            _queueBusines.IsUsedAsync = true;
+
+            _conversationBusines = new ConversationBusiness();
+            _elmEngine = (CSbmApiClass)elmEngine;
+        }
+
+        /// <summary>
+        /// Without an engine _elmEngine stays null, so every scoring call below takes the overload
+        /// without the engine.
+        /// </summary>
+        public RdoMailPointsStatistics()
+        {
+            _queueBusines = new QueueBusiness();
+            _queueBusines.IsUsedAsync = true;
+
+            _conversationBusines = new ConversationBusiness();
+        }
+        public void SetQueueBusinessIsAsync(bool value)
+        {
+            if (_queueBusines != null)
+            {
+                _queueBusines.IsUsedAsync = value;
+            }
+        }
+
+        #region Scoreing Email
+
+        /// <summary>
+        /// Scoreing Email
+        /// </summary>
+        /// <param name="relatedEmail"></param>
+        public void ScoreingEmail(RelatedEmail relatedEmail)
+        {
+            // Any exception is passed to Errors.Show and not rethrown, so a caller cannot tell
+            // that scoring failed.
+            try
+            {
+                switch (relatedEmail.relatedEmailType)
+                {
+                    case RelatedEmail.EmailStoreTypes.SENDTYPE:
+                        // The rule is fetched before the address check, so an email with no sender
+                        // address still gets the rule lookup but no scoring.
+                        PointRules fromRule = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.SENDED_EMAIL);
+                        if (!string.IsNullOrEmpty(relatedEmail.SendEmailAddress))
+                        {
+                            if (_elmEngine == null)
+                            {
+                                _queueBusines.ScoreingEmailAddress(relatedEmail.EmailID, relatedEmail.SendEmailAddress, fromRule);
+                                // Records one email for the sender, plus one unread if IsUnRead is
+                                // set. The same counts are then added to the sender's domain.
+                                _queueBusines.UpdateQueueAndQueueMemberState(relatedEmail.SendEmailAddress, relatedEmail.SendOnTime,
+                                    1, relatedEmail.IsUnRead ? 1 : 0);
+                            }
+                            else
+                            {
+                                _queueBusines.ScoreingEmailAddress(relatedEmail.EmailID, relatedEmail.SendEmailAddress, fromRule, _elmEngine);
+                                _queueBusines.UpdateQueueAndQueueMemberState(relatedEmail.SendEmailAddress, relatedEmail.SendOnTime,
+                                    1, relatedEmail.IsUnRead ? 1 : 0, _elmEngine);
+                            }
+
+                            string domain = ProjectUtils.GetEmailAddressDomain(relatedEmail.SendEmailAddress);
+                            // If no domain can be taken from the address, only the domain update
+                            // is skipped. The address has already been scored and counted.
+                            if (string.IsNullOrEmpty(domain))
+                            {
+                                break;
+                            }
+
+                            if (_elmEngine == null)
+                            {
+                                _queueBusines.UpdateQueueAndQueueMemberState(domain, relatedEmail.SendOnTime, 1, relatedEmail.IsUnRead ? 1 : 0);
+                            }
+                            else
+                            {
+                                _queueBusines.UpdateQueueAndQueueMemberState(domain, relatedEmail.SendOnTime, 1, relatedEmail.IsUnRead ? 1 : 0, _elmEngine);
+                            }
+                        }
+                        if (fromRule.RulesID == 0)
+                        {
+                            return;
+                        }
+                        break;
+                    case RelatedEmail.EmailStoreTypes.RECEIVEDTYPE:
+                        PointRules toRule = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.RECEIVED_EMAIL);
+                        // Each recipient with a non-empty address is scored with the received
+                        // rule. Unlike the sent branch, no queue state or domain counts are
+                        // updated here.
+                        if (relatedEmail.Recipents != null && relatedEmail.Recipents.Count > 0)
+                        {
+                            foreach (Recipient recipent in relatedEmail.Recipents)
+                            {
+                                if (!string.IsNullOrEmpty(recipent.EmailAddress))
+                                {
+                                    if (_elmEngine == null)
+                                    {
+                                        _queueBusines.ScoreingEmailAddress(relatedEmail.EmailID, recipent.EmailAddress, toRule);
+                                    }
+                                    else
+                                    {
+                                        _queueBusines.ScoreingEmailAddress(relatedEmail.EmailID, recipent.EmailAddress, toRule, _elmEngine);
+                                    }
+                                }
+                            }
+                        }
+                        if (toRule.RulesID == 0)
+                        {
+                            return;
+                        }
+                        break;
+                    default:
+                        break;
+                }
+
+            }
+            catch (Exception ex)
+            {
+                Errors.Show(ex);
+            }
+        }
+
+        /// <summary>
+        /// Scoreing Reply Or Forward Email
+        /// </summary>
+        /// <param name="relatedEmail"></param>
+        public void ScoreingReplyForwardEmail(RelatedEmail relatedEmail)
+        {
+            // Reply matching works only through the conversation index, so an email without one
+            // gets no reply points.
+            if (string.IsNullOrEmpty(relatedEmail.ConversationIndex))
+            {
+                return;
+            }
+
+            // Declared outside the loop below. When the reply is later than every band, the rule
+            // from the previous email (or this initial instance) is used again.
+            PointRules rules = new PointRules();
+            switch (relatedEmail.relatedEmailType)
+            {
+                case RelatedEmail.EmailStoreTypes.SENDTYPE:
+                    try
+                    {
+                        // The IDs of earlier emails in the same conversation. A null or empty list
+                        // means there is nothing to score.
+                        List<int> sendEmailIDs = EmailAssociativeDictionary.GetRepliedEmailIDWithConversationIndex(relatedEmail.ConversationIndex);
+                        if (sendEmailIDs == null || sendEmailIDs.Count == 0)
+                        {
+                            break;
+                        }
+
+                        foreach (int emailID in sendEmailIDs)
+                        {
+                            // This inner try reports a failure for one earlier email and lets the
+                            // loop go on with the next ID.
+                            try
+                            {
+                                ELMDataSet.RelatedEmailsRow sendEmailRow = _conversationBusines.GetRelatedEmailRow(emailID);
+                                if (sendEmailRow == null)
+                                {
+                                    continue;
+                                }
+
+                                string name = relatedEmail.SendName;
+                                string address = relatedEmail.SendEmailAddress;
+                                // Builds the current sender as a Recipient so it can be looked up
+                                // among the earlier email's recipients. The match depends on how
+                                // RecipentCollection.Contains compares Recipients.
+                                Recipient sendRecipent = new Recipient();
+                                sendRecipent.RpName = name;
+                                sendRecipent.EmailAddress = address;
+
+                                RecipentCollection sendEmailRecipents = _conversationBusines.GetRecipents(emailID);
+                                if (sendEmailRecipents != null && sendEmailRecipents.Count > 0 && sendEmailRecipents.Contains(sendRecipent))
+                                {
+                                    DateTime replyDateTime = relatedEmail.SendOnTime;
+                                    DateTime sendDateTime = ProjectUtils.SecondsToDateTime(sendEmailRow.SentDateTime);
+                                    TimeSpan timeSpan = sendDateTime.Subtract(replyDateTime);
+                                    // The bands are inclusive and checked in order: up to 4 hours,
+                                    // then 8, then 24.
+                                    if (timeSpan.TotalHours <= 4)
+                                    {
+                                        rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_X_4HOURS);
+                                    }
+                                    else if (timeSpan.TotalHours <= 8)
+                                    {
+                                        rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_X_8HOURS);
+                                    }
+                                    else if (timeSpan.TotalHours <= 24)
+                                    {
+                                        rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_X_1DAYS);
+                                    }
+                                }
+                                else
+                                {
+                                    // If the sender is not among the earlier email's recipients,
+                                    // the 1-hour reply rule is used whatever the time difference.
+                                    rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_1HOURS);
+                                }
+
+                                // This return leaves the method, so the remaining IDs in
+                                // sendEmailIDs are not scored. The received branch uses break at
+                                // the same step.
+                                if (rules.RulesID == 0)
+                                {
+                                    return;
+                                }
+
+                                if (_elmEngine == null)
+                                {
+                                    _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, emailID, rules);
+                                }
+                                else
+                                {
+                                    _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, emailID, rules, _elmEngine);
+                                }
+                            }
+                            catch (Exception ex)
+                            {
+                                Errors.Show(ex);
+                            }
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Errors.Show(ex);
+                    }
+
+                    break;
+                case RelatedEmail.EmailStoreTypes.RECEIVEDTYPE:
+                    try
+                    {
+                        // -1 means no earlier email in this conversation was found.
+                        int receivedEmailID = EmailAssociativeDictionary.GetReplyEmailIDWithConversationIndex(relatedEmail.ConversationIndex);
+                        if (receivedEmailID == -1)
+                        {
+                            break;
+                        }
+
+                        ELMDataSet.RelatedEmailsRow receivedEmailRow = _conversationBusines.GetRelatedEmailRow(receivedEmailID);
+                        if (receivedEmailRow == null)
+                        {
+                            break;
+                        }
+
+                        // A null or empty sender name or address becomes an empty string before
+                        // the Recipient is compared against this email's recipients.
+                        string name = string.IsNullOrEmpty(receivedEmailRow.FromName) ? string.Empty : receivedEmailRow.FromName;
+                        string address = string.IsNullOrEmpty(receivedEmailRow.FromAddress) ? string.Empty : receivedEmailRow.FromAddress;
+                        Recipient receivedRecipent = new Recipient();
+                        receivedRecipent.RpName = name;
+                        receivedRecipent.EmailAddress = address;
+
+                        // If this email has no recipient list, the else branch applies the 1-hour
+                        // reply rule.
+                        if (relatedEmail.Recipents != null && relatedEmail.Recipents.Contains(receivedRecipent))
+                        {
+                            DateTime receiveDateTime = ProjectUtils.SecondsToDateTime(receivedEmailRow.SentDateTime);
+                            DateTime replyDateTime = relatedEmail.SendOnTime;
+
+                            // Example: received at 09:00 and replied at 15:00 gives TotalHours 6,
+                            // which falls in the 8-hour band. An exact 4.0 falls in the 4-hour
+                            // band.
+                            TimeSpan timeSpan = replyDateTime.Subtract(receiveDateTime);
+                            if (timeSpan.TotalHours <= 4)
+                            {
+                                rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_X_4HOURS);
+                            }
+                            else if (timeSpan.TotalHours <= 8)
+                            {
+                                rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_X_8HOURS);
+                            }
+                            else if (timeSpan.TotalHours <= 24)
+                            {
+                                rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_X_1DAYS);
+                            }
+                        }
+                        else
+                        {
+                            rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_1HOURS);
+                        }
+
+                        if (rules.RulesID == 0)
+                        {
+                            break;
+                        }
+
+                        if (_elmEngine == null)
+                        {
+                            _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, receivedEmailID, rules);
+                        }
+                        else
+                        {
+                            _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, receivedEmailID, rules, _elmEngine);
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+                        Errors.Show(ex);
+                    }
+
+                    break;
+                default:
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// Scoreing Read Email
+        /// </summary>
+        /// <param name="relatedEmail"></param>
+        public void ScoreingReadEmail(RelatedEmail relatedEmail)
+        {
+            // Only sent-type emails get read points, and the sender address is scored. There is no
+            // RulesID check here, unlike the other scoring methods.
+            if (relatedEmail.relatedEmailType == RelatedEmail.EmailStoreTypes.SENDTYPE)
+            {
+                PointRules fromRule = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.READED);
+                if (!string.IsNullOrEmpty(relatedEmail.SendEmailAddress))
+                {
+                    if (_elmEngine == null)
+                        _queueBusines.ScoreingEmailAddress(relatedEmail.EmailID, relatedEmail.SendEmailAddress, fromRule);
+                    else
+                        _queueBusines.ScoreingEmailAddress(relatedEmail.EmailID, relatedEmail.SendEmailAddress, fromRule, _elmEngine);
+                }
+            }
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,77 @@
+using System;
+using System.Collections;
+using System.Windows.Forms;
+using DevComponents.AdvTree;
+
+
+namespace ReplyEmailsExcelAddin
+{
+    class AdvTreeItemComparer : IComparer
+    {
+        public bool sort_b;
+
+        private Utils.ColumnType type;
+        int col;
+        public SortOrder order = SortOrder.Ascending;
+        public AdvTreeItemComparer()
+        {
+            col = 0;
+        }
+        public AdvTreeItemComparer(int column, bool sort, Utils.ColumnType columnType)
+        {
+            col = column;
+            sort_b = sort;
+            type = columnType;
+        }
+        public int Compare(object x, object y)
+        {
+            string String1 = ((Node)x).Cells[col].TagString;
+            string String2 = ((Node)y).Cells[col].TagString;
+
+            if (type == Utils.ColumnType.DateTime)
+            {
+                DateTime dateTime1 = GetDate(String1);
+                DateTime dateTime2 = GetDate(String2);
+                if (sort_b)
+                {
+                    if (dateTime1 >= dateTime2) return 1;
+                    else return -1;
+                }
+                else
+                {
+                    if (dateTime2 >= dateTime1) return 1;
+                    else return -1;
+                }
+            }
+            else
+            {
+                if (sort_b)
+                    return string.Compare(String1, String2, true);
+                else
+                    return string.Compare(String2, String1, true);
+            }
+
+        }
+        private DateTime GetDate(string value)
+        {
+            DateTime RetVal = DateTime.Now;
+
+            if (value != null)
+            {
+                if (value.Length > 0)
+                {
+                    try
+                    {
+                        RetVal = Convert.ToDateTime(value);
+                    }
+                    catch
+                    {
+                    }
+                }
+            }
+
+            return RetVal;
+        }
+
+    }
+}
