@@ -21,7 +21,7 @@ namespace GarneVo.DataSource
         /// <returns></returns>
         public RelatedEmail FindRelatedEmailWithEntryID(string entryID)
         {      
-            // Returns null both for an empty collection and for no match, and the first match wins
+            // Returns default(RelatedEmail) both for an empty collection and for no match, and the first match wins
             // when EntryIDs repeat.
             if (this.Count > 0)
             {
@@ -32,13 +32,13 @@ namespace GarneVo.DataSource
                 int index = this.FindIndex(MathEntryID);
 
                 if (index < 0)
-                    return null;
+                    return default(RelatedEmail);
 
                 return this[index];
 
             }
 
-            return null;
+            return default(RelatedEmail);
         }
 
         /// <summary>
@@ -118,13 +118,13 @@ namespace GarneVo.DataSource
                 int index = this.FindIndex(MathEmailID);
 
                 if (index < 0)
-                    return null;
+                    return default(RelatedEmail);
 
                 return this[index];
 
             }
 
-            return null;
+            return default(RelatedEmail);
         }
 
         /// <summary>
