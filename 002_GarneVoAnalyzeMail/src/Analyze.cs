@@ -708,7 +708,7 @@ namespace GarneVo.AnalyzeMail
         /// Runs once per built mail. Scoring the mail comes before scoring its replies and
         /// forwards.
         /// </summary>
-        void _rdoMailSynthesizer_ElmEngineBuildCompleted(Business.ELMDataSource.RelatedEmail relatedEmail)
+        void _rdoMailSynthesizer_ElmEngineBuildCompleted(GarneVo.DataSource.RelatedEmail relatedEmail)
         {
             try
             {
@@ -735,13 +735,13 @@ namespace GarneVo.AnalyzeMail
                 // ConversationIndex. Other store types are ignored.
                 if (!string.IsNullOrEmpty(relatedEmail.ConversationIndex))
                 {
-                    if (relatedEmail.relatedEmailType == Business.ELMDataSource.RelatedEmail.EmailStoreTypes.SendMail)
+                    if (relatedEmail.relatedEmailType == GarneVo.DataSource.RelatedEmail.EmailStoreTypes.SendMail)
                     {
-                        EmailAssociativeDictionary.AddConversationIndex(relatedEmail.EmailID, (int)Business.ELMDataSource.RelatedEmail.EmailStoreTypes.SendMail, relatedEmail.ConversationIndex);
+                        EmailAssociativeDictionary.AddConversationIndex(relatedEmail.EmailID, (int)GarneVo.DataSource.RelatedEmail.EmailStoreTypes.SendMail, relatedEmail.ConversationIndex);
                     }
-                    else if (relatedEmail.relatedEmailType == Business.ELMDataSource.RelatedEmail.EmailStoreTypes.RecivedMail)
+                    else if (relatedEmail.relatedEmailType == GarneVo.DataSource.RelatedEmail.EmailStoreTypes.RecivedMail)
                     {
-                        EmailAssociativeDictionary.AddConversationIndex(relatedEmail.EmailID, (int)Business.ELMDataSource.RelatedEmail.EmailStoreTypes.RecivedMail, relatedEmail.ConversationIndex);
+                        EmailAssociativeDictionary.AddConversationIndex(relatedEmail.EmailID, (int)GarneVo.DataSource.RelatedEmail.EmailStoreTypes.RecivedMail, relatedEmail.ConversationIndex);
 
                     }
                 }

@@ -6,7 +6,7 @@ using SbmLib;
 
 using GarneVo.Utils;
 using GarneVo.Business;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.AnalyzeMail
 {

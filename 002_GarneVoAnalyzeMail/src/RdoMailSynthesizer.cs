@@ -8,7 +8,7 @@ using GarneVo.Utils;
 
 using Redemption;
 
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using SbmLib;
 using GarneVo.Business;
 using log4net;

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using GarneVo.Utils;
 using System.Data.SQLite;
 
@@ -43,7 +43,7 @@ namespace GarneVo.Business
                     foreach (DataRow dr in dt.Rows)
                     {
                         int id = Convert.ToInt32(dr["personid"]);
-                        ELMDataSource.Participant p = GetParticipantWithPersonID(id);
+                        GarneVo.DataSource.Participant p = GetParticipantWithPersonID(id);
 
                         // 没有姓名和邮件地址就过滤掉
                         if (!string.IsNullOrEmpty(p.Name) || p.Emails != null)
@@ -115,7 +115,7 @@ namespace GarneVo.Business
                             foreach (DataRow dr in dt.Rows)
                             {
                                 int contactID = Convert.ToInt32(dr["personid"]);
-                                ELMDataSource.Participant p = GetParticipantWithPersonID(contactID);
+                                GarneVo.DataSource.Participant p = GetParticipantWithPersonID(contactID);
                                 if (!string.IsNullOrEmpty(p.Name) || p.Emails != null)
                                 {
                                     returnValue.Add(p);
@@ -134,9 +134,9 @@ namespace GarneVo.Business
             }
         }
 
-        public ELMDataSource.Participant GetParticipantWithPersonID(int personID)
+        public GarneVo.DataSource.Participant GetParticipantWithPersonID(int personID)
         {
-            ELMDataSource.Participant returnValue = new ELMDataSource.Participant();
+            GarneVo.DataSource.Participant returnValue = new GarneVo.DataSource.Participant();
             if (connSqlLite == null)
             {
                 connSqlLite = new SQLiteConnection(connectString);
@@ -174,7 +174,7 @@ namespace GarneVo.Business
             returnValue.DisplayName = pFullName;
             returnValue.Emails = this.getParticipantEmailAddress(personID);
             returnValue.Telephones = this.getParticipantTels(personID);
-            returnValue.ParticipantType = ELMDataSource.Participant.ParticipantTypes.ElmEngine;
+            returnValue.ParticipantType = GarneVo.DataSource.Participant.ParticipantTypes.ElmEngine;
             return returnValue;
         }
 
@@ -230,9 +230,9 @@ namespace GarneVo.Business
                     string email = dataReader.GetString(0);
                     if (!string.IsNullOrEmpty(email))
                     {
-                        GarneVo.Business.ELMDataSource.ParticipantEmailAddress address = new ParticipantEmailAddress();
+                        GarneVo.DataSource.ParticipantEmailAddress address = new ParticipantEmailAddress();
                         address.Address = email;
-                        address.AddressType = GarneVo.Business.ELMDataSource.ParticipantEmailAddress.ParticipantEmailAddressTypes.ELMEngine;
+                        address.AddressType = GarneVo.DataSource.ParticipantEmailAddress.ParticipantEmailAddressTypes.ELMEngine;
                         returnValue.AddSample(address);
                     }
                 }

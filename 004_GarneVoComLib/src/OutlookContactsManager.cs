@@ -6,7 +6,7 @@ namespace GarneVo.ComLib
     using Redemption;
     using Microsoft.Office.Interop.Outlook;
     using System.Windows.Forms;
-    using GarneVo.Business.ELMDataSource;
+    using GarneVo.DataSource;
     using GarneVo.Utils;
 
     /// <summary>

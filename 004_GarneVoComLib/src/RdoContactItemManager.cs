@@ -4,7 +4,7 @@ using System;
 using System.Collections.Generic;
 using GarneVo.Business;
 using GarneVo.Utils;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.ComLib
 {

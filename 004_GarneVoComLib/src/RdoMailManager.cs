@@ -7,7 +7,7 @@ using System.IO;
 using System.Windows.Forms;
 
 using GarneVo.Utils;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using GarneVo.ComLib;
 
 using log4net;

@@ -6,8 +6,8 @@ using System.Xml.Serialization;
 using GarneVo.Utils;
 using SbmLib;
 using GarneVo.Business;
-using GarneVo.Business.ELMDataSource;
-using GarneVo.Business.ELMDataSource.Conversation;
+using GarneVo.DataSource;
+using static GarneVo.DataSource.Conversation;
 
 namespace GarneVo.ComLib
 {

@@ -1,5 +1,5 @@
 using System.Collections.Generic;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.ComLib
 {

@@ -6,12 +6,12 @@ namespace GarneVo.ControlsLib.ConversationBrowser
     /// </summary>
     public class AemSubjectClickEventArgs : System.EventArgs
     {
-        public readonly GarneVo.Business.ELMDataSource.AEM Aem;
+        public readonly GarneVo.DataSource.AEM Aem;
         /// <summary>
         /// ActionId tells the handler which action was clicked on the subject.
         /// </summary>
         public readonly CustomBrowser.ActionID ActionId;
-        public AemSubjectClickEventArgs(GarneVo.Business.ELMDataSource.AEM aem, CustomBrowser.ActionID actionId)
+        public AemSubjectClickEventArgs(GarneVo.DataSource.AEM aem, CustomBrowser.ActionID actionId)
         {
             this.Aem = aem;
             this.ActionId = actionId;

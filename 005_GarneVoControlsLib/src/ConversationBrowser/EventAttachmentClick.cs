@@ -1,5 +1,5 @@
 using System;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.ControlsLib.ConversationBrowser
 {
@@ -10,10 +10,10 @@ namespace GarneVo.ControlsLib.ConversationBrowser
     /// </summary>
     public class AttachmentClickEventArgs : EventArgs
     {
-        public readonly GarneVo.Business.ELMDataSource.AEM Aem;
-        public readonly GarneVo.Business.ELMDataSource.EmailAttachment EmailAttachment;
+        public readonly GarneVo.DataSource.AEM Aem;
+        public readonly GarneVo.DataSource.EmailAttachment EmailAttachment;
         public readonly CustomBrowser.ActionID ActionId;
-        public AttachmentClickEventArgs(GarneVo.Business.ELMDataSource.AEM aem, GarneVo.Business.ELMDataSource.EmailAttachment emailAttachment, CustomBrowser.ActionID actionId)
+        public AttachmentClickEventArgs(GarneVo.DataSource.AEM aem, GarneVo.DataSource.EmailAttachment emailAttachment, CustomBrowser.ActionID actionId)
         {
             this.Aem = aem;
             this.EmailAttachment = emailAttachment;

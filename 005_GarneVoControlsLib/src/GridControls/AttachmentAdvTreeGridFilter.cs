@@ -114,7 +114,7 @@ namespace GarneVo.ControlsLib.GridControls
             {
                 // Matching runs against RealAttachments, the full set, not the rows currently
                 // shown, so filters do not stack on each other.
-                GarneVo.Business.ELMDataSource.AttachmentCollection attachs =
+                GarneVo.DataSource.AttachmentCollection attachs =
                     _attachmentAdvTreeGrid.RealAttachments.FuzzyFindAttachmentsWithSender(senderName);
                 _attachmentAdvTreeGrid.LoadAttachments(attachs);
             }
@@ -138,7 +138,7 @@ namespace GarneVo.ControlsLib.GridControls
             else
             {
 
-                GarneVo.Business.ELMDataSource.AttachmentCollection attachs =
+                GarneVo.DataSource.AttachmentCollection attachs =
                     _attachmentAdvTreeGrid.RealAttachments.FuzzyFindAttachmentsWithFileName(fileName);
                 _attachmentAdvTreeGrid.LoadAttachments(attachs);
             }
@@ -153,7 +153,7 @@ namespace GarneVo.ControlsLib.GridControls
         {
             // Stays null for any value not handled by the switch, and that null is then passed to
             // LoadAttachments.
-            GarneVo.Business.ELMDataSource.AttachmentCollection attachs = null;
+            GarneVo.DataSource.AttachmentCollection attachs = null;
 
             _attachmentAdvTreeGrid.ClearAttachments();
             switch (dateType)

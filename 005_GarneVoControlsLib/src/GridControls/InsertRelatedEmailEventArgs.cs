@@ -1,6 +1,6 @@
 using System;
 using DevComponents.AdvTree;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.ControlsLib.GridControls
 {

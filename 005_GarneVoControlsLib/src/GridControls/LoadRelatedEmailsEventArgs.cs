@@ -1,5 +1,5 @@
 using System;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.ControlsLib.GridControls
 {

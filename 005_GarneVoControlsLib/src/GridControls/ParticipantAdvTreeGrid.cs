@@ -8,7 +8,7 @@ using System.Drawing;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar;
 using GarneVo.Utils;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 namespace GarneVo.ControlsLib.GridControls
 {
     #region Class AemAdvTreeGrid

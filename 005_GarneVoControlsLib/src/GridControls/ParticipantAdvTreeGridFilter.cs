@@ -1,4 +1,4 @@
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 
 namespace GarneVo.ControlsLib.GridControls
 {

@@ -52,7 +52,7 @@ namespace ElteLor.PanelContainer
             this.queueBar.ClearQueueBarItem();
             if (_queueBusines != null)
             {
-                GarneVo.Business.ELMDataSource.CustomQueueCollection queue = _queueBusines.GetAllQueues();
+                GarneVo.DataSource.CustomQueueCollection queue = _queueBusines.GetAllQueues();
                 this.queueBar.LoadQueue(queue);
             }
         }
@@ -66,7 +66,7 @@ namespace ElteLor.PanelContainer
             {
                 return;
             }
-            GarneVo.Business.ELMDataSource.CustomQueue queue = GarneVo.Business.QueueBusiness.GetQueue(queueID);
+            GarneVo.DataSource.CustomQueue queue = GarneVo.Business.QueueBusiness.GetQueue(queueID);
             // The lookup result is added only when its ID equals the requested ID, so a queue that
             // is not found in the store adds no bar item.
             if (queue.QueueID.Equals(queueID))
@@ -119,7 +119,7 @@ namespace ElteLor.PanelContainer
                 // refresh of the power queue's counts before the new period is applied to the bar.
                 if (queueID == 1)
                 {
-                    GarneVo.Business.ELMDataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
+                    GarneVo.DataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
                     this.queueBar.UpdateQueueBarItemText(powerQueue.QueueID, powerQueue.EmailsCount, powerQueue.UnReadCount);
                 }
                 this.queueBar.ChangeRetentPeriod(queueID, retentPeriod);
@@ -145,13 +145,13 @@ namespace ElteLor.PanelContainer
         /// the power queue's counts are reloaded and its bar item text is refreshed. Emails outside
         /// the power queue leave the bar unchanged.
         /// </summary>
-        private void insertRelatedEmailDelegateMethod(GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail)
+        private void insertRelatedEmailDelegateMethod(GarneVo.DataSource.RelatedEmail relatedEmail)
         {
             try
             {
                 if (isPowerRelatedEmail(relatedEmail))
                 {
-                    GarneVo.Business.ELMDataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
+                    GarneVo.DataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
                     // A QueueID of 0 is treated as "no power queue", and the bar is left as it is.
                     if (powerQueue.QueueID == 0)
                     {
@@ -165,13 +165,13 @@ namespace ElteLor.PanelContainer
                 GarneVo.Utils.Errors.Show(e);
             }
         }
-        private void deleteRelatedEmailDelegateMethod(GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail)
+        private void deleteRelatedEmailDelegateMethod(GarneVo.DataSource.RelatedEmail relatedEmail)
         {
             try
             {
                 if (isPowerRelatedEmail(relatedEmail))
                 {
-                    GarneVo.Business.ELMDataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
+                    GarneVo.DataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
                     if (powerQueue.QueueID == 0)
                     {
                         return;
@@ -184,13 +184,13 @@ namespace ElteLor.PanelContainer
                 GarneVo.Utils.Errors.Show(e);
             }
         }
-        private void modifiedRelatedEmailDelegateMethod(GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail)
+        private void modifiedRelatedEmailDelegateMethod(GarneVo.DataSource.RelatedEmail relatedEmail)
         {
             try
             {
                 if (isPowerRelatedEmail(relatedEmail))
                 {
-                    GarneVo.Business.ELMDataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
+                    GarneVo.DataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
                     if (powerQueue.QueueID == 0)
                     {
                         return;
@@ -210,7 +210,7 @@ namespace ElteLor.PanelContainer
         /// Returns false when the member list is null or empty, for every other store type, and
         /// after any exception, which is shown rather than rethrown.
         /// </summary>
-        private bool isPowerRelatedEmail(GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail)
+        private bool isPowerRelatedEmail(GarneVo.DataSource.RelatedEmail relatedEmail)
         {
             try
             {
@@ -222,7 +222,7 @@ namespace ElteLor.PanelContainer
                 }
                 //from me
                 string sendEmailAddress;
-                if (relatedEmail.relatedEmailType == GarneVo.Business.ELMDataSource.RelatedEmail.EmailStoreTypes.SendEmail)
+                if (relatedEmail.relatedEmailType == GarneVo.DataSource.RelatedEmail.EmailStoreTypes.SendEmail)
                 {
                     if (string.IsNullOrEmpty(relatedEmail.SendEmailAddress))
                     {
@@ -233,7 +233,7 @@ namespace ElteLor.PanelContainer
                     {
                         return false;
                     }
-                    foreach (GarneVo.Business.ELMDataSource.CustomQueueMember member in _powerQueueMembers)
+                    foreach (GarneVo.DataSource.CustomQueueMember member in _powerQueueMembers)
                     {
                         if ((!string.IsNullOrEmpty(member.MemberText)) && (member.MemberText.ToLower().Trim().Equals(sendEmailAddress.ToLower().Trim())))
                         {
@@ -241,11 +241,11 @@ namespace ElteLor.PanelContainer
                         }
                     }
                 }
-                else if (relatedEmail.relatedEmailType == GarneVo.Business.ELMDataSource.RelatedEmail.EmailStoreTypes.ReceiveEmail)//from inbox
+                else if (relatedEmail.relatedEmailType == GarneVo.DataSource.RelatedEmail.EmailStoreTypes.ReceiveEmail)//from inbox
                 {
                     if (relatedEmail.Recipents != null)
                     {
-                        foreach (GarneVo.Business.ELMDataSource.Recipient recipient in relatedEmail.Recipents)
+                        foreach (GarneVo.DataSource.Recipient recipient in relatedEmail.Recipents)
                         {
                             // A recipient without an address cannot match, so the loop moves on to
                             // the next recipient instead of returning false.
@@ -254,7 +254,7 @@ namespace ElteLor.PanelContainer
                                 continue;
                             }
                             string receiveEmailAddress = recipient.EmailAddress.Trim();
-                            foreach (GarneVo.Business.ELMDataSource.CustomQueueMember member in _powerQueueMembers)
+                            foreach (GarneVo.DataSource.CustomQueueMember member in _powerQueueMembers)
                             {
                                 if ((!string.IsNullOrEmpty(member.MemberText)) && (member.MemberText.ToLower().Trim().Equals(receiveEmailAddress.ToLower().Trim())))
                                 {
@@ -284,7 +284,7 @@ namespace ElteLor.PanelContainer
             {
                 //up date the power queue and power queue member.
                 _powerQueueMembers = _queueBusines.GetPowerQueueMembers();
-                GarneVo.Business.ELMDataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
+                GarneVo.DataSource.CustomQueue powerQueue = _queueBusines.GetPowerQueue();
                 if (powerQueue.QueueID == 0)
                 {
                     return;

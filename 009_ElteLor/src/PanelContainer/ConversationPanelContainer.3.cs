@@ -26,7 +26,7 @@ using ElteLor.EWS;
 using GarneVo.ControlsLib.Messages;
 using ElteLor.AddIn.Ribbon;
 using ZenmeNex.GarneVo.DataBase.Model.Conversations;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using GarneVo.AnalyzeMail.Articuno;
 using ZenmeNex.GarneVo.Active;
 

@@ -19,7 +19,7 @@ using ElteLor.PluginHelper.RDOMailItemActions;
 using Microsoft.Win32;
 
 using ElteLor.Properties;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar.Rendering;
 using System.Net.Mail;

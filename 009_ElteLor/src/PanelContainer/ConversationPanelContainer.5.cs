@@ -52,7 +52,7 @@ namespace ElteLor.PanelContainer
 
                 // The related email is read back after AnalyzeBuild, so it reflects what the build
                 // just stored.
-                GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail =
+                GarneVo.DataSource.RelatedEmail relatedEmail =
                     _conversationBusines.GetRelatedEmail(_entryID);
 
                 GarneVo.AnalyzeMail.RdoMailPointsStatistics rdoMailPointsStatistics =
@@ -71,11 +71,11 @@ namespace ElteLor.PanelContainer
                 {
                     switch (relatedEmail.relatedEmailType)
                     {
-                        case GarneVo.Business.ELMDataSource.RelatedEmail.EmailStoreTypes.Inbox:
+                        case GarneVo.DataSource.RelatedEmail.EmailStoreTypes.Inbox:
                             GarneVo.Business.EmailAssociativeDictionary.AddConversationIndex(
                                 relatedEmail.EmailID, 0, relatedEmail.ConversationIndex);
                             break;
-                        case GarneVo.Business.ELMDataSource.RelatedEmail.EmailStoreTypes.SentItems:
+                        case GarneVo.DataSource.RelatedEmail.EmailStoreTypes.SentItems:
                             GarneVo.Business.EmailAssociativeDictionary.AddConversationIndex(
                                 relatedEmail.EmailID, 1, relatedEmail.ConversationIndex);
                             break;
@@ -256,12 +256,12 @@ namespace ElteLor.PanelContainer
                 if (_conversationModel.CurrentConversation.Participants != null &&
                     _conversationModel.CurrentConversation.Participants.Count > 0)
                 {
-                    advTreeGridParticipant.RealParticipants = (GarneVo.Business.ELMDataSource.ParticipantCollection)
+                    advTreeGridParticipant.RealParticipants = (GarneVo.DataSource.ParticipantCollection)
                                                               _conversationModel.CurrentConversation.Participants;
                     advTreeGridParticipant.RealAems =
-                        (GarneVo.Business.ELMDataSource.AEMCollection) _conversationModel.CurrentConversation.AEMs;
+                        (GarneVo.DataSource.AEMCollection) _conversationModel.CurrentConversation.AEMs;
                     advTreeGridParticipant.ActiveParticipants =
-                        (GarneVo.Business.ELMDataSource.ActivitesParticipant)
+                        (GarneVo.DataSource.ActivitesParticipant)
                         _conversationModel.CurrentConversation.ActivitesParticipants;
                     advTreeGridParticipant.LoadParticipants();
                 }
@@ -286,10 +286,10 @@ namespace ElteLor.PanelContainer
                     // does not hide rows from the new conversation.
                     advTreeGridRelatedEmail.RestFilterConditions();
 
-                    advTreeGridRelatedEmail.RealRelatedEmails = (GarneVo.Business.ELMDataSource.RelatedEmailCollection 
+                    advTreeGridRelatedEmail.RealRelatedEmails = (GarneVo.DataSource.RelatedEmailCollection 
                         ) _conversationModel.CurrentConversation.RelatedEmails;
                     advTreeGridRelatedEmail.LoadRelatedEmails();
-                    advTreeGridRelatedEmail.MarkActiveRelatedEmail((GarneVo.Business.ELMDataSource.ActivitesRelatedEmail)_conversationModel.CurrentConversation.
+                    advTreeGridRelatedEmail.MarkActiveRelatedEmail((GarneVo.DataSource.ActivitesRelatedEmail)_conversationModel.CurrentConversation.
                                                                        ActivitesRelatedEmail);
                 }
             }
@@ -309,11 +309,11 @@ namespace ElteLor.PanelContainer
                 if (_conversationModel.CurrentConversation.Attachments != null &&
                     _conversationModel.CurrentConversation.Attachments.Count > 0)
                 {
-                    advTreeGridAttachment.RealAttachments = (GarneVo.Business.ELMDataSource.AttachmentCollection
+                    advTreeGridAttachment.RealAttachments = (GarneVo.DataSource.AttachmentCollection
                         ) _conversationModel.CurrentConversation.Attachments;
                     advTreeGridAttachment.LoadAttachments();
                     // The attachments of the active related email are marked active in the grid.
-                    advTreeGridAttachment.MarkActiveAttachment(((GarneVo.Business.ELMDataSource.ActivitesRelatedEmail)
+                    advTreeGridAttachment.MarkActiveAttachment(((GarneVo.DataSource.ActivitesRelatedEmail)
                                                                _conversationModel.CurrentConversation.
                                                                    ActivitesRelatedEmail).Attachments);
                 }
@@ -375,7 +375,7 @@ namespace ElteLor.PanelContainer
                         itemTop.CheckedChanged += menuTopCEMCustomMode_CheckedChanged;
                         index++;
                     }
-                    foreach (GarneVo.Business.ELMDataSource.CEMCustomMode model in _sharedCEMCustomModes)
+                    foreach (GarneVo.DataSource.CEMCustomMode model in _sharedCEMCustomModes)
                     {
                         ButtonItem item = new ButtonItem();
                         item.Text = model.Condition;
@@ -420,7 +420,7 @@ namespace ElteLor.PanelContainer
             if (_conversationModel.CurrentConversation != null &&
                 _conversationModel.CurrentConversation.AEMs != null)
             {
-                foreach (GarneVo.Business.ELMDataSource.AEM model in _conversationModel.CurrentConversation.AEMs)
+                foreach (GarneVo.DataSource.AEM model in _conversationModel.CurrentConversation.AEMs)
                 {
                     // The comparison ignores case and surrounding spaces. The address matches if
                     // any AEM has it as the sender or as one of its recipients.
@@ -432,7 +432,7 @@ namespace ElteLor.PanelContainer
                     }
                     if (model.Recipients != null && model.Recipients.Count > 0)
                     {
-                        foreach (GarneVo.Business.ELMDataSource.Recipient recipient in model.Recipients)
+                        foreach (GarneVo.DataSource.Recipient recipient in model.Recipients)
                         {
                             if (!string.IsNullOrEmpty(recipient.EmailAddress) &&
                                 recipient.EmailAddress.ToLower().Trim().Equals(emailAddress.ToLower().Trim()))
@@ -454,7 +454,7 @@ namespace ElteLor.PanelContainer
         /// Set Change of an email BG
         /// </summary>
         /// <param name="relatedEmail">RelatedEmail</param>
-        private void connect_OutlookEmailModified(GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail)
+        private void connect_OutlookEmailModified(GarneVo.DataSource.RelatedEmail relatedEmail)
         {
             try
             {
@@ -514,7 +514,7 @@ namespace ElteLor.PanelContainer
                 // normal email, so the first conversation view stays in the cache.
                 if (_conversationWay != ViewConversationWay.NormalEmail)
                 {
-                    this._cacheConversation = (GarneVo.Business.ELMDataSource.Conversation) _conversationModel.CurrentConversation.Clone();
+                    this._cacheConversation = (GarneVo.DataSource.Conversation) _conversationModel.CurrentConversation.Clone();
                     this._cacheModeDateType = _conversationModel.CurrentModelDataType;
                 }
                 _conversationWay = ViewConversationWay.NormalEmail;
@@ -537,7 +537,7 @@ namespace ElteLor.PanelContainer
                     try
                     {
                         this._conversationBusines.DeleteRelatedEmail(entryID);
-                        foreach (GarneVo.Business.ELMDataSource.RelatedEmail model in _conversationModel.CurrentConversation.RelatedEmails)
+                        foreach (GarneVo.DataSource.RelatedEmail model in _conversationModel.CurrentConversation.RelatedEmails)
                         {
                             try
                             {
@@ -717,7 +717,7 @@ namespace ElteLor.PanelContainer
         /// Delete Emails
         /// </summary>
         /// <param name="relatedEmails"></param>
-        private int deleteRelatedEmails(GarneVo.Business.ELMDataSource.RelatedEmailCollection relatedEmails)
+        private int deleteRelatedEmails(GarneVo.DataSource.RelatedEmailCollection relatedEmails)
         {
             int num = 0;
             try
@@ -727,7 +727,7 @@ namespace ElteLor.PanelContainer
                 // The wait cursor is shown for the whole run. Both the normal path and the catch
                 // block set it back to the default cursor.
                 System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.WaitCursor;
-                foreach (GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail in relatedEmails)
+                foreach (GarneVo.DataSource.RelatedEmail relatedEmail in relatedEmails)
                 {
                     string entryID = relatedEmail.EntryID;
                     string storeID = relatedEmail.StoreID;
@@ -805,7 +805,7 @@ namespace ElteLor.PanelContainer
                                 new GarneVo.Business.ConversationBusiness();
                             // A separate business instance looks the mail up by entry ID and
                             // removes it from the local store.
-                            GarneVo.Business.ELMDataSource.RelatedEmail relatedEmail =
+                            GarneVo.DataSource.RelatedEmail relatedEmail =
                                 conversationBusiness.GetRelatedEmail(str);
                             conversationBusiness.DeleteRelatedEmail(relatedEmail.EntryID);
                         }
@@ -823,7 +823,7 @@ namespace ElteLor.PanelContainer
         {
             if (_conversationModel !=null)
             {
-                GarneVo.Business.ELMDataSource.Attachment attachment =
+                GarneVo.DataSource.Attachment attachment =
                     _conversationModel.CurrentConversation.Attachments.FindAttachmentWithMd5(md5);
                 // The attachment is opened only when its MD5 matches the one asked for.
                 if (attachment.FileMD5.Equals(md5))
@@ -837,7 +837,7 @@ namespace ElteLor.PanelContainer
         /// Open attachment of rdo mail，take rdo mail as a Container
         /// </summary>
         /// <param name="attachment">attachment</param>
-        private void openAttachment(GarneVo.Business.ELMDataSource.Attachment attachment)
+        private void openAttachment(GarneVo.DataSource.Attachment attachment)
         {
             try
             {
@@ -865,7 +865,7 @@ namespace ElteLor.PanelContainer
             }
         }
 
-        private void forwardAttachments(GarneVo.Business.ELMDataSource.AttachmentCollection attachments)
+        private void forwardAttachments(GarneVo.DataSource.AttachmentCollection attachments)
         {
             if (attachments == null || attachments.Count == 0)
                 return;
@@ -886,7 +886,7 @@ namespace ElteLor.PanelContainer
         /// Save As
         /// </summary>
         /// <param name="attachments">attachment collection</param>
-        private void saveAsAttachment(GarneVo.Business.ELMDataSource.AttachmentCollection attachments)
+        private void saveAsAttachment(GarneVo.DataSource.AttachmentCollection attachments)
         {
             try
             {

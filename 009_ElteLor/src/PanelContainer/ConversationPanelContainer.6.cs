@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using GarneVo.Business;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using GarneVo.ComLib;
 using GarneVo.ControlsLib;
 using GarneVo.ControlsLib.ConversationBrowser;
@@ -17,7 +17,7 @@ using ElteLor.ConversationController;
 using ElteLor.PopupForm;
 using log4net;
 using Outlook = Microsoft.Office.Interop.Outlook;
-using Participant = GarneVo.Business.ELMDataSource.Participant;
+using Participant = GarneVo.DataSource.Participant;
 
 #endregion
 

@@ -3,7 +3,7 @@ namespace ElteLor.PanelContainer
     using DevComponents.DotNetBar;
     using DevComponents.DotNetBar.Controls;
     using GarneVo.Business;
-    using GarneVo.Business.ELMDataSource;
+    using GarneVo.DataSource;
     using GarneVo.ComLib;
     using GarneVo.ControlsLib.GridControls;
     using GarneVo.Utils;

@@ -6,7 +6,7 @@ using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Rendering;
 using GarneVo.Business;
 using GarneVo.Business.DALEngine;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using GarneVo.Business.DAO;
 using GarneVo.Utils;
 using ElteLor.ConversationController;
@@ -25,7 +25,7 @@ using log4net;
 using Microsoft.Office.Interop.Outlook;
 using Office = Microsoft.Office.Interop.Outlook;
 using DataTable = System.Data.DataTable;
-using Attachment = GarneVo.Business.ELMDataSource.Attachment;
+using Attachment = GarneVo.DataSource.Attachment;
 
 
 namespace ElteLor.PanelContainer

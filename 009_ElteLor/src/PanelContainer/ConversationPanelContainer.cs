@@ -59,9 +59,9 @@ namespace ElteLor.PanelContainer
         /// <summary>
         /// Null until a custom mode is chosen.
         /// </summary>
-        private ELMDataSource.CEMCustomMode _choosedCEMCustomMode = null;
-        private ELMDataSource.CEMCustomMode _majorCEMCustomMode = null;
-        private ELMDataSource.CEMCustomModeCollection _sharedCEMCustomModes = null;
+        private GarneVo.DataSource.CEMCustomMode _choosedCEMCustomMode = null;
+        private GarneVo.DataSource.CEMCustomMode _majorCEMCustomMode = null;
+        private GarneVo.DataSource.CEMCustomModeCollection _sharedCEMCustomModes = null;
 
         private ParticipantBusiness _participantBusines = null;
         private ConversationBusiness _conversationBusines = null;
@@ -92,9 +92,9 @@ namespace ElteLor.PanelContainer
         /// </summary>
         private bool _panelStarted = false;
         private bool _panelDisplyModeChanging = false;
-        private ELMDataSource.Conversation _cacheConversation = null;
+        private GarneVo.DataSource.Conversation _cacheConversation = null;
         private ConversationModeDataTypes _cacheModeDateType;
-        private ELMDataSource.RelatedEmail _currentRelatedEmailOfOutlook = null;
+        private GarneVo.DataSource.RelatedEmail _currentRelatedEmailOfOutlook = null;
 
         private ConversationPanelManager _conversationPanelManager = null;
 
@@ -112,7 +112,7 @@ namespace ElteLor.PanelContainer
             set { _queuePanelManager = value; }
         }
 
-        private ELMDataSource.CustomQueueMemberCollection _powerQueueMembers = null;
+        private GarneVo.DataSource.CustomQueueMemberCollection _powerQueueMembers = null;
         private bool _isActived = false;
         private bool _isTrailExpire = false;
         private int _remainDays = 0;

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 using GarneVo.Utils;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 
