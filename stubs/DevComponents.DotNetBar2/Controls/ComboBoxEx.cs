@@ -1,0 +1,36 @@
+// Stand-in for DevComponents.DotNetBar2: DevComponents.DotNetBar.Controls.ComboBoxEx (draws its own items
+// when DrawMode is owner-draw) and DevComponents.DotNetBar.ComboBoxItem (an item with Text and Tag).
+using System.Drawing;
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar.Controls
+{
+    public class ComboBoxEx : ComboBox
+    {
+        protected override void OnDrawItem(DrawItemEventArgs e)
+        {
+            e.DrawBackground();
+            if (e.Index >= 0)
+            {
+                TextRenderer.DrawText(e.Graphics, GetItemText(Items[e.Index]), e.Font, e.Bounds, e.ForeColor,
+                    TextFormatFlags.Left | TextFormatFlags.VerticalCenter);
+            }
+            e.DrawFocusRectangle();
+            base.OnDrawItem(e);
+        }
+    }
+}
+
+namespace DevComponents.DotNetBar
+{
+    public class ComboBoxItem
+    {
+        public string Text { get; set; } = "";
+        public object Tag { get; set; }
+
+        public override string ToString()
+        {
+            return Text;
+        }
+    }
+}

@@ -1,0 +1,27 @@
+// Stand-in for DevComponents.DotNetBar2: Office2007Form, MessageBoxEx and ButtonX over Windows Forms.
+using System.Windows.Forms;
+
+namespace DevComponents.DotNetBar
+{
+    public class Office2007Form : Form
+    {
+    }
+
+    public static class MessageBoxEx
+    {
+        public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
+        {
+            return MessageBox.Show(text, caption, buttons, icon);
+        }
+    }
+
+    public enum eButtonColor
+    {
+        BlueWithBackground
+    }
+
+    public class ButtonX : Button
+    {
+        public eButtonColor ColorTable { get; set; }
+    }
+}
