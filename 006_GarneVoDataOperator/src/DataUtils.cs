@@ -13,7 +13,7 @@ namespace GarneVo.DataOperator
         /// </summary>
         /// <param name="paraValue"></param>
         /// <returns></returns>
-        public static int TransformDBValueToIntger(object paraValue)
+        public static int TransformDBValueToIntger(this object paraValue)
         {
             if (paraValue == DBNull.Value)
             {
@@ -29,7 +29,7 @@ namespace GarneVo.DataOperator
         /// </summary>
         /// <param name="paraValue"></param>
         /// <returns></returns>
-        public static Int64 TransformDBValueToLong(object paraValue)
+        public static Int64 TransformDBValueToLong(this object paraValue)
         {
             if (paraValue == DBNull.Value)
             {
@@ -44,7 +44,7 @@ namespace GarneVo.DataOperator
         /// </summary>
         /// <param name="paraValue"></param>
         /// <returns></returns>
-        public static string TransformDBValueToString(object paraValue)
+        public static string TransformDBValueToString(this object paraValue)
         {
             if (paraValue == DBNull.Value)
             {

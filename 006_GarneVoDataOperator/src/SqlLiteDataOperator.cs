@@ -314,6 +314,13 @@ namespace GarneVo.DataOperator
         }
 
         /// <summary>
+        /// 执行SQL (the interface's other name for ExecuteSql)
+        /// </summary>
+        public int ExecuteCommand(string sql) { return ExecuteSql(sql); }
+
+        public int ExecuteCommand(string sql, DbParameter[] paras) { return ExecuteSql(sql, paras); }
+
+        /// <summary>
         /// 在一个事务中带参数执行多条SQL
         /// </summary>
         /// <param name="sqlArrayList"></param>
