@@ -43,6 +43,21 @@ namespace GarneVo.Utils
         private const string Item_NetworkRetentPeriod = "NetWorkRetentPeriod";
 
         private const string Item_HelpVIPQueue = "Help_VIPQueues";
+        private const string Item_ViewXPanelMode = "ViewXPanelMode";
+        private const string Item_ViewConversationWay = "ViewConversationWay";
+        private const string Item_ViewContainerModel = "ViewContainerModel";
+        private const string Item_ViewParticipants = "ViewParticipants";
+        private const string Item_ViewRelatedEmails = "ViewRelatedEmails";
+        private const string Item_ViewAttachments = "ViewAttachments";
+        private const string Item_ViewParticipantPanelHeight = "ViewParticipantPanelHeight";
+        private const string Item_ViewRelatedEmailsPanelHeight = "ViewRelatedEmailsPanelHeight";
+        private const string Item_ViewAttachmentsPanelHeight = "ViewAttachmentsPanelHeight";
+        private const string Item_ViewPocketSizePanelHeight = "ViewPocketSizePanelHeight";
+        private const string Item_XPanelExpanded = "Expanded";
+        private const string Item_ElmAnalyzingStop = "ElmAnalyzingStop";
+        private const string Item_AnalyzeInBoxMaxEmails = "AnalyzeInBoxMaxEmails";
+        private const string Item_AnalyzeSendBoxMaxEmails = "AnalyzeSendBoxMaxEmails";
+        private const string Item_CpuWarningBenchmark = "CpuWarningBenchmark";
 
         private const string elmTemp = "GarneVo";
         private const string elmLargeTemp = @"Html\EngineLarge";
@@ -1207,6 +1222,82 @@ namespace GarneVo.Utils
         {
             // A registry value, when present, overrides the built-in help address.
             return Helper.CurrentUser.GetValue(Properties.Settings.Default.regrootkey, Item_HelpVIPQueue, "http://www.help.example/support/elmp_how_to/08_ELM_VIP_Queues.htm").ToString();
+        }
+        #endregion
+
+        #region View and analysis settings
+        // The conversation panel's view (009) and the analysis service's limits (018). Heights of 0
+        // mean "not saved yet"; the callers then choose a height themselves.
+
+        private static int GetInt(string name, int defaultValue)
+        {
+            try
+            {
+                return Convert.ToInt32(Helper.CurrentUser.GetValue(Properties.Settings.Default.regrootkey, name, defaultValue));
+            }
+            catch (Exception ex)
+            {
+                Errors.Show(ex);
+                return defaultValue;
+            }
+        }
+
+        private static void SetInt(string name, int value)
+        {
+            try
+            {
+                Helper.CurrentUser.SetValue(Properties.Settings.Default.regrootkey, name, value);
+            }
+            catch (Exception ex)
+            {
+                Errors.Show(ex);
+            }
+        }
+
+        public static int GetViewXPanelMode() { return GetInt(Item_ViewXPanelMode, 0); }
+        public static void SetViewXPanelMode(int value) { SetInt(Item_ViewXPanelMode, value); }
+        public static int GetViewConversationWay() { return GetInt(Item_ViewConversationWay, 0); }
+        public static bool GetViewContainerModel() { return GetInt(Item_ViewContainerModel, 0) != 0; }
+        public static void SetViewContainerModel(bool value) { SetInt(Item_ViewContainerModel, Convert.ToInt32(value)); }
+        public static bool GetViewParticipants() { return GetInt(Item_ViewParticipants, 1) != 0; }
+        public static bool GetViewRelatedEmails() { return GetInt(Item_ViewRelatedEmails, 1) != 0; }
+        public static bool GetViewAttachments() { return GetInt(Item_ViewAttachments, 1) != 0; }
+        public static int GetViewParticipantPanelHeight() { return GetInt(Item_ViewParticipantPanelHeight, 0); }
+        public static int GetViewRelatedEmailsPanelHeight() { return GetInt(Item_ViewRelatedEmailsPanelHeight, 0); }
+        public static int GetViewAttachmentsPanelHeight() { return GetInt(Item_ViewAttachmentsPanelHeight, 0); }
+        public static int GetViewPockPocketSizePanelHeight() { return GetInt(Item_ViewPocketSizePanelHeight, 0); }
+        public static void SetViewPockPocketSizePanelHeight(int value) { SetInt(Item_ViewPocketSizePanelHeight, value); }
+        public static bool GetXPanelExpanded() { return GetInt(Item_XPanelExpanded, 1) != 0; }
+        public static void SetXPanelExpanded(bool value) { SetInt(Item_XPanelExpanded, Convert.ToInt32(value)); }
+        public static void SetElmAnalyzingStop(bool value) { SetInt(Item_ElmAnalyzingStop, Convert.ToInt32(value)); }
+        public static int GetAnalyzeInBoxMaxEmails() { return GetInt(Item_AnalyzeInBoxMaxEmails, 100); }
+        public static void SetAnalyzeInBoxMaxEmails(int value) { SetInt(Item_AnalyzeInBoxMaxEmails, value); }
+        public static int GetAnalyzeSendBoxMaxEmails() { return GetInt(Item_AnalyzeSendBoxMaxEmails, 50); }
+        public static void SetAnalyzeSendBoxMaxEmails(int value) { SetInt(Item_AnalyzeSendBoxMaxEmails, value); }
+
+        public static float GetCpuWarningBenchmark()
+        {
+            try
+            {
+                return Convert.ToSingle(Helper.CurrentUser.GetValue(Properties.Settings.Default.regrootkey, Item_CpuWarningBenchmark, "90"), CultureInfo.InvariantCulture);
+            }
+            catch (Exception ex)
+            {
+                Errors.Show(ex);
+                return 90;
+            }
+        }
+
+        public static void SetCpuWarningBenchmark(float value)
+        {
+            try
+            {
+                Helper.CurrentUser.SetValue(Properties.Settings.Default.regrootkey, Item_CpuWarningBenchmark, value.ToString(CultureInfo.InvariantCulture));
+            }
+            catch (Exception ex)
+            {
+                Errors.Show(ex);
+            }
         }
         #endregion
     }

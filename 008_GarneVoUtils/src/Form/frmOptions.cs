@@ -4,7 +4,6 @@ using System.Windows.Forms;
 using System.IO;
 using DevComponents.DotNetBar;
 using System.ComponentModel;
-using GarneVo.Utils.Email;
 
 namespace GarneVo.Utils.Form
 {
@@ -252,7 +251,7 @@ namespace GarneVo.Utils.Form
                 string[] availableLanguages = languageKeys.Split(';');
                 this.cobLanguage.Items.Clear();
 
-                string languageKey = GarneVo.Utils.Email.RegisterUtils.GetCurrentCultureLanguage();
+                string languageKey = RegisterUtils.GetCurrentCultureLanguage();
                 foreach (string lang in availableLanguages)
                 {
                     DevComponents.DotNetBar.ComboBoxItem item = new ComboBoxItem();

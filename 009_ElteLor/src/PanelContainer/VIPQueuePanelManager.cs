@@ -162,7 +162,7 @@ namespace ElteLor.PanelContainer
 
 
 
-                RegisterUtils.SetViewVIPQueuePanel(true);
+                RegisterUtils.SetViewQueuePanel(true);
 
 
                 if (QueuePanelShow != null)
@@ -288,7 +288,7 @@ namespace ElteLor.PanelContainer
 
 
 
-            RegisterUtils.SetViewVIPQueuePanel(false);
+            RegisterUtils.SetViewQueuePanel(false);
 
             if (QueuePanelClose != null)
             {

@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.ComponentModel;
 
-namespace EasyMailTrimmerOLAddin.UI
+namespace GarneVo.Utils.Form
 {
     /// <summary>
     /// This User Control class represents a Divider Control, with an Text Label 
@@ -100,10 +100,10 @@ namespace EasyMailTrimmerOLAddin.UI
         }
 
         /// <summary>
-        /// Text property.
+        /// Caption property.
         /// </summary>
         [Browsable(true), DesignerSerializationVisibility(DesignerSerializationVisibility.Visible)]
-        public override string Text
+        public string Caption
         {
             get
             {
@@ -118,9 +118,9 @@ namespace EasyMailTrimmerOLAddin.UI
         }
 
         /// <summary>
-        /// Text font style property.
+        /// Caption font style property.
         /// </summary>
-        public bool TextBold
+        public bool CaptionBold
         {
             get
             {

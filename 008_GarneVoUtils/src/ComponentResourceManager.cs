@@ -3,7 +3,7 @@ using System.ComponentModel;
 using System.Globalization;
 using System.Security.Cryptography;
 
-namespace ReplyEmailsExcelAddin
+namespace GarneVo.Utils
 {
     public class ComponentResourceManager : System.ComponentModel.ComponentResourceManager
     {
@@ -19,7 +19,7 @@ namespace ReplyEmailsExcelAddin
         ///</overload>
         public ComponentResourceManager(Type form) : base(form)
         {
-            cultureInfo = new CultureInfo(Utils.currentCulture);
+            cultureInfo = RegisterUtils.GetCulture();
         }
         #endregion
 
