@@ -288,7 +288,7 @@ namespace GarneVo.Business
             {
               
                 string getRetentPeriodSql = "Select RetentPeriod from CustomQueue Where QueueID=" + queueID;
-                int retentPeriod = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.ExecuteSql(getRetentPeriodSql));
+                int retentPeriod = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue(getRetentPeriodSql));
            
                  long currentSeconds=ProjectUtils.CalculateUTCSeconds(DateTime.Now);
                  // The cutoff is computed on every call but is only applied when the retention
@@ -304,9 +304,9 @@ namespace GarneVo.Business
                     // Queue totals cover every message whose sender address or domain matches any
                     // member text of this queue.
                     getEmailsCountSql = "Select count(*) from email Where EmailType=0 and (fromaddress in (select membertext from customqueuemember where queueid=" + queueID + ") or domain in (select membertext from customqueuemember where queueid=" + queueID + "))";
-                    emailsCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.ExecuteSql(getEmailsCountSql));
+                    emailsCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue(getEmailsCountSql));
                     getUnrepliedCountSql = "Select count(*) from email Where EmailType=0 and IsReplied=1 and (fromaddress in (select membertext from customqueuemember where queueid=" + queueID + ") or domain in (select membertext from customqueuemember where queueid=" + queueID + "))";
-                    unrepliedCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.ExecuteSql(getUnrepliedCountSql));
+                    unrepliedCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue(getUnrepliedCountSql));
                     // The unread total comes from a per-member sum, which reads the retention
                     // period again and applies it itself.
                     unreadCount = GetQueueUnReadCount(queueID);
@@ -315,9 +315,9 @@ namespace GarneVo.Business
                 else
                 {
                     getEmailsCountSql = "Select count(*) from email Where EmailType=0 and ReceivedDateTime>=" + periodSeconds + " and (fromaddress in (select membertext from customqueuemember where queueid=" + queueID + ") or domain in (select membertext from customqueuemember where queueid=" + queueID + "))";
-                    emailsCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.ExecuteSql(getEmailsCountSql));
+                    emailsCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue(getEmailsCountSql));
                     getUnrepliedCountSql = "Select count(*) from email Where EmailType=0 and ReceivedDateTime>=" + periodSeconds + " and IsReplied=1 and (fromaddress in (select membertext from customqueuemember where queueid=" + queueID + ") or domain in (select membertext from customqueuemember where queueid=" + queueID + "))";
-                    unrepliedCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.ExecuteSql(getUnrepliedCountSql));
+                    unrepliedCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue(getUnrepliedCountSql));
                     unreadCount = GetQueueUnReadCount(queueID);
                 }
                 string strSql = "UPDATE CustomQueue SET EmailsCount = @EmailsCount, UnrepliedCount=@UnrepliedCount, UnreadCount=@UnreadCount WHERE QueueId = @QueueId";

@@ -5,11 +5,27 @@ using System.Data;
 using GarneVo.DataSource;
 using GarneVo.Utils;
 using System.Data.SQLite;
+using System.Data.Common;
+using GarneVo.DataOperator;
 
 namespace GarneVo.Business
 {
     public class ParticipantBusiness
     {
+        public ParticipantBusiness()
+        {
+        }
+
+        /// <summary>
+        /// Reads through the given database operator instead of its own connection.
+        /// </summary>
+        public ParticipantBusiness(IDataBaseOperator iELMDBOperator)
+        {
+            _iELMDBOperator = iELMDBOperator;
+        }
+
+        private IDataBaseOperator _iELMDBOperator;
+
         /// <summary>
         /// 获取全部联系人
         /// </summary>
@@ -137,11 +153,11 @@ namespace GarneVo.Business
         public GarneVo.DataSource.Participant GetParticipantWithPersonID(int personID)
         {
             GarneVo.DataSource.Participant returnValue = new GarneVo.DataSource.Participant();
-            if (connSqlLite == null)
+            if (connSqlLite == null && _iELMDBOperator == null)
             {
                 connSqlLite = new SQLiteConnection(connectString);
             }
-            if (connSqlLite.State != ConnectionState.Open)
+            if (_iELMDBOperator == null && connSqlLite.State != ConnectionState.Open)
             {
                 connSqlLite.Open();
             }
@@ -184,7 +200,7 @@ namespace GarneVo.Business
             // sign.
             string rawSQL = @"Select fullName from contact where personId = " + personID;
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
-            object fullName = dbCommand.ExecuteScalar();
+            object fullName = _iELMDBOperator != null ? _iELMDBOperator.GetSingleValue(rawSQL) : dbCommand.ExecuteScalar();
             dbCommand.Dispose();
             // ExecuteScalar gives null when no row matches and DBNull when the column is NULL;
             // both are mapped to string.Empty.
@@ -204,7 +220,7 @@ namespace GarneVo.Business
         " personId = " + personID + ") and personid= " + personID;
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
             // short name for the participant
-            object fullName = dbCommand.ExecuteScalar();
+            object fullName = _iELMDBOperator != null ? _iELMDBOperator.GetSingleValue(rawSQL) : dbCommand.ExecuteScalar();
             dbCommand.Dispose();
             if (object.Equals(fullName, null) || object.Equals(fullName, DBNull.Value))
             {
@@ -220,7 +236,7 @@ namespace GarneVo.Business
             // skipped.
             string rawSQL = @"Select email from ContactEmail Where personId = " + personID + " and isshow = 1";
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
-            SQLiteDataReader dataReader = dbCommand.ExecuteReader();
+            DbDataReader dataReader = _iELMDBOperator != null ? _iELMDBOperator.GetDataReader(rawSQL) : dbCommand.ExecuteReader();
             if (dataReader != null)
             {
                 while (dataReader.Read())
@@ -249,7 +265,7 @@ namespace GarneVo.Business
             string rawSQL = @"Select phoneNum From contactTel Where personid = " + personID +
                 @"  and noBelong = 0";
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
-            SQLiteDataReader dataReader = dbCommand.ExecuteReader();
+            DbDataReader dataReader = _iELMDBOperator != null ? _iELMDBOperator.GetDataReader(rawSQL) : dbCommand.ExecuteReader();
             if (dataReader != null)
             {
                 while (dataReader.Read())
@@ -274,7 +290,7 @@ namespace GarneVo.Business
         /// <summary>
         /// 默认的连字符串
         /// </summary>
-        private string connectString = GarneVo.Business.Properties.Settings.Default.ELMConnectionString;
+        private string connectString { get { return GarneVo.Business.Properties.Settings.Default.ELMConnectionString; } }
 
         private SQLiteConnection connSqlLite;
 

@@ -590,6 +590,11 @@ namespace GarneVo.Business
             DbParameter[] parameterAemContact = new DbParameter[] { 
             SqlLiteDataOperator.MakeSQLiteParameter("@entryid", DbType.String, entryID)};
             deleteDic.Add(sqlAem_Contact, parameterAemContact);
+            // A Hashtable runs its statements in hash order, so the steps that depend on each
+            // other go in separate batches: aem_Contact (found through aemEntity), then the rows
+            // found through Email, then the Email row itself.
+            _iELMDBOperator.ExecuteTransactions(deleteDic);
+            deleteDic = new System.Collections.Hashtable();
 
             string sqlAemEntityInfo = @"Delete from aementity  where emailid in  (select emailID from email  where entryID=@entryID)";
             DbParameter[] parameterAemEntityInfo = new DbParameter[] { 
@@ -609,6 +614,8 @@ namespace GarneVo.Business
             DbParameter[] deleteCemCustModeParam = new DbParameter[] { 
             SqlLiteDataOperator.MakeSQLiteParameter("@entryid", DbType.String, entryID)};
             deleteDic.Add(deleteCemCustModeSql, deleteCemCustModeParam);
+            _iELMDBOperator.ExecuteTransactions(deleteDic);
+            deleteDic = new System.Collections.Hashtable();
             // Unlike the statements above, this one deletes by the numeric emailID resolved at the
             // start of the method.
             string deleteEmailSQL = "Delete From Email Where EmailID = @EmailID";

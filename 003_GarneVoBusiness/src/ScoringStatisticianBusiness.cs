@@ -177,7 +177,7 @@ namespace GarneVo.Business
         {
             string strSql = "select ContactEmailID from ContactEmail where email = @emailAddress";
             DbParameter dbparamsql = SqlLiteDataOperator.MakeSQLiteParameter("@emailAddress", DbType.String, emailAddress);
-            object obj = _iDBOperator.GetSingleValue(strSql, dbparamsql);
+            object obj = _iDBOperator.GetSingleValue(strSql, new[] { dbparamsql });
             if (obj == null)
                 return -1;
             else
@@ -239,7 +239,7 @@ namespace GarneVo.Business
                     string strSql = " select EmailID from Email Where ConversationIndex = @ConversationIndex and emailType=0";
                     DbParameter dbparamsql = SqlLiteDataOperator.MakeSQLiteParameter("@ConversationIndex", DbType.String, strConversationIndex);
 
-                    object obj = _iDBOperator.GetSingleValue(strSql, dbparamsql);
+                    object obj = _iDBOperator.GetSingleValue(strSql, new[] { dbparamsql });
                     if (obj != null)
                     { EmailID = DataUtils.TransformDBValueToIntger(obj); }
                     return EmailID;
