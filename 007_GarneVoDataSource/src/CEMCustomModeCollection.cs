@@ -103,7 +103,7 @@ namespace GarneVo.DataSource
         /// <param name="value">需要匹配的值</param>
         /// <param name="condition">条件表达式</param>
         /// <returns></returns>
-        private Boolean isMatchCustomModeCondition(string value, string condition)
+        public Boolean isMatchCustomModeCondition(string value, string condition)
         {
 
             // Subject is lower-cased and every "re:", "fw:" and "答复:" is removed anywhere in it,

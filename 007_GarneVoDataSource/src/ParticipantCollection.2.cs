@@ -55,7 +55,10 @@ namespace GarneVo.DataSource {
         public enum ParticipantEmailAddressTypes {
             Outlook,
             ELMEngine,
-            OutlookAndElmEngine
+            OutlookAndElmEngine,
+            // An address read from a mail's sender or recipients.
+            SMTP = Outlook,
+            Email = Outlook
         }
 
         public override bool Equals(object obj) {
@@ -176,7 +179,9 @@ namespace GarneVo.DataSource {
         public enum ParticipantTypes {
             Outlook,
             ElmEngine,
-            OutlookAndElmEngine
+            OutlookAndElmEngine,
+            // A sender or recipient of a mail, not from a contact book.
+            Outer
         }
 
         /// <summary>

@@ -22,6 +22,12 @@ namespace GarneVo.DataSource
             /// Values are explicit and start at 1. Zero is left for an unset PointRules.
             /// </summary>
             MoveToJunk = 10,//邮件移至
+            // Reply and forward scoring: a reply within 4 hours (3) and a forward (6) mark the
+            // received mail replied; a forward is logged with Tag 1.
+            IsEmailRepliedExtra = FourHourReplyRules,
+            IsEmailFowardExtra = ForwardingEmail,
+            IsEmailFowardedExtra = ForwardingEmail,
+            NonDRTEmailFowardedExtra = ForwardingEmail,
         }
         public int RulesID; //规则ID
         public string RulesName; //规则名称

@@ -16,6 +16,10 @@ namespace GarneVo.DataSource
             SentBox, // 发件箱 
             Drafts,  //草稿文件夹 
             Other,    //其他
+            // Email.EmailType in the database: 0 received, 1 sent.
+            AccountReceive = InBox,
+            AccountSend = SentBox,
+            Unkown = 4,
         }
 
         /// <summary>
@@ -25,7 +29,11 @@ namespace GarneVo.DataSource
         {
             Originality = 0,    //原邮件
             BeReply,           //回信邮件
-            BeFoward           //转发邮件
+            BeFoward,           //转发邮件
+            // Email.isReplied in the database: 0 not replied, 1 replied, 2 no need to reply.
+            NoReplied = 0,
+            Replied = 1,
+            NoNeedToReply = 2,
         }
 
         public int EmailID; //邮件ID
