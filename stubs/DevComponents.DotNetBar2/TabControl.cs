@@ -140,6 +140,12 @@ namespace DevComponents.DotNetBar
         {
         }
 
+        protected override void OnCreateControl()
+        {
+            base.OnCreateControl();
+            PerformLayout();
+        }
+
         public void EndInit()
         {
             UpdatePanels();

@@ -223,9 +223,9 @@ namespace GarneVo.Utils.Form
                     RegisterUtils.SetAddinStatus(this.chkEnabledAddin.Checked);
                     enabledAddinChanged = false;
                 }
-                // Only the flag is cleared. No panel setting is written here.
                 if (enabledVipPanelChanged)
                 {
+                    RegisterUtils.SetViewQueuePanel(this.enableVipPanelcheckBox.Checked);
                     enabledVipPanelChanged = false;
                 }
             }
