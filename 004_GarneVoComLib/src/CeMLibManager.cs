@@ -5,7 +5,7 @@ using System.Text;
 using CeMLib;
 using GarneVo.Business;
 using GarneVo.DataSource;
-using GarneVo.DataSource.Conversation;
+using static GarneVo.DataSource.Conversation;
 using GarneVo.Utils;
 
 
@@ -959,7 +959,7 @@ namespace GarneVo.ComLib
                         {
                             if (tels[index].TelType == ParticipantTel.ParticipantTelTypes.My_Office )
                             {
-                                tels[index].SetTelType(ParticipantTel.ParticipantTelTypes.My_Office_Outlook);
+                                ParticipantTel refTel = tels[index]; refTel.SetTelType(ParticipantTel.ParticipantTelTypes.My_Office_Outlook); tels[index] = refTel;
                             }
                         }
                     }
@@ -1027,21 +1027,21 @@ namespace GarneVo.ComLib
                             case ParticipantEmailAddress.ParticipantEmailAddressTypes.Office:
                                 if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Day)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType( ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 else if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 break;
                             case ParticipantEmailAddress.ParticipantEmailAddressTypes.Day:
                                 if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Office)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 else if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 break;
                             case ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook:

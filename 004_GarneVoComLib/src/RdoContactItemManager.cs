@@ -458,7 +458,7 @@ namespace GarneVo.ComLib
                                     if (participants.Contains(participant))
                                     {
                                         int index = participants.FindParticipantIndex(participant);
-                                        if ((index > 0) && (participants[index].Emails != null) && (participant.Emails != null) &&
+                                        if ((index >= 0) && (participants[index].Emails != null) && (participant.Emails != null) &&
                                             (participant.Emails.Count > 0))
                                         {
                                             foreach (ParticipantEmailAddress email in participant.Emails)

@@ -43,6 +43,14 @@ namespace GarneVo.ComLib
             _rdoSession = rdoSession;
             _outlookApplication = outlookApplication;
         }
+
+        /// <summary>
+        /// RDO only, as the analysis service has no Outlook: the Outlook members are not available then.
+        /// </summary>
+        public RdoMailManager(RDOSession rdoSession)
+            : this(rdoSession, null)
+        {
+        }
         #endregion
 
         #region Read MailInformation
@@ -540,6 +548,16 @@ namespace GarneVo.ComLib
         #endregion
 
         #region Read Mail
+        /// <summary>
+        /// The text (HTML stripped) and the HTML body of a mail; both empty when it is not found.
+        /// </summary>
+        public void ReadRelatedEmailContent(string entryID, string storeID, out string contentText, out string contentHtmlBody)
+        {
+            RDOMail returnMail = _rdoSession.GetMessageFromID(entryID, storeID, 16);
+            contentText = returnMail == null ? string.Empty : ProjectUtils.StripHTML(returnMail.HTMLBody);
+            contentHtmlBody = returnMail == null ? string.Empty : returnMail.HTMLBody;
+        }
+
         /// <summary>
         /// 读取邮件
         /// </summary>
@@ -1387,6 +1405,59 @@ namespace GarneVo.ComLib
                 return explorer.Selection[1];
             }
             return null;
+        }
+        #endregion
+
+        #region Stores and Folders
+
+        /// <summary>
+        /// All stores of the session: store name → store EntryID.
+        /// </summary>
+        public Dictionary<string, string> GetOutlookAllStore()
+        {
+            Dictionary<string, string> stores = new Dictionary<string, string>();
+            foreach (RDOStore store in _rdoSession.Stores)
+            {
+                stores[store.Name] = store.EntryID;
+            }
+            return stores;
+        }
+
+        /// <summary>
+        /// The folders of a store to analyse: the mail folders under the store's root and their mail
+        /// subfolders, leaving out Deleted Items, Junk, Conflicts, the failure and sync folders,
+        /// managed, RSS and search folders.
+        /// </summary>
+        public List<RDOFolder> ReadFoldersOfStore(RDOStore store)
+        {
+            List<string> invalidEntryIDs = new List<string>();
+            rdoDefaultFolders[] invalidFolders = { rdoDefaultFolders.olFolderDeletedItems, rdoDefaultFolders.olFolderJunk, rdoDefaultFolders.olFolderConflicts,
+                rdoDefaultFolders.olFolderLocalFailures, rdoDefaultFolders.olFolderManagedEmail, rdoDefaultFolders.olFolderRssFeeds,
+                rdoDefaultFolders.olFolderServerFailures, rdoDefaultFolders.olFolderSyncIssues, rdoDefaultFolders.olFolderOutlookSearch };
+            foreach (rdoDefaultFolders invalidFolder in invalidFolders)
+            {
+                try
+                {
+                    invalidEntryIDs.Add(store.GetDefaultFolder(invalidFolder).EntryID);
+                }
+                catch { }
+            }
+
+            List<RDOFolder> folders = new List<RDOFolder>();
+            readMailFolders(store.IPMRootFolder, invalidEntryIDs, folders);
+            return folders;
+        }
+
+        private static void readMailFolders(RDOFolder parentFolder, List<string> invalidEntryIDs, List<RDOFolder> folders)
+        {
+            foreach (RDOFolder folder in parentFolder.Folders)
+            {
+                if (folder.DefaultItemType == Convert.ToInt32(rdoItemType.olMailItem) && !invalidEntryIDs.Contains(folder.EntryID))
+                {
+                    folders.Add(folder);
+                    readMailFolders(folder, invalidEntryIDs, folders);
+                }
+            }
         }
         #endregion
 

@@ -804,7 +804,7 @@ namespace GarneVo.ComLib
                             ParticipantTel p1 = teleCollection[teleIndex];
                             if (p1.TelType == ParticipantTel.ParticipantTelTypes.System)
                             {
-                                teleCollection[teleIndex].SetTelType(ParticipantTel.ParticipantTelTypes.Both);
+                                p1.SetTelType(ParticipantTel.ParticipantTelTypes.Both); teleCollection[teleIndex] = p1;
                             }
                         }
                     }
@@ -877,13 +877,13 @@ namespace GarneVo.ComLib
                                     if (emailSample.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Common)
                                     {
                                         ParticipantEmailAddress pe = participantASample.Emails[sampleIndex];
-                                        pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both);
+                                        pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both); participantASample.Emails[sampleIndex] = pe;
                                         continue;
                                     }
                                     if (emailSample.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Both)
                                     {
                                         ParticipantEmailAddress pe = participantASample.Emails[sampleIndex];
-                                        pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both);
+                                        pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both); participantASample.Emails[sampleIndex] = pe;
                                         continue;
                                     }
                                     continue;
@@ -893,11 +893,11 @@ namespace GarneVo.ComLib
                                     if (emailSample.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.System)
                                     {
                                         ParticipantEmailAddress pe = participantASample.Emails[sampleIndex];
-                                        pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both);
+                                        pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both); participantASample.Emails[sampleIndex] = pe;
                                     }
                                     else if (emailSample.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Both)
                                     {
-                                        participantASample.Emails[sampleIndex].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both);
+                                        ParticipantEmailAddress pe = participantASample.Emails[sampleIndex]; pe.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Both); participantASample.Emails[sampleIndex] = pe;
                                     }
                                     continue;
                                 }

@@ -353,7 +353,9 @@ namespace GarneVo.DataSource
             /// <summary>
             /// 由晚到早
             /// </summary>
-            DESC = 1
+            DESC = 1,
+            // 004's name: the engine's index 0 first, which is the newest.
+            BreathFirst = DESC
         }
 
         private AEMSortWay _aemSortType; 

@@ -58,7 +58,12 @@ namespace GarneVo.DataSource {
             OutlookAndElmEngine,
             // An address read from a mail's sender or recipients.
             SMTP = Outlook,
-            Email = Outlook
+            Email = Outlook,
+            // 004's names: Day/System an address of the engine, Office/Common/EmailTypePrivate one of
+            // Outlook, Office_Outlook/Both one of both.
+            Day = ELMEngine, System = ELMEngine,
+            Office = Outlook, Common = Outlook, EmailTypePrivate = Outlook,
+            Office_Outlook = OutlookAndElmEngine, Both = OutlookAndElmEngine
         }
 
         public override bool Equals(object obj) {
@@ -181,7 +186,9 @@ namespace GarneVo.DataSource {
             ElmEngine,
             OutlookAndElmEngine,
             // A sender or recipient of a mail, not from a contact book.
-            Outer
+            Outer,
+            // 004's names: Engine/System from the engine, Both from both, Other an Outlook contact.
+            Engine = ElmEngine, System = ElmEngine, Both = OutlookAndElmEngine, Other = Outlook
         }
 
         /// <summary>

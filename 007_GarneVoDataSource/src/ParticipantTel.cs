@@ -11,7 +11,9 @@ namespace GarneVo.DataSource
         {
             OutlookTel = 0, //来自Outlook联系人的电话
             ELMEngine = 1, //来自本系统联系人的电话
-            OutlookAndElmEngine = 2 //来自两个联系人的电话
+            OutlookAndElmEngine = 2, //来自两个联系人的电话
+            // 004's names.
+            Phone = OutlookTel, My_Office = ELMEngine, System = ELMEngine, My_Office_Outlook = OutlookAndElmEngine, Both = OutlookAndElmEngine
         }
 
         /// <summary>
@@ -23,13 +25,18 @@ namespace GarneVo.DataSource
             Home = 1,
             Fax = 2,
             Mobile = 3,
-            Other = 4
+            Other = 4,
+            // 004's names.
+            Work = Bussiness, BusinessCompany = Bussiness, Private = Home, HomeTel = Home, BusinessFax = Fax, CellPhone = Mobile,
+            DailyUse = Other, Call = Other, CallBackTel = Other
         }
 
         public enum ParticipantStatus
         {
             Enable = 0,
-            Disable = 1
+            Disable = 1,
+            // 004's names; ParticipantTel.Equals matches Enable only, so these are Enable too.
+            Normal = Enable, Offline = Enable
         }
         //电话来源类型
         private ParticipantTelTypes _telType;

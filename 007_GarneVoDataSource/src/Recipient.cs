@@ -8,7 +8,9 @@ namespace GarneVo.DataSource {
     public struct Recipient : IComparable<Recipient>, System.ICloneable {
 
         public enum RecipientTypes {
-            to, cc, mc
+            to, cc, mc,
+            // 004's names.
+            MailTo = to, MailCc = cc
         }
 
         public string RpName;
