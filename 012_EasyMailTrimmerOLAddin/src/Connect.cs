@@ -28,6 +28,7 @@ using EasyMailTrimmerOLAddin.Office1;
 
 using ZenmeNex.GarneVo.Active;
 using System.Resources; 
+using frmPrepareDataProgressbar = GarneVo.Utils.Form.frmPrepareDataProgressbar;
 
 namespace EasyMailTrimmerOLAddin {
     [Guid("FAA524D2-ECD0-43DE-B555-B7200446BA3A"),
@@ -463,7 +464,7 @@ namespace EasyMailTrimmerOLAddin {
                 if (menuAbout != null) {
                     try {
                         this.menuAbout.Delete(true);
-                        this.menuHelp = null;
+                        this.menuAbout = null;
 
                     } catch {
 

@@ -32,7 +32,7 @@ namespace EasyMailTrimmerOLAddin.UI
 		
 		private void InitializeComponent()
 		{
-            EasyMailTrimmer.Common.ComponentResourceManager resources = new EasyMailTrimmer.Common.ComponentResourceManager(typeof(frmAbout));
+            GarneVo.Utils.ComponentResourceManager resources = new GarneVo.Utils.ComponentResourceManager(typeof(frmAbout));
             this.GarneVoPictureBox = new System.Windows.Forms.PictureBox();
             this.InfomationLabel = new System.Windows.Forms.Label();
             this.BelongToLabel = new System.Windows.Forms.Label();
