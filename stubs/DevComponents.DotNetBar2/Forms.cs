@@ -9,6 +9,11 @@ namespace DevComponents.DotNetBar
 
     public static class MessageBoxEx
     {
+        public static DialogResult Show(string text)
+        {
+            return MessageBox.Show(text);
+        }
+
         public static DialogResult Show(string text, string caption, MessageBoxButtons buttons, MessageBoxIcon icon)
         {
             return MessageBox.Show(text, caption, buttons, icon);

@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar2: the style objects (ItemStyle, ElementStyle, ColorEx) and their enums.
 using System;
+using System.ComponentModel;
 using System.Drawing;
 
 namespace DevComponents.DotNetBar
@@ -36,8 +37,26 @@ namespace DevComponents.DotNetBar
         public int GradientAngle { get; set; }
     }
 
-    public class ElementStyle
+    /// <summary>Look of a tree, node or text: text colour, font, padding, background and border colours.</summary>
+    public class ElementStyle : Component
     {
         public string Class { get; set; } = "";
+        public string Name { get; set; }
+        public string Description { get; set; }
+        public Color TextColor { get; set; } = Color.Empty;
+        public Color BackColor { get; set; } = Color.Empty;
+        public Color BackColor2 { get; set; } = Color.Empty;
+        public Color BorderColor { get; set; } = Color.Empty;
+        public Font Font { get; set; }
+        public int PaddingBottom { get; set; }
+        public int PaddingLeft { get; set; }
+        public int PaddingRight { get; set; }
+        public int PaddingTop { get; set; }
+
+        public ElementStyle Copy()
+        {
+            var copy = (ElementStyle)MemberwiseClone();
+            return copy;
+        }
     }
 }

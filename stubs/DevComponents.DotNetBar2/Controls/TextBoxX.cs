@@ -27,6 +27,12 @@ namespace DevComponents.DotNetBar.Controls
             get { return button.Text; }
             set { button.Text = value; }
         }
+
+        public System.Drawing.Image Image
+        {
+            get { return button.Image; }
+            set { button.Image = value; }
+        }
     }
 
     public class TextBoxX : TextBox
