@@ -55,7 +55,15 @@ namespace GarneVo.DataSource {
         public enum ParticipantEmailAddressTypes {
             Outlook,
             ELMEngine,
-            OutlookAndElmEngine
+            OutlookAndElmEngine,
+            // An address read from a mail's sender or recipients.
+            SMTP = Outlook,
+            Email = Outlook,
+            // 004's names: Day/System an address of the engine, Office/Common/EmailTypePrivate one of
+            // Outlook, Office_Outlook/Both one of both.
+            Day = ELMEngine, System = ELMEngine,
+            Office = Outlook, Common = Outlook, EmailTypePrivate = Outlook,
+            Office_Outlook = OutlookAndElmEngine, Both = OutlookAndElmEngine
         }
 
         public override bool Equals(object obj) {
@@ -176,7 +184,11 @@ namespace GarneVo.DataSource {
         public enum ParticipantTypes {
             Outlook,
             ElmEngine,
-            OutlookAndElmEngine
+            OutlookAndElmEngine,
+            // A sender or recipient of a mail, not from a contact book.
+            Outer,
+            // 004's names: Engine/System from the engine, Both from both, Other an Outlook contact.
+            Engine = ElmEngine, System = ElmEngine, Both = OutlookAndElmEngine, Other = Outlook
         }
 
         /// <summary>
