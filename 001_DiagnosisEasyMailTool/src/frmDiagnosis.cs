@@ -122,6 +122,11 @@ namespace DiagnosisEasyMailTool
 						em = new EMT();
 					}
 				}
+				if (em == null)
+				{
+					this.lblDiagnosisInfo.Text = Utils.GetMessage("Message_0003");
+					return;
+				}
 				em.DiagnosisStartEventHandler += new EventHandler<DiagnosisStartEventArgs>(this.em_DiagnosisStartEventHandler);
 				em.DiagnosisProgressEventHandler += new EventHandler<DiagnosisProgressEventArgs>(this.em_DiagnosisProgressEventHandler);
 				em.DiagnosisCompletedEventHandler += new EventHandler<DiagnosisCompletedEventArgs>(this.em_DiagnosisCompletedEventHandler);
@@ -269,16 +274,17 @@ namespace DiagnosisEasyMailTool
 			{
 				result = "EasyExportMail";
 			}
-			else if (!(Settings.Default.Product == "ELM"))
+			else if (Settings.Default.Product == "ELM")
 			{
-				if (Settings.Default.Product == "ELMPro")
-				{
-					result = "GarneVo";
-				}
-				else if (Settings.Default.Product == "EMT")
-				{
-					result = "EasyMailTrimmer";
-				}
+				result = "GarneVo";
+			}
+			else if (Settings.Default.Product == "ELMPro")
+			{
+				result = "GarneVo Pro";
+			}
+			else if (Settings.Default.Product == "EMT")
+			{
+				result = "EasyMailTrimmer";
 			}
 			return result;
 		}
