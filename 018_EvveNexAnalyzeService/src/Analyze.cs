@@ -194,6 +194,8 @@ namespace EvveNex.AnalyzeService
                
                string elmDbPath = RegisterUtils.GetWorkingDBPath();
                string elmContentDbPath = RegisterUtils.GetWorkingContentDBPath();
+               // Makes both database files with their tables when they do not exist yet.
+               _iElmDBOperator.CreateDB(elmDbPath, elmContentDbPath);
                // The paths are concatenated as they are, so a path containing ';' would break the
                // connection string.
                string connectionStr = "data source= " + elmDbPath + ";useutf16encoding=True";
