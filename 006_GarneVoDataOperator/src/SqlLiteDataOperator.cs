@@ -7,6 +7,7 @@ using System.Data.Common;
 using System.Data.SQLite;
 using System.IO;
 using System.Reflection;
+using System.Text.RegularExpressions;
 
 namespace GarneVo.DataOperator
 {
@@ -177,6 +178,10 @@ namespace GarneVo.DataOperator
                         cmd.CommandText = Resources.T_Recipient;
                         cmd.ExecuteNonQuery();
 
+                        //EmailTemp
+                        cmd.CommandText = Resources.T_EmailTemp;
+                        cmd.ExecuteNonQuery();
+
                         //插入自动归档文件夹数据
                         var strSql = @"insert into customQueue(queueid,queueName,queueType,queueOrder,EmailsCount,unRepliedCount,UnReadCount,RetentPeriod) values(1,'Auto Queue',0,0,0,0,0,30)";
                         cmd.CommandText = strSql;
@@ -301,6 +306,7 @@ namespace GarneVo.DataOperator
             using (var sqliteCmd = new SQLiteCommand(sql, _dbConnection))
             {
                 sqliteCmd.CommandType = CommandType.Text;
+                matchParameterNames(sql, paras);
                 if (paras != null && paras.Length > 0)
                 {
                     for (int i = 0; i < paras.Length; i++)
@@ -384,6 +390,7 @@ namespace GarneVo.DataOperator
             using (var sqliteCmd = new SQLiteCommand(sql, _dbConnection))
             {
                 sqliteCmd.CommandText = sql;
+                matchParameterNames(sql, paras);
                 if (paras != null && paras.Length > 0)
                 {
                     for (int i = 0; i < paras.Length; i++)
@@ -425,6 +432,7 @@ namespace GarneVo.DataOperator
             using (var sqliteCmd = new SQLiteCommand(sql, _dbConnection))
             {
                 sqliteCmd.CommandType = CommandType.Text;
+                matchParameterNames(sql, paras);
                 if (paras != null && paras.Length > 0)
                 {
                     for (int i = 0; i < paras.Length; i++)
@@ -470,6 +478,7 @@ namespace GarneVo.DataOperator
             using (SQLiteCommand sqliteCmd = new SQLiteCommand(sql, _dbConnection))
             {
                 sqliteCmd.CommandType = CommandType.Text;
+                matchParameterNames(sql, paras);
                 if (paras != null && paras.Length > 0)
                 {
                     for (int i = 0; i < paras.Length; i++)
@@ -517,6 +526,7 @@ namespace GarneVo.DataOperator
             using (SQLiteCommand sqliteCmd = new SQLiteCommand(sql, _dbConnection))
             {
                 sqliteCmd.CommandType = CommandType.Text;
+                matchParameterNames(sql, paras);
                 if (paras != null && paras.Length > 0)
                 {
                     for (int i = 0; i < paras.Length; i++)
@@ -548,6 +558,21 @@ namespace GarneVo.DataOperator
         }
 
         /// <summary>
+        /// The callers name a parameter in any case ("@emailID" for "@EmailID"), as the SQLite
+        /// provider they were written for allowed; System.Data.SQLite 2 binds names case-sensitively,
+        /// so each parameter takes the spelling its placeholder has in the SQL.
+        /// </summary>
+        private static void matchParameterNames(string sql, DbParameter[] paras)
+        {
+            if (paras == null) return;
+            foreach (DbParameter para in paras)
+            {
+                Match placeholder = Regex.Match(sql, Regex.Escape(para.ParameterName) + @"(?!\w)", RegexOptions.IgnoreCase);
+                if (placeholder.Success) para.ParameterName = placeholder.Value;
+            }
+        }
+
+        /// <summary>
         /// Opens the connection if it is needed and attaches the transaction only when one is
         /// given.
         /// </summary>
@@ -564,6 +589,7 @@ namespace GarneVo.DataOperator
 
             cmd.CommandType = CommandType.Text;
 
+            matchParameterNames(cmdText, cmdParms);
             if (cmdParms != null)
             {
                 foreach (DbParameter parm in cmdParms)

@@ -196,5 +196,11 @@ namespace GarneVo.DataOperator.Properties {
                 return ResourceManager.GetString("T_Recipient", resourceCulture);
             }
         }
+
+        internal static string T_EmailTemp {
+            get {
+                return ResourceManager.GetString("T_EmailTemp", resourceCulture);
+            }
+        }
     }
 }
