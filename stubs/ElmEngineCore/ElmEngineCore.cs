@@ -121,11 +121,12 @@ namespace ElmEngineCore
 
         public void Open(string path) { Db = new Db(path); }
 
-        /// <summary>The person with this address (or, without one, this name); added when new.</summary>
+        /// <summary>The person with this address (or, without one, this name); added when new; 0 for neither.</summary>
         public int PersonFor(string name, string email)
         {
             name = (name ?? "").Trim().Trim('\'', '"');
             email = (email ?? "").Trim().ToLowerInvariant();
+            if (name.Length == 0 && email.Length == 0) return 0;
             int id = Find(email, name);
             if (id == 0)
             {
@@ -211,7 +212,7 @@ namespace ElmEngineCore
                      "ParentID TEXT, Refs TEXT, SubjectKey TEXT, EntryID TEXT, Sender TEXT, ToText TEXT, CcText TEXT, Subject TEXT, Sent INTEGER, Received TEXT, Html TEXT)");
         }
 
-        /// <summary>Analyses one mail and returns its EmailID (the same one when the mail was analysed before).</summary>
+        /// <summary>Analyses one mail and returns its new EmailID; what an earlier analysis of the mail wrote is replaced.</summary>
         public int Analyze(MailInput mail, string body, bool isText)
         {
             var old = _db.Scalar("SELECT EmailID FROM Email WHERE EntryID=@e", "@e", mail.EntryID);
@@ -242,7 +243,7 @@ namespace ElmEngineCore
                 _db.Insert("Recipient", "EmailID", emailID, "RpName", r[0], "EmailAddress", r[1], "RpType", int.Parse(r[2]), "Domain", ContactBook.Domain(r[1]));
                 persons.Add(Book.PersonFor(r[0], r[1]));
             }
-            foreach (int person in persons.Distinct())
+            foreach (int person in persons.Where(p => p > 0).Distinct())
                 _db.Insert("aem_contact", "aemid", aemID, "personid", person);
             foreach (var a in mail.Attachments)
                 _db.Insert("Attachment", "EmailID", emailID, "aemID", aemID, "FileName", a[0], "FileSize", a[1], "FileMD5", a[2], "CreateDateTime", a[3], "ModifiedDateTime", a[4]);
