@@ -88,7 +88,7 @@ namespace EvveNex.ClientCommand {
                 bool connected = NamedPipeNative.ConnectNamedPipe(hPipe, null);
                 dwError = NamedPipeNative.GetLastError();
                 //连接成功
-                if (connected && (dwError != NamedPipeNative.ERROR_PIPE_CONNECTED)) {
+                if (connected || (dwError == NamedPipeNative.ERROR_PIPE_CONNECTED)) {
                     string commandText = readMessage(hPipe);
                     // The buffers are flushed before disconnecting so the client is not cut off
                     // mid-transfer. The handle is then reused for the next client.
