@@ -953,7 +953,7 @@ namespace GarneVo.ComLib
                         int index = tels.Find(tel);
                         if (index == -1)
                         {
-                            tels.AddSample(tel.Clone() as ParticipantTel);
+                            tels.AddSample((ParticipantTel)tel.Clone());
                         }
                         else
                         {
@@ -969,7 +969,7 @@ namespace GarneVo.ComLib
                         int index = emails.Find(email);
                         if (index == -1)
                         {
-                            emails.AddSample(email.Clone() as ParticipantEmailAddress );
+                            emails.AddSample((ParticipantEmailAddress)email.Clone());
                         }
                         else
                         {
@@ -1018,7 +1018,7 @@ namespace GarneVo.ComLib
                     int index = participantASample.Emails.Find(email);
                     if (index < 0)
                     {
-                        participantASample.Emails.AddSample(email.Clone() as ParticipantEmailAddress );
+                        participantASample.Emails.AddSample((ParticipantEmailAddress)email.Clone());
                     }
                     else
                     {

@@ -229,13 +229,17 @@ namespace ElmEngineCore
             string address = mail.From != null && mail.From.Contains("@") ? mail.From : "";
             string to = Join(mail.Recipients, 0), cc = Join(mail.Recipients, 1);
 
-            int emailID = (int)_db.Insert("Email", "EntryID", mail.EntryID, "StoreID", mail.StoreID, "Subject", mail.Subject, "FromName", mail.SenderName,
+            string subjectKey = SubjectKey(mail.Subject);
+            int emailID = (int)_db.Insert("Email", "EntryID", mail.EntryID, "StoreID", mail.StoreID, "Subject", mail.Subject, "SubjectTrim", subjectKey, "FromName", mail.SenderName,
                 "FromAddress", address, "toText", mail.To, "ccText", mail.CC, "EmailType", mail.EmailType, "ContentSynopsis", Left(text, 500),
                 "SentDateTime", mail.SendTime, "ReceivedDateTime", mail.ReceiveTime, "isUnRead", mail.IsUnread, "isReplied", 0, "Size", mail.EmailSize,
-                "ConversationIndex", mail.ConverIndex, "Domain", ContactBook.Domain(address), "IsSplitAem", 1);
-            string subjectKey = SubjectKey(mail.Subject);
-            int aemID = (int)_db.Insert("AEMEntity", "EmailID", emailID, "entryID", mail.EntryID, "aemx", 1, "Subject", mail.Subject, "subjectTrim", subjectKey,
-                "substanceMD5", Md5(text), "substanceNoimgMD5", Md5(Regex.Replace(own, "<img[^>]*>", "", RegexOptions.IgnoreCase)));
+                "ConversationIndex", mail.ConverIndex, "Domain", ContactBook.Domain(address), "IsSplitAem", 1, "AttachNum", mail.Attachments.Count,
+                "aemCount", 2, "analyTime", (long)(DateTime.UtcNow - new DateTime(1970, 1, 1)).TotalSeconds);
+            // Two messages per mail: its own text (aemx 1) and the origin of its thread (aemType 0), whose
+            // substance is the thread's, so that mails of one thread share it.
+            int aemID = (int)_db.Insert("AEMEntity", "EmailID", emailID, "entryID", mail.EntryID, "aemx", 1, "aemType", 1, "Subject", mail.Subject, "subjectTrim", subjectKey,
+                "substanceMD5", Md5(text), "substanceNoimgMD5", Md5(StripHtml(Regex.Replace(own, "<img[^>]*>", "", RegexOptions.IgnoreCase))));
+            _db.Insert("AEMEntity", "EmailID", emailID, "entryID", mail.EntryID, "aemx", 0, "aemType", 0, "Subject", mail.Subject, "subjectTrim", subjectKey);
 
             var persons = new List<int> { Book.PersonFor(mail.SenderName, address) };
             foreach (var r in mail.Recipients)
@@ -260,7 +264,11 @@ namespace ElmEngineCore
             return emailID;
         }
 
-        /// <summary>Joins the mail to the threads its headers name (either way), else to the thread of its subject.</summary>
+        /// <summary>
+        /// Joins the mail to the threads its headers link it with (either way); a mail that names
+        /// none and that none names joins the thread of its subject. Then the origin messages of the
+        /// thread get the thread's substance.
+        /// </summary>
         void Thread(int emailID, string messageID, string refs, string subjectKey)
         {
             var ids = refs.Split(' ').Where(x => x.Length > 0).Distinct().ToList();
@@ -271,17 +279,20 @@ namespace ElmEngineCore
                 foreach (DataRow row in _db.Query("SELECT ThreadID FROM EngineThread WHERE ParentID=@m OR (' '||Refs||' ') LIKE @r", "@m", messageID, "@r", "% " + messageID + " %").Rows)
                     threads.Add((long)row[0]);
             threads.Remove(emailID);
-            if (threads.Count == 0 && subjectKey.Length > 0)
+            if (threads.Count == 0 && ids.Count == 0 && HasSubject(subjectKey))
             {
                 var same = _db.Scalar("SELECT min(ThreadID) FROM EngineThread WHERE SubjectKey=@s AND EmailID<>@id", "@s", subjectKey, "@id", emailID);
                 if (same != null) threads.Add((long)same);
             }
-            if (threads.Count == 0) return;
             threads.Add(emailID);
             long target = threads.Min();
             foreach (long t in threads)
                 _db.Exec("UPDATE EngineThread SET ThreadID=@t WHERE ThreadID=@o", "@t", target, "@o", t);
+            _db.Exec("UPDATE AEMEntity SET substanceMD5=@m, substanceNoimgMD5=@m WHERE aemType=0 AND EmailID IN (SELECT EmailID FROM EngineThread WHERE ThreadID=@t)",
+                "@m", Md5("thread " + target), "@t", target);
         }
+
+        static bool HasSubject(string subjectKey) { return subjectKey.Length > 0 && subjectKey != "EMPTY"; }
 
         /// <summary>Removes what an earlier analysis of the mail wrote, so that it is written anew.</summary>
         void Forget(int emailID)
@@ -293,9 +304,9 @@ namespace ElmEngineCore
 
         /// <summary>
         /// Opens a retrieval of the conversation of entryID. condition is a list of EmailIDs
-        /// ("3,7,9") that takes the messages as given; else type chooses the scope: -100 the
-        /// mail and what it replies to, -200 also its replies, any other the whole thread.
-        /// Returns the EmailID of the mail (0 when not analysed); messages are kept newest first.
+        /// ("3,7,9") that takes those mails; else type chooses them: -100 (small) the mail's thread,
+        /// -200 (medium) the mails of its subject, any other (large) both. Returns the EmailID of the
+        /// mail (0 when not analysed); messages are kept newest first.
         /// </summary>
         public int StartRetrieve(string entryID, string condition, int type)
         {
@@ -306,24 +317,12 @@ namespace ElmEngineCore
             var row = _db.Query("SELECT * FROM EngineThread WHERE EntryID=@e", "@e", entryID ?? "").Rows.Cast<DataRow>().FirstOrDefault();
             if (row == null) return 0;
             CurrentCC = row["CcText"] as string ?? "";
-            var all = _db.Query("SELECT * FROM EngineThread WHERE ThreadID=@t", "@t", row["ThreadID"]).Rows.Cast<DataRow>().ToList();
+            string subjectKey = row["SubjectKey"] as string ?? "";
+            var all = _db.Query("SELECT * FROM EngineThread WHERE (ThreadID=@t AND @type<>-200) OR EmailID=@id OR (SubjectKey=@s AND @s<>'' AND @s<>'EMPTY' AND @type<>-100)",
+                "@t", row["ThreadID"], "@id", row["EmailID"], "@s", subjectKey, "@type", type).Rows.Cast<DataRow>().ToList();
             var listed = (condition ?? "").Split(',').Select(x => int.TryParse(x.Trim(), out int n) ? n : -1).ToList();
             if (!string.IsNullOrWhiteSpace(condition) && listed.All(n => n >= 0))
                 all = listed.Distinct().Select(n => _db.Query("SELECT * FROM EngineThread WHERE EmailID=@id", "@id", n).Rows.Cast<DataRow>().FirstOrDefault()).Where(r => r != null).ToList();
-            else if (type == -100 || type == -200)
-            {
-                var byID = all.Where(r => !(r["MessageID"] is DBNull)).GroupBy(r => (string)r["MessageID"]).ToDictionary(g => g.Key, g => g.First());
-                var keep = new HashSet<DataRow> { row };
-                for (var r = row; !(r["ParentID"] is DBNull) && byID.TryGetValue((string)r["ParentID"], out var p) && keep.Add(p); r = p) { }
-                if (type == -200)
-                    for (bool added = true; added;)
-                    {
-                        added = false;
-                        foreach (var r in all.Where(r => !keep.Contains(r) && !(r["ParentID"] is DBNull) && keep.Any(k => k["MessageID"] as string == (string)r["ParentID"])).ToList())
-                            added = keep.Add(r);
-                    }
-                all = all.Where(keep.Contains).ToList();
-            }
             CurrentMail = ToAem(row);
             _aems = all.Select(ToAem).OrderByDescending(a => a.Sent).ThenByDescending(a => a.EmailID).ToList();
             return Convert.ToInt32(row["EmailID"]);
@@ -388,10 +387,10 @@ namespace ElmEngineCore
             return string.Join(";", recipients.Where(r => r[2] == type.ToString()).Select(r => string.IsNullOrEmpty(r[1]) ? r[0] : r[1]));
         }
 
-        /// <summary>Subject without reply/forward prefixes, lower case: "RE: Fw: Budget" gives "budget".</summary>
+        /// <summary>Subject without reply/forward prefixes, upper case: "RE: Fw: Budget" gives "BUDGET".</summary>
         public static string SubjectKey(string subject)
         {
-            return Regex.Replace(subject ?? "", @"^(\s*(re|fw|fwd|aw|wg|sv|vs|答复|回复|转发)\s*(\[\d+\])?\s*[:：])+", "", RegexOptions.IgnoreCase).Trim().ToLowerInvariant();
+            return Regex.Replace(subject ?? "", @"^(\s*(re|fw|fwd|aw|wg|sv|vs|答复|回复|转发)\s*(\[\d+\])?\s*[:：])+", "", RegexOptions.IgnoreCase).Trim().ToUpperInvariant();
         }
 
         static string BodyOf(string html)
@@ -419,7 +418,7 @@ namespace ElmEngineCore
         static string Md5(string s)
         {
             using (var md5 = MD5.Create())
-                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("x2")));
+                return string.Concat(md5.ComputeHash(Encoding.UTF8.GetBytes(s)).Select(b => b.ToString("X2")));
         }
     }
 
@@ -437,12 +436,20 @@ namespace ElmEngineCore
         }
     }
 
-    /// <summary>Message-ID, In-Reply-To and References of a mail in the mailbox (nulls when unknown).</summary>
+    /// <summary>Message-ID, In-Reply-To and References of a mail in the mailbox (nulls for a mail not in it).</summary>
     internal static class MailHeaders
     {
         public static string[] Read(string entryID, string storeID)
         {
-            return new string[3];
+            try
+            {
+                MimeKit.MimeMessage message = MailboxStore.Mailbox.Open().ItemFromID(entryID, storeID).Message;
+                return new[] { message.MessageId, message.InReplyTo, string.Join(" ", message.References) };
+            }
+            catch (System.Runtime.InteropServices.COMException)
+            {
+                return new string[3];
+            }
         }
     }
 }
