@@ -543,7 +543,8 @@ namespace EasyMailTrimmerOLAddin {
 
         public static void DisposeObject(object obj) {
             try {
-                if (obj == null)
+                // Only a COM object has a reference count to release (the stand-ins are plain objects).
+                if (obj == null || !System.Runtime.InteropServices.Marshal.IsComObject(obj))
                     return;
                 // ReleaseComObject returns the wrapper's remaining reference count. Looping until
                 // it reaches 0 fully releases the RCW. Any later call through that wrapper throws,

@@ -71,7 +71,7 @@ namespace EasyMailTrimmer.UI
                             string retainedID = key.GetValue(PublicClass.Item_RetainedEntryID, "").ToString();
                             // Only redundant mails name the mail that quotes them.
                             if (retainedID.Length == 0
-                                || (mode != ViewMode.isAll && !entryIDs.Contains(entryID) && !entryIDs.Contains(retainedID)))
+                                || (mode != ViewMode.isAll && !Listed(entryID) && !Listed(retainedID)))
                                 continue;
                             RDOMail mail, retained;
                             try
@@ -95,6 +95,17 @@ namespace EasyMailTrimmer.UI
             {
                 EasyMailTrimmerOLAddin.Common.Utils.ShowError(ex);
             }
+        }
+
+        /// <summary>EntryIDs are hex: the registry may hand key names back in another case.</summary>
+        private bool Listed(string entryID)
+        {
+            foreach (string id in entryIDs)
+            {
+                if (string.Equals(id, entryID, StringComparison.OrdinalIgnoreCase))
+                    return true;
+            }
+            return false;
         }
 
         private void lvEmails_DoubleClick(object sender, EventArgs e)
