@@ -2,14 +2,30 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.Data;
-using GarneVo.Business.ELMDataSource;
+using GarneVo.DataSource;
 using GarneVo.Utils;
 using System.Data.SQLite;
+using System.Data.Common;
+using GarneVo.DataOperator;
 
 namespace GarneVo.Business
 {
     public class ParticipantBusiness
     {
+        public ParticipantBusiness()
+        {
+        }
+
+        /// <summary>
+        /// Reads through the given database operator instead of its own connection.
+        /// </summary>
+        public ParticipantBusiness(IDataBaseOperator iELMDBOperator)
+        {
+            _iELMDBOperator = iELMDBOperator;
+        }
+
+        private IDataBaseOperator _iELMDBOperator;
+
         /// <summary>
         /// 获取全部联系人
         /// </summary>
@@ -43,7 +59,7 @@ namespace GarneVo.Business
                     foreach (DataRow dr in dt.Rows)
                     {
                         int id = Convert.ToInt32(dr["personid"]);
-                        ELMDataSource.Participant p = GetParticipantWithPersonID(id);
+                        GarneVo.DataSource.Participant p = GetParticipantWithPersonID(id);
 
                         // 没有姓名和邮件地址就过滤掉
                         if (!string.IsNullOrEmpty(p.Name) || p.Emails != null)
@@ -115,7 +131,7 @@ namespace GarneVo.Business
                             foreach (DataRow dr in dt.Rows)
                             {
                                 int contactID = Convert.ToInt32(dr["personid"]);
-                                ELMDataSource.Participant p = GetParticipantWithPersonID(contactID);
+                                GarneVo.DataSource.Participant p = GetParticipantWithPersonID(contactID);
                                 if (!string.IsNullOrEmpty(p.Name) || p.Emails != null)
                                 {
                                     returnValue.Add(p);
@@ -134,14 +150,14 @@ namespace GarneVo.Business
             }
         }
 
-        public ELMDataSource.Participant GetParticipantWithPersonID(int personID)
+        public GarneVo.DataSource.Participant GetParticipantWithPersonID(int personID)
         {
-            ELMDataSource.Participant returnValue = new ELMDataSource.Participant();
-            if (connSqlLite == null)
+            GarneVo.DataSource.Participant returnValue = new GarneVo.DataSource.Participant();
+            if (connSqlLite == null && _iELMDBOperator == null)
             {
                 connSqlLite = new SQLiteConnection(connectString);
             }
-            if (connSqlLite.State != ConnectionState.Open)
+            if (_iELMDBOperator == null && connSqlLite.State != ConnectionState.Open)
             {
                 connSqlLite.Open();
             }
@@ -174,7 +190,7 @@ namespace GarneVo.Business
             returnValue.DisplayName = pFullName;
             returnValue.Emails = this.getParticipantEmailAddress(personID);
             returnValue.Telephones = this.getParticipantTels(personID);
-            returnValue.ParticipantType = ELMDataSource.Participant.ParticipantTypes.ElmEngine;
+            returnValue.ParticipantType = GarneVo.DataSource.Participant.ParticipantTypes.ElmEngine;
             return returnValue;
         }
 
@@ -184,7 +200,7 @@ namespace GarneVo.Business
             // sign.
             string rawSQL = @"Select fullName from contact where personId = " + personID;
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
-            object fullName = dbCommand.ExecuteScalar();
+            object fullName = _iELMDBOperator != null ? _iELMDBOperator.GetSingleValue(rawSQL) : dbCommand.ExecuteScalar();
             dbCommand.Dispose();
             // ExecuteScalar gives null when no row matches and DBNull when the column is NULL;
             // both are mapped to string.Empty.
@@ -204,7 +220,7 @@ namespace GarneVo.Business
         " personId = " + personID + ") and personid= " + personID;
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
             // short name for the participant
-            object fullName = dbCommand.ExecuteScalar();
+            object fullName = _iELMDBOperator != null ? _iELMDBOperator.GetSingleValue(rawSQL) : dbCommand.ExecuteScalar();
             dbCommand.Dispose();
             if (object.Equals(fullName, null) || object.Equals(fullName, DBNull.Value))
             {
@@ -220,7 +236,7 @@ namespace GarneVo.Business
             // skipped.
             string rawSQL = @"Select email from ContactEmail Where personId = " + personID + " and isshow = 1";
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
-            SQLiteDataReader dataReader = dbCommand.ExecuteReader();
+            DbDataReader dataReader = _iELMDBOperator != null ? _iELMDBOperator.GetDataReader(rawSQL) : dbCommand.ExecuteReader();
             if (dataReader != null)
             {
                 while (dataReader.Read())
@@ -230,9 +246,9 @@ namespace GarneVo.Business
                     string email = dataReader.GetString(0);
                     if (!string.IsNullOrEmpty(email))
                     {
-                        GarneVo.Business.ELMDataSource.ParticipantEmailAddress address = new ParticipantEmailAddress();
+                        GarneVo.DataSource.ParticipantEmailAddress address = new ParticipantEmailAddress();
                         address.Address = email;
-                        address.AddressType = GarneVo.Business.ELMDataSource.ParticipantEmailAddress.ParticipantEmailAddressTypes.ELMEngine;
+                        address.AddressType = GarneVo.DataSource.ParticipantEmailAddress.ParticipantEmailAddressTypes.ELMEngine;
                         returnValue.AddSample(address);
                     }
                 }
@@ -249,7 +265,7 @@ namespace GarneVo.Business
             string rawSQL = @"Select phoneNum From contactTel Where personid = " + personID +
                 @"  and noBelong = 0";
             SQLiteCommand dbCommand = new SQLiteCommand(rawSQL, connSqlLite);
-            SQLiteDataReader dataReader = dbCommand.ExecuteReader();
+            DbDataReader dataReader = _iELMDBOperator != null ? _iELMDBOperator.GetDataReader(rawSQL) : dbCommand.ExecuteReader();
             if (dataReader != null)
             {
                 while (dataReader.Read())
@@ -274,7 +290,7 @@ namespace GarneVo.Business
         /// <summary>
         /// 默认的连字符串
         /// </summary>
-        private string connectString = GarneVo.Business.Properties.Settings.Default.ELMConnectionString;
+        private string connectString { get { return GarneVo.Business.Properties.Settings.Default.ELMConnectionString; } }
 
         private SQLiteConnection connSqlLite;
 

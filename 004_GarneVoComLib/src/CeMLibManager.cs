@@ -5,7 +5,7 @@ using System.Text;
 using CeMLib;
 using GarneVo.Business;
 using GarneVo.DataSource;
-using GarneVo.DataSource.Conversation;
+using static GarneVo.DataSource.Conversation;
 using GarneVo.Utils;
 
 
@@ -953,13 +953,13 @@ namespace GarneVo.ComLib
                         int index = tels.Find(tel);
                         if (index == -1)
                         {
-                            tels.AddSample(tel.Clone() as ParticipantTel);
+                            tels.AddSample((ParticipantTel)tel.Clone());
                         }
                         else
                         {
                             if (tels[index].TelType == ParticipantTel.ParticipantTelTypes.My_Office )
                             {
-                                tels[index].SetTelType(ParticipantTel.ParticipantTelTypes.My_Office_Outlook);
+                                ParticipantTel refTel = tels[index]; refTel.SetTelType(ParticipantTel.ParticipantTelTypes.My_Office_Outlook); tels[index] = refTel;
                             }
                         }
                     }
@@ -969,7 +969,7 @@ namespace GarneVo.ComLib
                         int index = emails.Find(email);
                         if (index == -1)
                         {
-                            emails.AddSample(email.Clone() as ParticipantEmailAddress );
+                            emails.AddSample((ParticipantEmailAddress)email.Clone());
                         }
                         else
                         {
@@ -1018,7 +1018,7 @@ namespace GarneVo.ComLib
                     int index = participantASample.Emails.Find(email);
                     if (index < 0)
                     {
-                        participantASample.Emails.AddSample(email.Clone() as ParticipantEmailAddress );
+                        participantASample.Emails.AddSample((ParticipantEmailAddress)email.Clone());
                     }
                     else
                     {
@@ -1027,21 +1027,21 @@ namespace GarneVo.ComLib
                             case ParticipantEmailAddress.ParticipantEmailAddressTypes.Office:
                                 if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Day)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType( ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 else if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 break;
                             case ParticipantEmailAddress.ParticipantEmailAddressTypes.Day:
                                 if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Office)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 else if (email.AddressType == ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook)
                                 {
-                                    participantASample.Emails[index].SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook);
+                                    ParticipantEmailAddress refEmail = participantASample.Emails[index]; refEmail.SetEmailAddressType(ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook); participantASample.Emails[index] = refEmail;
                                 }
                                 break;
                             case ParticipantEmailAddress.ParticipantEmailAddressTypes.Office_Outlook:
