@@ -40,6 +40,38 @@ namespace EMEOLAddin
             get { return id; }
         }
 
+        /// <summary>
+        /// Wraps the window; forRibbon is true when a ribbon button wraps it for one click only, so
+        /// its closing is not followed.
+        /// </summary>
+        public NewInspector(Microsoft.Office.Interop.Outlook.Inspector inspector, bool forRibbon)
+        {
+            olInspector = (Microsoft.Office.Interop.Outlook.InspectorClass)inspector;
+            id = Guid.NewGuid().ToString();
+            if (!forRibbon)
+            {
+                olInspector.InspectorEvents_Event_Close += new InspectorEvents_CloseEventHandler(olInspector_InspectorEvents_Event_Close);
+            }
+        }
+
+        /// <summary>
+        /// Adds the export and append buttons to a mail window; false for any other item.
+        /// </summary>
+        public bool AddToolbar()
+        {
+            if (!(olInspector.CurrentItem is Microsoft.Office.Interop.Outlook.MailItem))
+            {
+                return false;
+            }
+            mailToolbar = olInspector.CommandBars.Add(PublicFunction.GetMessage("toolBar"), MsoBarPosition.msoBarTop, Temporary: true);
+            mailToolbarExportToExcel = Connect.AddButton(mailToolbar.Controls, "menuExportToExcel", EMEOLAddin.Properties.Resources.ExportToExcel,
+                EMEOLAddin.Properties.Resources.ExportToExcelMask, mailToolbarExportToExcel_Click);
+            mailToolbarAppendToExcel = Connect.AddButton(mailToolbar.Controls, "menuAppendToExcel", EMEOLAddin.Properties.Resources.AppendToExcel,
+                EMEOLAddin.Properties.Resources.AppendToExcelMask, mailToolbarAppendToExcel_Click);
+            mailToolbar.Visible = true;
+            return true;
+        }
+
         private void olInspector_InspectorEvents_Event_Close()
         {
             CloseInspectorEventArg arg = new CloseInspectorEventArg(id);

@@ -66,4 +66,13 @@ namespace EMEOLAddin.Office2007
 		[DispId(7)]
 		MsoCTPDockPosition DockPosition { [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
 	}
+
+	/// <summary>
+	/// The pane object that ICTPFactory.CreateCTP returns.
+	/// </summary>
+	[ComImport]
+	[Guid("000C033B-0000-0000-C000-000000000046")]
+	public interface CustomTaskPane : _CustomTaskPane
+	{
+	}
 }

@@ -229,7 +229,7 @@ namespace EMEOLAddin
                     {
                         return;
                     }
-                    if (connectMode == ext_ConnectMode.ext_cm_Startup)
+                    if (connectMode == ext_ConnectMode.ext_cm_AfterStartup)
                     {
                         this.OnStartupComplete(ref custom);
                     }
@@ -633,7 +633,7 @@ namespace EMEOLAddin
                         try
                         {
                             menuAbout.Delete(true);
-                            menuHelp = null;
+                            menuAbout = null;
                         }
                         catch
                         { }
@@ -693,7 +693,8 @@ namespace EMEOLAddin
                 try
                 {
 
-                    if (obj == null)
+                    // Only a COM object has a reference count to release (the stand-ins are plain objects).
+                    if (obj == null || !Marshal.IsComObject(obj))
                     {
                         return;
                     }
@@ -1001,7 +1002,7 @@ namespace EMEOLAddin
             /// </summary>
             private void CheckActived()
             {
-                if (mIsActived)
+                if (!mIsActived)
                 {
                     mIsActived = EMEClassLibrary.Utils.CheckIsActived();
                     if (mIsActived)
