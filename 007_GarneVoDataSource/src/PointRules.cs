@@ -28,6 +28,14 @@ namespace GarneVo.DataSource
             IsEmailFowardExtra = ForwardingEmail,
             IsEmailFowardedExtra = ForwardingEmail,
             NonDRTEmailFowardedExtra = ForwardingEmail,
+            // 014's names.
+            ReceivedEmails = ReceivedRules,
+            SendEmails = SendRules,
+            ReplyEmailSendBoxInOneToFourHours = FourHourReplyRules,
+            ReplyEmailSendBoxInFourToEightHours = EightHourReplyRules,
+            ReplyEmailSendBoxInEightHoursToADay = OneDayReplyRules,
+            PostReplyEmail = ForwardingEmail,
+            OpenEmailWindows = ReadEmail,
         }
         public int RulesID; //规则ID
         public string RulesName; //规则名称

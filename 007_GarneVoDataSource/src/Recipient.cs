@@ -10,7 +10,9 @@ namespace GarneVo.DataSource {
         public enum RecipientTypes {
             to, cc, mc,
             // 004's names.
-            MailTo = to, MailCc = cc
+            MailTo = to, MailCc = cc,
+            // 014's names.
+            toRp = to, ccRp = cc, scRp = mc
         }
 
         public string RpName;

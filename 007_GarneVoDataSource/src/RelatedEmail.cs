@@ -20,6 +20,10 @@ namespace GarneVo.DataSource
             AccountReceive = InBox,
             AccountSend = SentBox,
             Unkown = 4,
+            // 014's and 018's names; a mail sent from here is local.
+            Inbox = InBox,
+            SendBox = SentBox,
+            local = SentBox,
         }
 
         /// <summary>
@@ -34,6 +38,8 @@ namespace GarneVo.DataSource
             NoReplied = 0,
             Replied = 1,
             NoNeedToReply = 2,
+            // 014: a mail sent from Outlook counts as read.
+            Readed = 3,
         }
 
         public int EmailID; //邮件ID

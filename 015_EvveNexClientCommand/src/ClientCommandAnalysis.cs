@@ -98,19 +98,19 @@ namespace EvveNex.ClientCommand {
                         structure.Description = "Response Analyze Full Complated";
                         // The return values of the TryParse calls below are ignored, so a field
                         // that fails to parse becomes 0 instead of dropping the command.
-                        // "RP06|Inbox|10|9|x" gives {"Inbox",10,9,0}.
+                        // "RP06|SimpleAnalyze|10|9|x" gives {"SimpleAnalyze",10,9,0.0}.
                         if (commondArray.Length == 5) {
                             string folderName = commondArray[1];
                             int emailTotalCount = 0,
-                                successCount = 0,
-                                errorCount = 0;
+                                successCount = 0;
+                            double analysisSpeed = 0;
 
                             int.TryParse(commondArray[2], out emailTotalCount);
                             int.TryParse(commondArray[3], out successCount);
-                            int.TryParse(commondArray[4], out errorCount);
-                            // Handlers must cast to object[] and unbox the ints at positions 1 to
-                            // 3. Position 0 is the folder name string.
-                            object[] paras = { folderName, emailTotalCount, successCount, errorCount }; //转化参数为整数
+                            double.TryParse(commondArray[4], out analysisSpeed);
+                            // The service sends {analyze type, seconds, emails, speed}: handlers
+                            // take (string, int, int, double).
+                            object[] paras = { folderName, emailTotalCount, successCount, analysisSpeed }; //转化参数
 
                             structure.CommondParas = paras;
                         }

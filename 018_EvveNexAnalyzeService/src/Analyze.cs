@@ -65,8 +65,8 @@ namespace EvveNex.AnalyzeService
         private Stopwatch _stopwatch = new Stopwatch();
 
         /// <summary>
-        /// Only the BackgroundWorker constructor creates this, and AnalyzeFolders reads it for
-        /// every message.
+        /// The BackgroundWorker and command-line constructors create this; AnalyzeFolders reads it
+        /// for every message.
         /// </summary>
         private PerformanceMonitors _monitors = null;
         
@@ -168,7 +168,7 @@ namespace EvveNex.AnalyzeService
             // handed back.
             _log = log4net.LogManager.GetLogger(System.Reflection.Assembly.GetExecutingAssembly().GetName().Name);
             _isSimpleAnalyzeCem = isSimpleAnalyzeCem;
-
+            _monitors = new PerformanceMonitors();
 
             initAnalyze();
         }
@@ -451,8 +451,7 @@ namespace EvveNex.AnalyzeService
                 RDOItems itemsInBox = _rdoSession.Stores.DefaultStore.GetDefaultFolder(rdoDefaultFolders.olFolderInbox).Items;
 
                 MAPITable inboxMapiTable = itemsInBox.MAPITable;
-                // Selects only EntryID, while the row loop also reads the Subject field.
-                object objInBox = inboxMapiTable.ExecSQL("SELECT Top " + InBoxMaxEmails.ToString() + " EntryID from Folder  order by ReceivedTime desc");
+                object objInBox = inboxMapiTable.ExecSQL("SELECT Top " + InBoxMaxEmails.ToString() + " EntryID,Subject from Folder  order by ReceivedTime desc");
                 Recordset squledEmailsInbox = objInBox as Recordset;
                 int countInBox = squledEmailsInbox.RecordCount;
 
@@ -556,7 +555,7 @@ namespace EvveNex.AnalyzeService
                             string[] folderList = { storeInstance.EntryID, folder.EntryID, folder.Name };
                             // RPF0101 sends the UI one [storeEntryID, folderEntryID, folderName]
                             // triple for each folder that will be analyzed.
-                            AnalyzeBackgroundWorker.DealCommand("RPF0101" ,folderList);
+                            if (_backgroundWorker != null) AnalyzeBackgroundWorker.DealCommand("RPF0101" ,folderList);
                         }
                     }
                     #endregion
@@ -572,7 +571,7 @@ namespace EvveNex.AnalyzeService
                     string[] folderList = { analyzeFolderCollection.Count.ToString() };
                     // RPF0102 sends the folder count only after every RPF0101 has been sent,
                     // marking the end of the folder list.
-                    AnalyzeBackgroundWorker.DealCommand("RPF0102", folderList);
+                    if (_backgroundWorker != null) AnalyzeBackgroundWorker.DealCommand("RPF0102", folderList);
                 
                 }
 
@@ -1432,7 +1431,7 @@ namespace EvveNex.AnalyzeService
                 _log.Debug("DealCommand Tack time " + stopwatch.ElapsedMilliseconds.ToString());
             }
 
-            _rdoMailSynthesizer.AnalyzeBuild(mail, emailID, true, false, isSimpleAnalyzeCem: _isSimpleAnalyzeCem);
+            _rdoMailSynthesizer.AnalyzeBuild(mail, emailID, true, false, isSimpleAnalyCem: _isSimpleAnalyzeCem);
         }
 
         #endregion
@@ -1562,7 +1561,7 @@ namespace EvveNex.AnalyzeService
             try
             {
                 //强制释放对象
-                if (obj == null)
+                if (obj == null || !Marshal.IsComObject(obj))
                     return;
                 int count;
                 for (count = Marshal.ReleaseComObject(obj);

@@ -210,9 +210,10 @@ namespace EvveNex.AnalyzeService
             //销毁监听命令对象
             _autoReceivedAnalyzeTimerCallBack -= new TimerCallback(AutoAnalyze);
             // The timer callback is removed from the delegate field, but the Timer object keeps
-            // its own reference and keeps firing.
+            // its own reference, and the listener waits for one more connection: the process
+            // ends itself.
             _commandListener.TurnOffListener();
-    
+            killOneself();
         }
 
         /// <summary>
@@ -359,8 +360,7 @@ namespace EvveNex.AnalyzeService
                 //结束程序
                 case "RQ10":
                     _log.Info(@"Clent Request Close ElmService");
-                    // Ends the service from inside the listener's own callback, turning the
-                    // listener off while one of its commands is still being handled.
+                    // Ends the service, and its process, from inside the listener's own callback.
                     EndService();
                     break;
                 default:
@@ -973,10 +973,10 @@ namespace EvveNex.AnalyzeService
                 {
                     new Analyze(backgroundWorker, e, analyzeType.isSimpleAnalyzeCem).AnalyzeAutoReceived();
                 }
-                else if (analyzeType.Type == EnumAnalyzes.AnalyzeType.AutoSend)
+                else if (analyzeType.Type == EnumAnalyzes.AnalyzeType.AutoSend || analyzeType.Type == EnumAnalyzes.AnalyzeType.OnlyOneEmail)
                 {
-                    // AutoSend expects entry id then store id in Argument. With no argument the
-                    // run does nothing and finishes with an empty result.
+                    // AutoSend and OnlyOneEmail expect entry id then store id in Argument. With no
+                    // argument the run does nothing and finishes with an empty result.
                     string[] entryAndStoreId = (string[])analyzeType.Argument;
                     if (entryAndStoreId != null)
                     {

@@ -19,6 +19,7 @@ namespace Redemption
     {
         bool LoggedOn { get; }
         RDOStores Stores { get; }
+        RDOAccounts Accounts { get; }
         rdoExchangeConnectionMode ExchangeConnectionMode { get; }
         void Logon(object ProfileName = null, object Password = null, object ShowDialog = null, object NewSession = null, object ParentWindowHandle = null, object NoMailbox = null);
         void Logoff();
@@ -40,6 +41,7 @@ namespace Redemption
         internal Mailbox Mailbox => mailbox ?? throw new COMException("MAPI_E_NOT_INITIALIZED: call Logon first");
         public bool LoggedOn => mailbox != null;
         public RDOStores Stores => new RDOStores(this);
+        public RDOAccounts Accounts => new RDOAccounts(Mailbox);
         public rdoExchangeConnectionMode ExchangeConnectionMode => rdoExchangeConnectionMode.olNoExchange;
 
         public void Logon(object ProfileName = null, object Password = null, object ShowDialog = null, object NewSession = null, object ParentWindowHandle = null, object NoMailbox = null) =>
@@ -100,6 +102,33 @@ namespace Redemption
 
         public string Name { get; }
         public rdoAccountType AccountType => rdoAccountType.atPOP3;
+    }
+
+    /// <summary>The profile's mail accounts: one POP3 account per line "Name &lt;address&gt;" of accounts.txt in the mailbox.</summary>
+    public class RDOAccounts : IEnumerable
+    {
+        readonly List<RDOAccount> accounts = new List<RDOAccount>();
+
+        internal RDOAccounts(Mailbox mailbox)
+        {
+            string file = System.IO.Path.Combine(mailbox.Root, "accounts.txt");
+            if (!System.IO.File.Exists(file)) return;
+            foreach (string line in System.IO.File.ReadAllLines(file).Where(l => l.Trim().Length > 0))
+            {
+                Match m = Regex.Match(line, @"^\s*(.*?)\s*<(.+)>\s*$");
+                accounts.Add(m.Success ? new RDOPOP3Account(m.Groups[1].Value, m.Groups[2].Value) : new RDOPOP3Account(line.Trim(), line.Trim()));
+            }
+        }
+
+        public int Count => accounts.Count;
+        public IEnumerator GetEnumerator() => accounts.GetEnumerator();
+    }
+
+    public class RDOPOP3Account : RDOAccount
+    {
+        internal RDOPOP3Account(string name, string address) : base(name) { SMTPAddress = address; }
+
+        public string SMTPAddress { get; }
     }
 
     public class RDOFolder

@@ -1,5 +1,4 @@
 using System.Collections.Concurrent;
-using System.Threading;
 using EvveNex.Command;
 using EvveNex.ServiceCommand;
 using Xunit;
@@ -19,17 +18,16 @@ namespace Tests
                 var transmitter = new ServiceCommandTransmitter();
                 transmitter.SendCommand("RP03", subject);
                 transmitter.SendCommand("RP01", 7);
-                transmitter.SendCommand("RP06", new[] { "SimpleAnalyze", "2", "9", "4" });
+                transmitter.SendCommand("RP06", new[] { "SimpleAnalyze", "2", "9", "4.5" });
                 Assert.Equal(subject, client.Next("RP03").CommondParas);
                 Assert.Equal(7, client.Next("RP01").CommondParas);
-                Assert.Equal(new object[] { "SimpleAnalyze", 2, 9, 4 }, client.Next("RP06").CommondParas);
+                Assert.Equal(new object[] { "SimpleAnalyze", 2, 9, 4.5 }, client.Next("RP06").CommondParas);
 
                 // The service's end: a request with its two parameters.
                 var requests = new BlockingCollection<CommondStructure>();
                 var listener = new ServiceCommandListener();
                 listener.CommandReceived += c => requests.Add(c);
-                new Thread(listener.StartListener) { IsBackground = true }.Start();
-                SpinWait.SpinUntil(() => System.IO.File.Exists(System.IO.Path.Combine(TestClient.PipeDir, "pipe.AddInPipe")), 5000);
+                TestClient.Listen(listener.StartListener, "AddInPipe");
                 client.Send("RQ05", "entry", "store");
                 CommondStructure rq;
                 Assert.True(requests.TryTake(out rq, 10000));

@@ -27,8 +27,16 @@ namespace Tests
         {
             UsePipeDir();
             listener.CommandReceived += c => { lock (Responses) { Responses.Add(c); Monitor.PulseAll(Responses); } };
-            new Thread(listener.StartListener) { IsBackground = true }.Start();
-            SpinWait.SpinUntil(() => File.Exists(Path.Combine(PipeDir, "pipe.ServicePipe")), 5000);
+            Listen(listener.StartListener, "ServicePipe");
+        }
+
+        /// <summary>Starts a listener on its thread and waits until it listens on the pipe.</summary>
+        public static void Listen(ThreadStart startListener, string pipe)
+        {
+            string path = Path.Combine(PipeDir, "pipe." + pipe);
+            File.Delete(path);
+            new Thread(startListener) { IsBackground = true }.Start();
+            SpinWait.SpinUntil(() => File.Exists(path), 5000);
         }
 
         public void Send(string code, params string[] paras) => new ClientCommandTransmitter().SendCommand(code, paras.Length == 0 ? null : paras);

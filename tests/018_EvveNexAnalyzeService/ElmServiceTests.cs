@@ -1,0 +1,175 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using EvveNex.Command;
+using GarneVo.DataOperator;
+using GarneVo.Utils;
+using Xunit;
+
+namespace Tests
+{
+    /// <summary>
+    /// A mailbox of two threads (Inbox 3 mails, Sent Items 1 reply), a working folder for the
+    /// databases, and ELMService.exe run as its own process on them.
+    /// </summary>
+    public sealed class ServiceRun : IDisposable
+    {
+        public readonly TestMailbox Box = new TestMailbox();
+        public readonly string Work = Path.Combine(Path.GetTempPath(), "elmwork-" + Guid.NewGuid().ToString("N"));
+        readonly string oldWork = RegisterUtils.GetWorkingFolder(true);
+        public Process Service;
+
+        public ServiceRun()
+        {
+            Directory.CreateDirectory(Work);
+            RegisterUtils.SetWorkingFolder(Work + "/");
+            // Mono writes registry changes to disk later; the service's process reads them now.
+            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\ZenmeNex\GarneVo", true)) key.Flush();
+            TestClient.UsePipeDir();
+            Mail("Inbox", "a1", "Alice <alice@client.example>", "Me <me@home.example>", "Budget plan", "Mon, 1 Jun 2026 09:00:00 +0000", "AQIDBAUGBwgJCgsMDQ4PEBESExQV");
+            Mail("Sent Items", "s1", "Me <me@home.example>", "Alice <alice@client.example>", "RE: Budget plan", "Mon, 1 Jun 2026 10:00:00 +0000", "AQIDBAUGBwgJCgsMDQ4PEBESExQVFhcYGQ==");
+            Mail("Inbox", "a3", "Alice <alice@client.example>", "Me <me@home.example>", "RE: Budget plan", "Mon, 1 Jun 2026 12:00:00 +0000", "AQIDBAUGBwgJCgsMDQ4PEBESExQVFhcYGRoaGhoa");
+            Mail("Inbox", "a2", "Bob <bob@partner.example>", "Me <me@home.example>", "Meeting Friday", "Tue, 2 Jun 2026 09:00:00 +0000", "AgIDBAUGBwgJCgsMDQ4PEBESExQV");
+            File.WriteAllText(Path.Combine(Box.Dir, "accounts.txt"), "Me <me@home.example>\n");
+        }
+
+        public string Mail(string folder, string name, string from, string to, string subject, string date, string threadIndex)
+        {
+            Directory.CreateDirectory(Path.Combine(Box.Dir, folder));
+            File.WriteAllText(Path.Combine(Box.Dir, folder, name + ".eml"), "From: " + from + "\r\nTo: " + to + "\r\nSubject: " + subject + "\r\nDate: " + date +
+                "\r\nThread-Index: " + threadIndex + "\r\n\r\nText of " + name + ".\r\n");
+            return MailboxStore.Mailbox.Hex(folder + "/" + name + ".eml");
+        }
+
+        /// <summary>Runs ELMService.exe; with no arguments waits until it listens for requests.</summary>
+        public Process Start(string args = "")
+        {
+            string pipe = Path.Combine(TestClient.PipeDir, "pipe.AddInPipe");
+            File.Delete(pipe);
+            Service = Process.Start(new ProcessStartInfo("mono", "ELMService.exe " + args) { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
+            if (args == "") Assert.True(System.Threading.SpinWait.SpinUntil(() => File.Exists(pipe), 30000));
+            return Service;
+        }
+
+        /// <summary>The EntryIDs of the mails in the service's database.</summary>
+        public string[] Stored()
+        {
+            var db = new SqlLiteDataOperator();
+            db.ConnectDB("data source= " + Work + "/ELM3.2.db3;useutf16encoding=True");
+            try { return db.GetDataTable("SELECT EntryID FROM Email").Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray(); }
+            finally { db.CloseDB(); }
+        }
+
+        public void Dispose()
+        {
+            if (Service != null && !Service.WaitForExit(100)) Service.Kill();
+            RegisterUtils.SetWorkingFolder(oldWork);
+            Box.Dispose();
+            try { Directory.Delete(Work, true); } catch (IOException) { }
+        }
+    }
+
+    [Collection("Mailbox")]
+    public class ElmServiceTests
+    {
+        [Fact]
+        public void SimpleAnalyzeRequestStoresTheNewestMailsAndRq10EndsTheService()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                Process service = run.Start();
+                client.Send("RQ01");
+                client.Next("RP11");
+                Assert.Equal(3, client.Next("RP01").CommondParas);
+                object[] done = (object[])client.Next("RP06").CommondParas;
+                Assert.Equal("SimpleAnalyze", done[0]);
+                Assert.Equal(4, done[2]);
+                client.Next("RP10");
+                Assert.Equal(4, run.Stored().Length);
+                client.Send("RQ10");
+                Assert.True(service.WaitForExit(10000));
+            }
+        }
+
+        [Fact]
+        public void FullAnalyzeRequestReportsEachFolderAndStoresEveryMail()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                run.Start();
+                client.Send("RQ03");
+                Assert.Equal(new[] { "2" }, client.Next("RPF0102").CommondParas);
+                Assert.Equal(4, client.Next("RP01").CommondParas);
+                Assert.Equal("FullAnalyze", ((object[])client.Next("RP06").CommondParas)[0]);
+                string[] folders = client.All("RPF0101").Select(c => ((string[])c.CommondParas)[2]).OrderBy(n => n).ToArray();
+                Assert.Equal(new[] { "Inbox", "Sent Items" }, folders);
+                Assert.Equal(4, run.Stored().Length);
+            }
+        }
+
+        [Fact]
+        public void DefaultStoreRequestStoresTheMailsOfItsFolders()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                run.Start();
+                client.Send("RQ02");
+                Assert.Equal("AnalyzeDefaultStoreFolders", ((object[])client.Next("RP06").CommondParas)[0]);
+                Assert.Equal(4, run.Stored().Length);
+            }
+        }
+
+        [Fact]
+        public void OneMailRequestStoresThatMail()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                string entry = MailboxStore.Mailbox.Hex("Inbox/a2.eml");
+                run.Start();
+                client.Send("RQ05", entry, run.Box.Mailbox.StoreID);
+                Assert.True((int)client.Next("RP05").CommondParas > 0);
+                Assert.Equal(new[] { entry }, run.Stored());
+            }
+        }
+
+        [Fact]
+        public void NewMailsListedForAnalysisAreStoredAndTakenOffTheList()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                string entry = run.Mail("Inbox", "n1", "Carol <carol@client.example>", "Me <me@home.example>", "New order", "Wed, 3 Jun 2026 09:00:00 +0000", "AwIDBAUGBwgJCgsMDQ4PEBESExQV");
+                RegisterUtils.AddNewMail(entry, run.Box.Mailbox.StoreID);
+                run.Start();
+                client.Send("RQ0500", entry, run.Box.Mailbox.StoreID);
+                string[] stored = (string[])client.Next("RP0500").CommondParas;
+                Assert.Equal(entry, stored[1]);
+                Assert.Equal("AutoReceived", ((object[])client.Next("RP06").CommondParas)[0]);
+                Assert.Equal(new[] { entry }, run.Stored());
+                Assert.Empty(ProjectUtils.ReadNewEmails());
+            }
+        }
+
+        [Theory]
+        [InlineData("/S", 4)]
+        [InlineData("-S /SC /Top:1", 2)]
+        [InlineData("/S /StartEmails:2 /EndEmails:3", 2)]
+        [InlineData("/DS", 4)]
+        [InlineData("/FS", 4)]
+        [InlineData("/O /EID:{0} /SID:{1}", 1)]
+        public void CommandLineModesStoreTheirMails(string args, int stored)
+        {
+            using (var run = new ServiceRun())
+            {
+                Process p = run.Start(string.Format(args, MailboxStore.Mailbox.Hex("Inbox/a2.eml"), run.Box.Mailbox.StoreID));
+                Assert.True(p.WaitForExit(60000));
+                Assert.Equal(stored, run.Stored().Length);
+            }
+        }
+    }
+}
