@@ -170,7 +170,7 @@ namespace Tests
 
             Assert.Equal(new[] { "Ann", "ann@client.example", entryID, "Budget" }, new[] { mail.SendName, mail.SendEmailAddress, mail.EntryID, mail.Subject });
             Assert.Equal(RelatedEmail.EmailStoreTypes.InBox, mail.relatedEmailType);
-            Assert.Equal(new[] { "Me to", "Bob cc" }, mail.Recipents.Cast<Recipient>().Select(r => r.RpName + " " + r.RpType));
+            Assert.Equal(new[] { "Me " + Recipient.RecipientTypes.to, "Bob " + Recipient.RecipientTypes.cc }, mail.Recipents.Cast<Recipient>().Select(r => r.RpName + " " + r.RpType));
             Assert.Equal(ProjectUtils.GetMD5FromArray(Encoding.UTF8.GetBytes("content of plan.txt")), mail.Attachments.Single().FileMD5);
             EmbedImage image = mail.EmbedImages.Cast<EmbedImage>().Single();
             Assert.Equal(new[] { "logo", "x" }, new[] { image.ImageName, image.ImageKey });
