@@ -188,7 +188,9 @@ namespace GarneVo.DataSource {
             // A sender or recipient of a mail, not from a contact book.
             Outer,
             // 004's names: Engine/System from the engine, Both from both, Other an Outlook contact.
-            Engine = ElmEngine, System = ElmEngine, Both = OutlookAndElmEngine, Other = Outlook
+            Engine = ElmEngine, System = ElmEngine, Both = OutlookAndElmEngine, Other = Outlook,
+            // 005's kinds: a person or a group not known from a contact book (nothing sets them yet).
+            UnknownPerson = 10, UnknownGroup = 11
         }
 
         /// <summary>

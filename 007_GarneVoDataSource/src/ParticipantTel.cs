@@ -28,7 +28,9 @@ namespace GarneVo.DataSource
             Other = 4,
             // 004's names.
             Work = Bussiness, BusinessCompany = Bussiness, Private = Home, HomeTel = Home, BusinessFax = Fax, CellPhone = Mobile,
-            DailyUse = Other, Call = Other, CallBackTel = Other
+            DailyUse = Other, Call = Other, CallBackTel = Other,
+            // 005's name.
+            Business = Bussiness
         }
 
         public enum ParticipantStatus
@@ -36,7 +38,9 @@ namespace GarneVo.DataSource
             Enable = 0,
             Disable = 1,
             // 004's names; ParticipantTel.Equals matches Enable only, so these are Enable too.
-            Normal = Enable, Offline = Enable
+            Normal = Enable, Offline = Enable,
+            // 005's name: a number in use.
+            Active = Enable
         }
         //电话来源类型
         private ParticipantTelTypes _telType;

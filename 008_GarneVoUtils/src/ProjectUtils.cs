@@ -191,6 +191,16 @@ namespace GarneVo.Utils
         {
             return Regex.Replace(subject, @"^\s*((re|fw|fwd|答复)\s*:\s*)+", "", RegexOptions.IgnoreCase);
         }
+
+        /// <summary>The text without markup, so it can sit inside tooltip markup: tags and stray "&lt;" "&gt;" are taken out.</summary>
+        public static string StripText(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return "";
+            }
+            return Regex.Replace(text, "<[^>]*>", "").Replace("<", "").Replace(">", "");
+        }
         #endregion
 
         #region Subject conditions ("*" wildcards; matched by 007's CEMCustomModeCollection)

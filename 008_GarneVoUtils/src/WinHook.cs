@@ -5,3 +5,15 @@ namespace GarneVo.Utils
     /// </summary>
     public delegate int HOOKPROC(int nCode, int wParam, int lParam);
 }
+
+namespace GarneVo.Utils
+{
+    /// <summary>Window messages the keyboard and mouse hook callbacks pass on or compare.</summary>
+    public static class Win32Hook
+    {
+        public const int WM_KEYDOWN = 0x0100;
+        public const int WM_CHAR = 0x0102;
+        public const int WM_LBUTTONUP = 0x0202;
+        public const int WM_RBUTTONUP = 0x0205;
+    }
+}

@@ -16,7 +16,7 @@ namespace GarneVo.ControlsLib.ConversationBrowser
     [ToolboxBitmap(typeof(ConversationHtmlBrowser), "Resources.advTreeGrid.bmp")]
     [Description("Conversation HTML 格式浏览器")]
     [ToolboxItem(true)]
-    public class ConversationHtmlBrowser : UserControl
+    public partial class ConversationHtmlBrowser : UserControl
     {
         /// <summary>
         /// 加载显示HTML内容标记

@@ -22,7 +22,7 @@ namespace GarneVo.ControlsLib.ConversationBrowser
     [Description("Conversation Text 格式浏览器")]
     [ToolboxItem(true)]
     [ToolboxBitmap(typeof(ConversationHtmlBrowser), "Resources.advTreeGrid.bmp")]
-    public class ConversationTextBrowser : UserControl
+    public partial class ConversationTextBrowser : UserControl
     {
         /// <summary>
         /// Search and the context menu act only while IsConversation is true, and Load never sets

@@ -11,7 +11,12 @@ namespace GarneVo.ControlsLib.ConversationBrowser
         NotAnalyze = 3,
         Conversation = 4,
         Foward = 5,
-        Reply = 6
+        Reply = 6,
+        // The names 009 sets on the conversation browsers.
+        None = 7,
+        Read = 8,
+        ReadComment = 9,
+        Forward = 10
     }
 
     public enum PanelTitleColorTypes
