@@ -1510,7 +1510,7 @@ namespace GarneVo.ControlsLib.GridControls
             linkLabel.AutoEllipsis = true;
             linkLabel.ImageList = imageList1;
 
-            linkLabel.ImageIndex = 10;
+            linkLabel.ImageIndex = 2;
             linkLabel.ImageAlign = ContentAlignment.TopLeft;
             // Whitespace-only synopsis text is shown as "..." so the link still has something to
             // click.
