@@ -63,7 +63,7 @@ namespace Tests
             var browser = new ConversationHtmlBrowser();
             using (Form form = GridHelper.Show(browser))
             {
-                WebBrowser web = form.Controls.Find("webBrowserMailHtmlBody", true).OfType<WebBrowser>().Single();
+                var web = (WebBrowser)typeof(ConversationHtmlBrowser).GetField("webBrowserMailHtmlBody", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(browser);
                 browser.FromName = "Ann";
                 browser.Subject = "Budget";
                 Label header = browser.Controls.OfType<Label>().Single();
