@@ -10,22 +10,19 @@ using Xunit;
 namespace Tests
 {
     /// <summary>
-    /// A mailbox of two threads (Inbox 3 mails, Sent Items 1 reply), a working folder for the
-    /// databases, and ELMService.exe run as its own process on them.
+    /// A mailbox of two threads (Inbox 3 mails, Sent Items 1 reply) and ELMService.exe run on it as
+    /// its own process, as a user of its own (HOME): its registry is empty, so its databases are
+    /// made in the default working folder under that home.
     /// </summary>
     public sealed class ServiceRun : IDisposable
     {
         public readonly TestMailbox Box = new TestMailbox();
         public readonly string Work = Path.Combine(Path.GetTempPath(), "elmwork-" + Guid.NewGuid().ToString("N"));
-        readonly string oldWork = RegisterUtils.GetWorkingFolder(true);
         public Process Service;
 
         public ServiceRun()
         {
             Directory.CreateDirectory(Work);
-            RegisterUtils.SetWorkingFolder(Work + "/");
-            // Mono writes registry changes to disk later; the service's process reads them now.
-            using (var key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(@"Software\ZenmeNex\GarneVo", true)) key.Flush();
             TestClient.UsePipeDir();
             Mail("Inbox", "a1", "Alice <alice@client.example>", "Me <me@home.example>", "Budget plan", "Mon, 1 Jun 2026 09:00:00 +0000", "AQIDBAUGBwgJCgsMDQ4PEBESExQV");
             Mail("Sent Items", "s1", "Me <me@home.example>", "Alice <alice@client.example>", "RE: Budget plan", "Mon, 1 Jun 2026 10:00:00 +0000", "AQIDBAUGBwgJCgsMDQ4PEBESExQVFhcYGQ==");
@@ -47,7 +44,10 @@ namespace Tests
         {
             string pipe = Path.Combine(TestClient.PipeDir, "pipe.AddInPipe");
             File.Delete(pipe);
-            Service = Process.Start(new ProcessStartInfo("mono", "ELMService.exe " + args) { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory });
+            var start = new ProcessStartInfo("mono", "ELMService.exe " + args) { UseShellExecute = false, WorkingDirectory = AppDomain.CurrentDomain.BaseDirectory };
+            start.EnvironmentVariables["HOME"] = Work;
+            start.EnvironmentVariables.Remove("XDG_CONFIG_HOME");
+            Service = Process.Start(start);
             if (args == "") Assert.True(System.Threading.SpinWait.SpinUntil(() => File.Exists(pipe), 30000));
             return Service;
         }
@@ -56,7 +56,7 @@ namespace Tests
         public string[] Stored()
         {
             var db = new SqlLiteDataOperator();
-            db.ConnectDB("data source= " + Work + "/ELM3.2.db3;useutf16encoding=True");
+            db.ConnectDB("data source= " + Directory.GetFiles(Work, "*ELM3.2.db3", SearchOption.AllDirectories).Single() + ";useutf16encoding=True");
             try { return db.GetDataTable("SELECT EntryID FROM Email").Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray(); }
             finally { db.CloseDB(); }
         }
@@ -64,7 +64,6 @@ namespace Tests
         public void Dispose()
         {
             if (Service != null && !Service.WaitForExit(100)) Service.Kill();
-            RegisterUtils.SetWorkingFolder(oldWork);
             Box.Dispose();
             try { Directory.Delete(Work, true); } catch (IOException) { }
         }
