@@ -4,6 +4,7 @@ using System.Reflection;
 using Microsoft.Win32;
 using System.Text.RegularExpressions;
 using System.Management;
+using System.Net.NetworkInformation;
 using ZenmeNex.GarneVo.Active.Properties;
 using ZenmeNex.GarneVo.Active.ActiveService;
 
@@ -96,7 +97,8 @@ namespace ZenmeNex.GarneVo.Active
                 }
                 else if (txt != null)
                 {
-                    SendKeys.SendWait("{TAB}");
+                    // Moves on as the Tab key does; a Tab sent by SendKeys from inside a handler is lost under Mono.
+                    this.SelectNextControl(this.ActiveControl, true, true, true, true);
                 }
             }
             catch (Exception ex)
@@ -114,7 +116,8 @@ namespace ZenmeNex.GarneVo.Active
 
         private void txtSerialNo_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.Control && e.KeyValue == (int)Keys.V)
+            // KeyCode, not KeyValue: under Mono KeyValue keeps the modifier bits, so Ctrl+V never matched.
+            if (e.Control && e.KeyCode == Keys.V)
             {
                 if (Clipboard.GetText().Trim().Replace("-", "").Length == 25)
                 {
@@ -134,7 +137,7 @@ namespace ZenmeNex.GarneVo.Active
                 TextBox txt = sender as TextBox;
                 if (txt.Text == "")
                 {
-                    SendKeys.SendWait("+{TAB}");
+                    this.SelectNextControl(this.ActiveControl, false, true, true, true);
                 }
             }
         }
@@ -166,8 +169,25 @@ namespace ZenmeNex.GarneVo.Active
         /// <returns>MAC地址</returns>
         private string GetMacAddress()
         {
-            ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
-            ManagementObjectCollection moc1 = mc.GetInstances();
+            ManagementObjectCollection moc1;
+            try
+            {
+                ManagementClass mc = new ManagementClass("Win32_NetworkAdapterConfiguration");
+                moc1 = mc.GetInstances();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI: the same first IP-enabled adapter, read from the network interfaces.
+                foreach (NetworkInterface ni in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (ni.NetworkInterfaceType != NetworkInterfaceType.Loopback && ni.GetIPProperties().UnicastAddresses.Count > 0)
+                    {
+                        byte[] mac = ni.GetPhysicalAddress().GetAddressBytes();
+                        return BitConverter.ToString(mac).Replace("-", ":");
+                    }
+                }
+                return "";
+            }
             foreach (ManagementObject mo in moc1)
             {
                 if (mo["IPEnabled"].ToString() == "True")
@@ -188,7 +208,7 @@ namespace ZenmeNex.GarneVo.Active
             if (version == 0)
             {
                 string dllName = Settings.Default.ProductDLL;
-                AssemblyName a = AssemblyName.GetAssemblyName(Application.StartupPath + "\\" + dllName);
+                AssemblyName a = AssemblyName.GetAssemblyName(System.IO.Path.Combine(Application.StartupPath, dllName));
                 if (a != null)
                 {
                     version = a.Version.Major;
