@@ -10,11 +10,7 @@ using ZenmeNex.GarneVo.Active;
 
 namespace Tests
 {
-    [CollectionDefinition("ActiveWizard", DisableParallelization = true)]
-    public class ActiveWizardCollection { }
-
     // The activation wizard as the add-ins open it, driven from the keyboard under Xvfb.
-    [Collection("ActiveWizard")]
     public class ActiveWizardTests
     {
         // 012 EasyMailTrimmer's call: its DLL by full path, its edition and key.
