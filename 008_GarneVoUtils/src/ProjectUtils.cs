@@ -60,7 +60,24 @@ namespace GarneVo.Utils
 
         private static string GetMacAddress()
         {
-            foreach (ManagementObject mo in new ManagementClass("Win32_NetworkAdapterConfiguration").GetInstances())
+            ManagementObjectCollection adapters;
+            try
+            {
+                adapters = new ManagementClass("Win32_NetworkAdapterConfiguration").GetInstances();
+            }
+            catch (NotImplementedException)
+            {
+                // Mono has no WMI: the same adapter as the activation wizard (021) takes here.
+                foreach (System.Net.NetworkInformation.NetworkInterface ni in System.Net.NetworkInformation.NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (ni.NetworkInterfaceType != System.Net.NetworkInformation.NetworkInterfaceType.Loopback && ni.GetIPProperties().UnicastAddresses.Count > 0)
+                    {
+                        return BitConverter.ToString(ni.GetPhysicalAddress().GetAddressBytes()).Replace("-", ":");
+                    }
+                }
+                return "";
+            }
+            foreach (ManagementObject mo in adapters)
             {
                 if (mo["IPEnabled"].ToString() == "True")
                 {
@@ -190,6 +207,16 @@ namespace GarneVo.Utils
         public static string FilterConversationSubject(string subject)
         {
             return Regex.Replace(subject, @"^\s*((re|fw|fwd|答复)\s*:\s*)+", "", RegexOptions.IgnoreCase);
+        }
+
+        /// <summary>The text without markup, so it can sit inside tooltip markup: tags and stray "&lt;" "&gt;" are taken out.</summary>
+        public static string StripText(string text)
+        {
+            if (string.IsNullOrEmpty(text))
+            {
+                return "";
+            }
+            return Regex.Replace(text, "<[^>]*>", "").Replace("<", "").Replace(">", "");
         }
         #endregion
 
