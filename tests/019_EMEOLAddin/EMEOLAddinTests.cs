@@ -37,6 +37,8 @@ namespace Tests
             Registry.CurrentUser.DeleteSubKeyTree(Utils.RegKey, false);
             Registry.CurrentUser.DeleteSubKeyTree(Utils.CombineMailRegKey, false);
             Utils.SetRegValue(Utils.RegKey, "SaveExcelFolder", saveDir);
+            // Each test is a new Outlook: the last one's exit (a static of the engine) is past.
+            Utils.outlookExit = false;
             host = new Host(Installed(typeof(EMEOLAddin.Connect)), "EMEOLAddin.Connect");
             host.Start();
         }
@@ -206,9 +208,22 @@ namespace Tests
         [Fact]
         public void ActivateRunsTheWizardWhichTheServerRefusesSoBuyAndActivateStay()
         {
-            var texts = ModalDialogs.Dismiss(() => host.Run("click=Activate..."));
+            var shown = new System.Collections.Generic.List<string>();
+            ModalDialogs.Answer(() => host.Run("click=Activate..."), f =>
+            {
+                if (ModalDialogs.MessageText(f) != null)
+                {
+                    shown.Add(ModalDialogs.MessageText(f));
+                    f.Close();
+                    return;
+                }
+                for (int i = 1; i <= 5; i++) ModalDialogs.Find<TextBox>(f, "txtSerialNo" + i).Text = "ABCDE";
+                ModalDialogs.Find<Button>(f, "btnNext").PerformClick();
+                ModalDialogs.Find<Button>(f, "CancelFormButton").PerformClick();
+            });
 
-            Assert.NotEmpty(texts);
+            string refused = new System.Resources.ResourceManager("ZenmeNex.GarneVo.Active.Resources.Message", typeof(ZenmeNex.GarneVo.Active.ActiveClass).Assembly).GetString("60073");
+            Assert.Equal(new[] { refused }, shown);
             Assert.False(Utils.CheckIsActived());
             Assert.True(host.FindButton("Buy Now").Visible);
             Assert.True(host.FindButton("Activate...").Visible);

@@ -37,13 +37,9 @@ namespace Tests
             once.Start();
         }
 
-        /// <summary>Closes every modal window; returns the texts that message boxes showed.</summary>
-        public static List<string> Dismiss(Action action)
-        {
-            var texts = new List<string>();
-            Answer(action, f => { texts.Add(string.Join(" ", f.Controls.Cast<Control>().Select(c => c.Text)) + " " + f.Text); f.Close(); });
-            return texts;
-        }
+        /// <summary>The text of a message box (Mono's MessageBoxForm), null for other windows.</summary>
+        public static string MessageText(Form form) =>
+            form.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance)?.GetValue(form) as string;
 
         public static T Find<T>(Control form, string name) where T : Control => (T)form.Controls.Find(name, true).Single();
     }
