@@ -58,7 +58,7 @@ namespace GarneVo.Utils
             }
         }
 
-        private static string GetMacAddress()
+        public static string GetMacAddress()
         {
             ManagementObjectCollection adapters;
             try

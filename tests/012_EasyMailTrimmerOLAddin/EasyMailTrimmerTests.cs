@@ -26,21 +26,11 @@ namespace Tests
         readonly string ask, answer, reply;
         /// <summary>Windows that nobody expected: closed, and shown here.</summary>
         readonly List<string> unexpected = new List<string>();
-        readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-        readonly HashSet<Form> seen = new HashSet<Form>();
-        Action<Form> onDialog;
         Host host;
 
         public EasyMailTrimmerTests()
         {
             Clean();
-            onDialog = Unexpected;
-            timer.Tick += (s, e) =>
-            {
-                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
-                    if (f.Modal && f.Visible && seen.Add(f)) onDialog(f);
-            };
-            timer.Start();
             ask = Mail("Inbox", "ask", "Budget", "10:00", "Please send the budget.\r\nThanks, Ann");
             answer = Mail("Sent Items", "answer", "RE: Budget", "11:00", "Here it is.\r\n\r\n> Please send the budget.\r\n> Thanks, Ann");
             reply = Mail("Inbox", "reply", "RE: Budget", "12:00", "Got it.\r\n\r\n> Here it is.\r\n>\r\n> > Please send the\r\n> > budget. Thanks, Ann");
@@ -50,8 +40,7 @@ namespace Tests
         public void Dispose()
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
-            host?.Stop();
-            timer.Dispose();
+            ModalDialogs.Answer(() => host?.Stop(), Unexpected);
             Clean();
             box.Dispose();
             Assert.Empty(unexpected);
@@ -71,21 +60,17 @@ namespace Tests
             return MailboxStore.Mailbox.Hex(folder + "/" + name + ".eml");
         }
 
-        /// <summary>Outlook starts with the add-in; the handler gets each modal window that opens meanwhile.</summary>
-        void Start(Action<Form> dialogs = null) =>
-            WithDialogs(dialogs ?? Unexpected, () => { host = new Host(typeof(Connect).Assembly.Location, "EasyMailTrimmerOLAddin.Connect"); host.Start(); });
+        /// <summary>Outlook starts with the add-in; answer gets each modal window that opens meanwhile.</summary>
+        void Start(Action<Form> answer = null) =>
+            ModalDialogs.Answer(() => { host = new Host(typeof(Connect).Assembly.Location, "EasyMailTrimmerOLAddin.Connect"); host.Start(); }, answer ?? Unexpected);
+
+        /// <summary>A host command (click=caption, select=subject, ...); answer gets each modal window it opens.</summary>
+        void Run(string command, Action<Form> answer = null) => ModalDialogs.Answer(() => host.Run(command), answer ?? Unexpected);
 
         void Unexpected(Form f)
         {
-            unexpected.Add(f.Text + ": " + string.Join(" / ", f.Controls.Cast<Control>().Select(c => c.Text)));
+            unexpected.Add(f.Text + ": " + (ModalDialogs.MessageText(f) ?? string.Join(" / ", f.Controls.Cast<Control>().Select(c => c.Text))));
             f.Close();
-        }
-
-        /// <summary>Runs the action with the handler getting each modal window that opens meanwhile.</summary>
-        void WithDialogs(Action<Form> handler, Action action)
-        {
-            onDialog = handler;
-            try { action(); } finally { onDialog = Unexpected; }
         }
 
         static Form Window(string title) => Application.OpenForms.Cast<Form>().Last(f => f.Text == title);
@@ -99,12 +84,8 @@ namespace Tests
             Assert.True(done());
         }
 
-        void Trim(string caption = "Mail Trimmer")
-        {
-            host.Run("click=" + caption);
-            Pump(() => EmailsTrimmer.end);
-            Application.DoEvents();
-        }
+        void Trim(string caption = "Mail Trimmer") =>
+            ModalDialogs.Answer(() => { host.Run("click=" + caption); Pump(() => EmailsTrimmer.end); Application.DoEvents(); }, Unexpected);
 
         string Categories(string entryID) => box.Mailbox.ItemFromID(entryID, null).Categories;
 
@@ -153,26 +134,26 @@ namespace Tests
             Trim();
             string[] both = { "Budget | ask | reply", "RE: Budget | answer | reply" };
 
-            host.Run("click=All Trimmed Emails");
+            Run("click=All Trimmed Emails");
             Assert.Equal(both, Rows(Window("Trimmed Emails")));
             Window("Trimmed Emails").Close();
 
-            host.Run("select=RE: Budget");
-            host.Run("click=Trimmed Emails of the Selected Emails");
+            Run("select=RE: Budget");
+            Run("click=Trimmed Emails of the Selected Emails");
             Assert.Equal(both, Rows(Window("Trimmed Emails")));
             Window("Trimmed Emails").Close();
 
-            host.Run("open=Budget");
-            host.Run("ribbon=View Trimmed Emails");
+            Run("open=Budget");
+            Run("ribbon=View Trimmed Emails");
             Assert.Equal(new[] { "Budget | ask | reply" }, Rows(Window("Trimmed Emails")));
             Window("Trimmed Emails").Close();
-            host.Run("close");
+            Run("close");
 
             // A mail that was not trimmed: a message box (Message_00003) instead.
             string shown = null;
-            host.Run("open=Lunch");
-            WithDialogs(f => { shown = f.Text; f.Close(); }, () => host.Run("ribbon=View Trimmed Emails"));
-            Assert.Equal("EasyMailTrimmer", shown);
+            Run("open=Lunch");
+            Run("ribbon=View Trimmed Emails", f => { shown = ModalDialogs.MessageText(f); f.Close(); });
+            Assert.Equal("This mail has no trimmed mails.", shown);
             Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f.Text == "Trimmed Emails");
         }
 
@@ -180,21 +161,21 @@ namespace Tests
         public void OptionsChangeTheLanguageOfMenusAndCategoriesAndCanSwitchTheAddinOff()
         {
             Start();
-            WithDialogs(f =>
+            Run("click=Options...", f =>
             {
-                ((ComboBox)f.Controls.Find("cobLanguage", true).Single()).SelectedIndex = 1;
-                ((Button)f.Controls.Find("OKButton", true).Single()).PerformClick();
-            }, () => host.Run("click=Options..."));
+                ModalDialogs.Find<ComboBox>(f, "cobLanguage").SelectedIndex = 1;
+                ModalDialogs.Find<Button>(f, "OKButton").PerformClick();
+            });
             Assert.Equal("zh-CN", Registry.CurrentUser.OpenSubKey(Root).GetValue("Language"));
             Trim("邮件精简(T)");
             Assert.Equal("重复邮件", Categories(ask));
             Assert.Equal("保留邮件", Categories(reply));
 
-            WithDialogs(f =>
+            Run("click=选项(O)...", f =>
             {
-                ((CheckBox)f.Controls.Find("chkEnabledAddin", true).Single()).Checked = false;
-                ((Button)f.Controls.Find("OKButton", true).Single()).PerformClick();
-            }, () => host.Run("click=选项(O)..."));
+                ModalDialogs.Find<CheckBox>(f, "chkEnabledAddin").Checked = false;
+                ModalDialogs.Find<Button>(f, "OKButton").PerformClick();
+            });
             Assert.Equal(2, Registry.CurrentUser.OpenSubKey(AddinKey).GetValue("LoadBehavior"));
             Assert.False(host.AddInInstance.Connect);
             Assert.Throws<ArgumentException>(() => host.FindButton("邮件精简(T)"));
@@ -204,7 +185,7 @@ namespace Tests
         public void TellAFriendOpensANewMail()
         {
             Start();
-            host.Run("click=Tell a Friend");
+            Run("click=Tell a Friend");
             var mail = (Outlook.MailItem)host.Outlook.ActiveInspector().CurrentItem;
             Assert.Equal("Try EasyMailTrimmer", mail.Subject);
             Assert.Contains("EasyMailTrimmer, an Outlook add-in", mail.HTMLBody);
@@ -217,7 +198,7 @@ namespace Tests
             string page = Path.Combine(box.Dir, "buy.sh");
             string marker = Launcher(page);
             using (RegistryKey key = Registry.CurrentUser.CreateSubKey(Root)) key.SetValue("BuyURL", page);
-            host.Run("click=Buy Now");
+            Run("click=Buy Now");
             Assert.Equal(page, WaitFor(marker));
 
             // The help address is a setting; here it names a local program.
@@ -227,7 +208,7 @@ namespace Tests
             settings["helpAddress"] = help;
             try
             {
-                host.Run("click=Help");
+                Run("click=Help");
                 Assert.Equal(help, WaitFor(marker));
             }
             finally
@@ -237,12 +218,24 @@ namespace Tests
         }
 
         [Fact]
-        public void ActivationIsRefusedAndBuyAndActivateStay()
+        public void ActivationIsRefusedByTheLicenceServerAndBuyAndActivateStay()
         {
             Start();
-            string wizard = null;
-            WithDialogs(f => { wizard = f.GetType().FullName; f.Close(); }, () => host.Run("click=Activate Product..."));
-            Assert.Equal("ZenmeNex.GarneVo.Active.frmActiveMain", wizard);
+            var shown = new List<string>();
+            Run("click=Activate Product...", f =>
+            {
+                if (ModalDialogs.MessageText(f) != null)
+                {
+                    shown.Add(ModalDialogs.MessageText(f));
+                    f.Close();
+                    return;
+                }
+                for (int i = 1; i <= 5; i++) ModalDialogs.Find<TextBox>(f, "txtSerialNo" + i).Text = "ABCDE";
+                ModalDialogs.Find<Button>(f, "btnNext").PerformClick();
+                ModalDialogs.Find<Button>(f, "CancelFormButton").PerformClick();
+            });
+            string refused = new System.Resources.ResourceManager("ZenmeNex.GarneVo.Active.Resources.Message", typeof(ZenmeNex.GarneVo.Active.ActiveClass).Assembly).GetString("60073");
+            Assert.Equal(new[] { refused }, shown);
             Assert.Null(Registry.CurrentUser.OpenSubKey(Root)?.GetValue("Code"));
             Assert.True(host.FindButton("Buy Now").Visible);
             Assert.True(host.FindButton("Activate Product...").Visible);
@@ -253,13 +246,13 @@ namespace Tests
         {
             Start();
             var texts = new List<string>();
-            WithDialogs(f =>
+            Run("click=About EasyMailTrimmer", f =>
             {
                 texts.Add(f.Text + ": " + string.Join(" / ", f.Controls.Cast<Control>().Select(c => c.Text)));
                 if (f.Text == "About EasyMailTrimmer")
                     f.GetType().GetMethod("LicenseLinkLabel_LinkClicked", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(f, new object[] { null, null });
                 f.Close();
-            }, () => host.Run("click=About EasyMailTrimmer"));
+            });
             Assert.StartsWith("About EasyMailTrimmer: ", texts[0]);
             Assert.Contains("EasyMailTrimmer Version " + typeof(Connect).Assembly.GetName().Version, texts[0]);
             Assert.Contains(Environment.UserName, texts[0]);

@@ -6,7 +6,6 @@ using System.IO;
 using System.Reflection;
 using System.Resources;
 using System.Text;
-using System.Management;
 using EasyMailTrimmerOLAddin.Properties;
 using Microsoft.Win32;
 
@@ -123,16 +122,7 @@ namespace EasyMailTrimmer.Common
                     return false;
                 string dll = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), Settings.Default.productDLL);
                 int version = AssemblyName.GetAssemblyName(dll).Version.Major;
-                string mac = "";
-                foreach (ManagementObject mo in new ManagementClass("Win32_NetworkAdapterConfiguration").GetInstances())
-                {
-                    if (mo["IPEnabled"].ToString() == "True")
-                    {
-                        mac = mo["MacAddress"].ToString();
-                        break;
-                    }
-                }
-                string info = Settings.Default.productEdition + "V" + version + "M" + mac;
+                string info = Settings.Default.productEdition + "V" + version + "M" + GarneVo.Utils.ProjectUtils.GetMacAddress();
                 return saved == GarneVo.Utils.ProjectUtils.GetMD5FromArray(Encoding.UTF8.GetBytes(info));
             }
             catch
