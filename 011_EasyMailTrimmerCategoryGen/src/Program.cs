@@ -8,7 +8,7 @@ namespace EasyMailTrimmerCategoryGen {
         RegistryKey key = Registry.CurrentUser.OpenSubKey(@"Software\ZenmeNex\EasyMailTrimmer");
         // A missing key or value falls back to "en-us"; any value other than exactly "zh-CN" or
         // "zh-HK" (comparison is case-sensitive) gives the English name.
-        string culture = key != null ? key.GetValue("language", "en-us").ToString() : "en-us";
+        string culture = key != null ? key.GetValue("Language", "en-us").ToString() : "en-us";
         string category;
         if (culture == "zh-CN") {
           category = "保留邮件";
