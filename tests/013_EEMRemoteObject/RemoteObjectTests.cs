@@ -9,30 +9,46 @@ namespace Tests
 {
     public class RemoteObjectTests
     {
+        /// <summary>
+        /// Server and client in an application domain of their own: 019's add-in, loaded by other tests in this
+        /// process, registers RemoteObject as a well-known client type, as it does in Outlook's process.
+        /// </summary>
+        public class Runner : MarshalByRefObject
+        {
+            public int[] DisableOverIpc()
+            {
+                string port = "EEMRemoteObjectTest" + Guid.NewGuid().ToString("N");
+                var channel = new IpcChannel(port);
+                ChannelServices.RegisterChannel(channel, false);
+                int disabled = 0, enabled = 0;
+                RemoteObject.DisableEventhandler += (s, e) => disabled++;
+                RemoteObject.EnableEventhandler += (s, e) => enabled++;
+                try
+                {
+                    RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteObject), "RemoteObject", WellKnownObjectMode.Singleton);
+                    var client = (RemoteObject)Activator.GetObject(typeof(RemoteObject), "ipc://" + port + "/RemoteObject");
+                    client.DisableAddin();
+                    return new[] { disabled, enabled };
+                }
+                finally
+                {
+                    ChannelServices.UnregisterChannel(channel);
+                }
+            }
+        }
+
         [Fact]
         public void DisableAddinOverIpcRaisesTheServersDisableHandler()
         {
-            string port = "EEMRemoteObjectTest" + Guid.NewGuid().ToString("N");
-            var channel = new IpcChannel(port);
-            ChannelServices.RegisterChannel(channel, false);
-            int disabled = 0, enabled = 0;
-            EventHandler<EventArgs> onDisable = (s, e) => disabled++;
-            EventHandler<EventArgs> onEnable = (s, e) => enabled++;
-            RemoteObject.DisableEventhandler += onDisable;
-            RemoteObject.EnableEventhandler += onEnable;
+            AppDomain domain = AppDomain.CreateDomain("ipc", null, AppDomain.CurrentDomain.SetupInformation);
             try
             {
-                RemotingConfiguration.RegisterWellKnownServiceType(typeof(RemoteObject), "RemoteObject", WellKnownObjectMode.Singleton);
-                var client = (RemoteObject)Activator.GetObject(typeof(RemoteObject), "ipc://" + port + "/RemoteObject");
-                client.DisableAddin();
-                Assert.Equal(1, disabled);
-                Assert.Equal(0, enabled);
+                var runner = (Runner)domain.CreateInstanceAndUnwrap(typeof(Runner).Assembly.FullName, typeof(Runner).FullName);
+                Assert.Equal(new[] { 1, 0 }, runner.DisableOverIpc());
             }
             finally
             {
-                RemoteObject.DisableEventhandler -= onDisable;
-                RemoteObject.EnableEventhandler -= onEnable;
-                ChannelServices.UnregisterChannel(channel);
+                AppDomain.Unload(domain);
             }
         }
     }
