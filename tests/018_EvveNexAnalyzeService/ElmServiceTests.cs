@@ -53,11 +53,14 @@ namespace Tests
         }
 
         /// <summary>The EntryIDs of the mails in the service's database.</summary>
-        public string[] Stored()
+        public string[] Stored() => Query("SELECT EntryID FROM Email").Cast<string>().ToArray();
+
+        /// <summary>The first column of each row a query reads from the service's database.</summary>
+        public object[] Query(string sql)
         {
             var db = new SqlLiteDataOperator();
             db.ConnectDB("data source= " + Directory.GetFiles(Work, "*ELM3.2.db3", SearchOption.AllDirectories).Single() + ";useutf16encoding=True");
-            try { return db.GetDataTable("SELECT EntryID FROM Email").Rows.Cast<System.Data.DataRow>().Select(r => (string)r[0]).ToArray(); }
+            try { return db.GetDataTable(sql).Rows.Cast<System.Data.DataRow>().Select(r => r[0]).ToArray(); }
             finally { db.CloseDB(); }
         }
 
@@ -169,6 +172,23 @@ namespace Tests
                 Assert.True(p.WaitForExit(60000));
                 Assert.Equal(stored, run.Stored().Length);
             }
+        }
+
+        [Fact]
+        public void AReplyIsScoredAlikeWhicheverMailIsAnalysedFirst()
+        {
+            foreach (bool receivedFirst in new[] { true, false })
+                using (var run = new ServiceRun())
+                {
+                    // A received mail and the reply sent 12 hours later; the reply's Thread-Index adds 5 bytes to the received mail's.
+                    string received = run.Mail("Inbox", "c1", "Carol <carol@client.example>", "Me <me@home.example>", "Price list", "Wed, 3 Jun 2026 08:00:00 +0000", "AwIDBAUGBwgJCgsMDQ4PEBESExQVFg==");
+                    string reply = run.Mail("Sent Items", "c2", "Me <me@home.example>", "Carol <carol@client.example>", "RE: Price list", "Wed, 3 Jun 2026 20:00:00 +0000", "AwIDBAUGBwgJCgsMDQ4PEBESExQVFhcYGRob");
+                    foreach (string entry in receivedFirst ? new[] { received, reply } : new[] { reply, received })
+                        Assert.True(run.Start("/O /EID:" + entry + " /SID:" + run.Box.Mailbox.StoreID).WaitForExit(60000));
+                    // Rule 2 for the sent mail, rule 5 (a reply within a day) for the pair, which leaves the received mail unreplied.
+                    Assert.Equal(new long[] { 2, 5 }, run.Query("SELECT EventID FROM EmailAddrPoint ORDER BY EventID").Select(Convert.ToInt64));
+                    Assert.Equal(0L, Convert.ToInt64(run.Query("SELECT isReplied FROM Email WHERE EmailType = 0").Single()));
+                }
         }
     }
 }

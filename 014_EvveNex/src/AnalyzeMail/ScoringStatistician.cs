@@ -138,7 +138,7 @@ namespace EvveNex.AnalyzeMail
                     DateTime currentReplyEmailTime = relatedEmail.SendOnTime;
 
                     TimeSpan sendEmailDiffReplyEmailTime =
-                        currentReplyEmailTime.Subtract(repliedEmailSendOn);
+                        repliedEmailSendOn.Subtract(currentReplyEmailTime);
 
                     //SendEmailDiffReplied < 4 Hours：+5
                     //4 hours<=SendEmailDiffReplied < 8 hours：+4
