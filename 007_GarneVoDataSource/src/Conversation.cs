@@ -81,7 +81,12 @@ namespace GarneVo.DataSource
             /// <summary>
             /// 用户定义的某种类型邮件
             /// </summary>
-            CustomConversation = 4
+            CustomConversation = 4,
+            // 009's names: L/M/S/U by size, N/COMMON a single mail; the message manager's thread names.
+            L = LargeConversation, M = MediumConversation, S = SmallConversation, U = CustomConversation,
+            N = NormalEmail, COMMON = NormalEmail,
+            LongThread = LargeConversation, MediumThread = MediumConversation, ShortThread = SmallConversation,
+            CustomThread = CustomConversation, SingleConversation = NormalEmail
         }
 
         private ConversationTypes _conversationType;
@@ -143,7 +148,10 @@ namespace GarneVo.DataSource
             /// <summary>
             /// 转发邮件
             /// </summary>
-            Foward = 2
+            Foward = 2,
+            // 009's names.
+            N = Originality, E = Reply, F = Foward,
+            All = Originality, Replied = Reply, Forwarded = Foward
         }
 
         private bool _isNeedReply;
@@ -355,7 +363,9 @@ namespace GarneVo.DataSource
             /// </summary>
             DESC = 1,
             // 004's name: the engine's index 0 first, which is the newest.
-            BreathFirst = DESC
+            BreathFirst = DESC,
+            // 009's names: newest first is DESC.
+            NewestFirst = DESC, ByDESC = DESC, latestLast = ASC, ByASC = ASC
         }
 
         private AEMSortWay _aemSortType; 

@@ -63,7 +63,9 @@ namespace GarneVo.DataSource {
             // Outlook, Office_Outlook/Both one of both.
             Day = ELMEngine, System = ELMEngine,
             Office = Outlook, Common = Outlook, EmailTypePrivate = Outlook,
-            Office_Outlook = OutlookAndElmEngine, Both = OutlookAndElmEngine
+            Office_Outlook = OutlookAndElmEngine, Both = OutlookAndElmEngine,
+            // 009's names for an address of a contact (the engine's contact book, or both).
+            Personal = ELMEngine, CompanyEmail = OutlookAndElmEngine
         }
 
         public override bool Equals(object obj) {

@@ -40,6 +40,8 @@ namespace GarneVo.DataSource
             NoNeedToReply = 2,
             // 014: a mail sent from Outlook counts as read.
             Readed = 3,
+            // 009's name for a mail not replied (IsReplied 0).
+            Unreaded = NoReplied,
         }
 
         public int EmailID; //邮件ID

@@ -209,6 +209,16 @@ namespace GarneVo.Utils
             return Regex.Replace(subject, @"^\s*((re|fw|fwd|答复)\s*:\s*)+", "", RegexOptions.IgnoreCase);
         }
 
+        /// <summary>A mail's HTML as the add-in shows it in its own pages: without its scripts.</summary>
+        public static string FilterHtmlBody(string htmlBody)
+        {
+            if (string.IsNullOrEmpty(htmlBody))
+            {
+                return "";
+            }
+            return Regex.Replace(htmlBody, @"<script\b[^>]*>.*?</script\s*>", "", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+        }
+
         /// <summary>The text without markup, so it can sit inside tooltip markup: tags and stray "&lt;" "&gt;" are taken out.</summary>
         public static string StripText(string text)
         {

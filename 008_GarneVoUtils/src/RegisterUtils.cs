@@ -1257,6 +1257,7 @@ namespace GarneVo.Utils
         public static int GetViewXPanelMode() { return GetInt(Item_ViewXPanelMode, 0); }
         public static void SetViewXPanelMode(int value) { SetInt(Item_ViewXPanelMode, value); }
         public static int GetViewConversationWay() { return GetInt(Item_ViewConversationWay, 0); }
+        public static void SetViewConversationWay(int value) { SetInt(Item_ViewConversationWay, value); }
         public static bool GetViewContainerModel() { return GetInt(Item_ViewContainerModel, 0) != 0; }
         public static void SetViewContainerModel(bool value) { SetInt(Item_ViewContainerModel, Convert.ToInt32(value)); }
         public static bool GetViewParticipants() { return GetInt(Item_ViewParticipants, 1) != 0; }
@@ -1265,6 +1266,12 @@ namespace GarneVo.Utils
         public static int GetViewParticipantPanelHeight() { return GetInt(Item_ViewParticipantPanelHeight, 0); }
         public static int GetViewRelatedEmailsPanelHeight() { return GetInt(Item_ViewRelatedEmailsPanelHeight, 0); }
         public static int GetViewAttachmentsPanelHeight() { return GetInt(Item_ViewAttachmentsPanelHeight, 0); }
+        public static void SetViewParticipants(bool value) { SetInt(Item_ViewParticipants, Convert.ToInt32(value)); }
+        public static void SetViewRelatedEmails(bool value) { SetInt(Item_ViewRelatedEmails, Convert.ToInt32(value)); }
+        public static void SetViewAttachments(bool value) { SetInt(Item_ViewAttachments, Convert.ToInt32(value)); }
+        public static void SetViewParticipantPanelHeight(int value) { SetInt(Item_ViewParticipantPanelHeight, value); }
+        public static void SetViewRelatedEmailsPanelHeight(int value) { SetInt(Item_ViewRelatedEmailsPanelHeight, value); }
+        public static void SetViewAttachmentsPanelHeight(int value) { SetInt(Item_ViewAttachmentsPanelHeight, value); }
         public static int GetViewPockPocketSizePanelHeight() { return GetInt(Item_ViewPocketSizePanelHeight, 0); }
         public static void SetViewPockPocketSizePanelHeight(int value) { SetInt(Item_ViewPocketSizePanelHeight, value); }
         public static bool GetXPanelExpanded() { return GetInt(Item_XPanelExpanded, 1) != 0; }

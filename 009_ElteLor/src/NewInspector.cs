@@ -7,7 +7,6 @@ using GarneVo.Utils;
 using GarneVo.Business;
 using DevComponents.DotNetBar;
 using System.Windows.Forms;
-using GarneVo.ContractorImpl;
 using GarneVo.DataOperator;
 using Outlook = Microsoft.Office.Interop.Outlook;
 using log4net;

@@ -23,6 +23,9 @@ namespace DevComponents.DotNetBar
             this.changed = changed;
         }
 
+        /// <summary>The item whose sub-items these are (null for a bar's items).</summary>
+        internal BaseItem OwnerItem { get; set; }
+
         public void AddRange(BaseItem[] items)
         {
             foreach (BaseItem item in items)
@@ -34,6 +37,7 @@ namespace DevComponents.DotNetBar
         protected override void InsertItem(int index, BaseItem item)
         {
             base.InsertItem(index, item);
+            item.ParentItem = OwnerItem;
             changed();
         }
 
@@ -58,8 +62,14 @@ namespace DevComponents.DotNetBar
 
         public BaseItem()
         {
-            SubItems = new SubItemsCollection(() => { });
+            SubItems = new SubItemsCollection(() => { }) { OwnerItem = this };
         }
+
+        internal BaseItem ParentItem { get; set; }
+        public AccessibleRole AccessibleRole { get; set; }
+        public Cursor Cursor { get; set; }
+        public bool GlobalItem { get; set; }
+        public eItemAlignment ItemAlignment { get; set; }
 
         public string Name { get; set; }
         public object Tag { get; set; }
@@ -177,7 +187,7 @@ namespace DevComponents.DotNetBar
             {
                 if (SubItems.Count > 0)
                 {
-                    ShowSubItems();
+                    DropDownSubItems();
                 }
                 OnClick(e);
             };
@@ -187,6 +197,72 @@ namespace DevComponents.DotNetBar
         {
             Name = name;
             Text = text;
+        }
+
+        private ContextMenuStrip popup;
+        private Color foreColor = Color.Empty;
+
+        public bool AutoExpandOnClick { get; set; }
+        public eButtonStyle ButtonStyle { get; set; }
+        public bool ClickAutoRepeat { get; set; }
+        public Size FixedSize { get; set; }
+        public bool FontBold { get; set; }
+        public bool FontItalic { get; set; }
+        public bool FontUnderline { get; set; }
+        public eHotTrackingStyle HotTrackingStyle { get; set; }
+        public Size ImageFixedSize { get; set; }
+        public int ImagePaddingHorizontal { get; set; }
+        public int ImagePaddingVertical { get; set; }
+        public eImagePosition ImagePosition { get; set; }
+        public ePopupAnimation PopupAnimation { get; set; }
+        public ShapeDescriptor Shape { get; set; }
+        public bool ShowSubItems { get; set; } = true;
+        public int SubItemsExpandWidth { get; set; }
+
+        /// <summary>Items of one option group (under one parent) act as radio buttons: a click checks the item.</summary>
+        public string OptionGroup { get; set; } = "";
+
+        public Color ForeColor
+        {
+            get { return foreColor; }
+            set { foreColor = value; button.ForeColor = value.IsEmpty ? SystemColors.ControlText : value; }
+        }
+
+        /// <summary>The window the sub-items drop down in while they are shown.</summary>
+        public Control PopupControl
+        {
+            get { return popup; }
+        }
+
+        public object ContainerControl
+        {
+            get { return (object)Owner ?? ParentItem; }
+        }
+
+        /// <summary>Whether the sub-items are dropped down; false closes them.</summary>
+        public bool Expanded
+        {
+            get { return popup != null && popup.Visible; }
+            set { if (!value && popup != null) popup.Close(); }
+        }
+
+        /// <summary>A new item with this item's name, texts, tag, image and state (no handlers, no sub-items).</summary>
+        public object Clone()
+        {
+            return new ButtonItem(Name, Text)
+            {
+                Tag = Tag, Tooltip = Tooltip, Image = Image, OptionGroup = OptionGroup, BeginGroup = BeginGroup,
+                ForeColor = ForeColor, ImageFixedSize = ImageFixedSize, Enabled = Enabled, Visible = Visible, isChecked = isChecked
+            };
+        }
+
+        protected override void OnClick(EventArgs e)
+        {
+            if (!string.IsNullOrEmpty(OptionGroup))
+            {
+                Checked = true;
+            }
+            base.OnClick(e);
         }
 
         public override string Text
@@ -206,6 +282,17 @@ namespace DevComponents.DotNetBar
             get { return isChecked; }
             set
             {
+                if (value && !string.IsNullOrEmpty(OptionGroup) && ParentItem != null)
+                {
+                    foreach (BaseItem sibling in ParentItem.SubItems)
+                    {
+                        var other = sibling as ButtonItem;
+                        if (other != null && other != this && other.OptionGroup == OptionGroup && other.Checked)
+                        {
+                            other.Checked = false;
+                        }
+                    }
+                }
                 isChecked = value;
                 button.BackColor = value ? SystemColors.GradientActiveCaption : Color.Transparent;
                 CheckedChanged?.Invoke(this, EventArgs.Empty);
@@ -219,9 +306,14 @@ namespace DevComponents.DotNetBar
 
         public event EventHandler CheckedChanged;
 
-        private void ShowSubItems()
+        private void DropDownSubItems()
         {
+            if (!ShowSubItems)
+            {
+                return;
+            }
             var menu = new ContextMenuStrip();
+            popup = menu;
             foreach (BaseItem item in SubItems)
             {
                 if (!item.Visible)
@@ -229,7 +321,10 @@ namespace DevComponents.DotNetBar
                     continue;
                 }
                 BaseItem sub = item;
-                menu.Items.Add(new ToolStripMenuItem(sub.Text, null, (s, e) => sub.RaiseClick()) { Enabled = sub.Enabled });
+                menu.Items.Add(new ToolStripMenuItem(sub.Text, null, (s, e) => sub.RaiseClick())
+                {
+                    Enabled = sub.Enabled, Checked = (sub as ButtonItem)?.Checked == true
+                });
             }
             menu.Show(button, new Point(0, button.Height));
         }
@@ -253,6 +348,10 @@ namespace DevComponents.DotNetBar
         public bool CanHide { get; set; }
         public eDotNetBarStyle Style { get; set; }
         public eBarType BarType { get; set; }
+        public int AutoHideAnimationTime { get; set; }
+        public ColorScheme ColorScheme { get; } = new ColorScheme();
+        public eDockSide DockSide { get; set; }
+        public Color SingleLineColor { get; set; }
 
         /// <summary>Raised after any item of the bar was clicked; sender is the item.</summary>
         public event EventHandler ItemClick;
@@ -338,5 +437,39 @@ namespace DevComponents.DotNetBar
                 x += width + 2;
             }
         }
+    }
+
+    /// <summary>The colours of a bar and its items and menus (kept; the bar paints with its BackColor).</summary>
+    public class ColorScheme
+    {
+        public Color BarBackground { get; set; }
+        public Color BarBackground2 { get; set; }
+        public Color BarDockedBorder { get; set; }
+        public Color BarFloatingBorder { get; set; }
+        public Color CustomizeText { get; set; }
+        public Color ItemCheckedBackground { get; set; }
+        public Color ItemCheckedBackground2 { get; set; }
+        public Color ItemCheckedBorder { get; set; }
+        public Color ItemCheckedText { get; set; }
+        public Color ItemExpandedBackground { get; set; }
+        public Color ItemExpandedBackground2 { get; set; }
+        public Color ItemExpandedBorder { get; set; }
+        public Color ItemExpandedShadow { get; set; }
+        public Color ItemExpandedText { get; set; }
+        public Color ItemHotBackground { get; set; }
+        public Color ItemHotBackground2 { get; set; }
+        public Color ItemHotBorder { get; set; }
+        public Color ItemHotText { get; set; }
+        public Color ItemPressedBackground { get; set; }
+        public Color ItemPressedBackground2 { get; set; }
+        public Color ItemPressedBorder { get; set; }
+        public Color ItemPressedText { get; set; }
+        public Color ItemSeparator { get; set; }
+        public Color ItemText { get; set; }
+        public Color MenuBackground { get; set; }
+        public Color MenuBackground2 { get; set; }
+        public Color MenuBorder { get; set; }
+        public Color MenuSide { get; set; }
+        public Color MenuSide2 { get; set; }
     }
 }

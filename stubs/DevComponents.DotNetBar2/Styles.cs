@@ -24,6 +24,8 @@ namespace DevComponents.DotNetBar
     public class ColorEx
     {
         public Color Color { get; set; } = Color.Empty;
+        public byte Alpha { get; set; } = 255;
+        public eColorSchemePart ColorSchemePart { get; set; }
     }
 
     /// <summary>Background and border of a panel: a gradient from BackColor1 to BackColor2.</summary>
@@ -35,6 +37,9 @@ namespace DevComponents.DotNetBar
         public ColorEx BorderColor { get; } = new ColorEx();
         public eBorderSide BorderSide { get; set; }
         public int GradientAngle { get; set; }
+        public StringAlignment Alignment { get; set; }
+        public int BorderWidth { get; set; } = 1;
+        public ColorEx ForeColor { get; } = new ColorEx();
     }
 
     /// <summary>Look of a tree, node or text: text colour, font, padding, background and border colours.</summary>
@@ -47,6 +52,17 @@ namespace DevComponents.DotNetBar
         public Color BackColor { get; set; } = Color.Empty;
         public Color BackColor2 { get; set; } = Color.Empty;
         public Color BorderColor { get; set; } = Color.Empty;
+        public Color BorderColor2 { get; set; } = Color.Empty;
+        public int BackColorGradientAngle { get; set; }
+        public eStyleBorderType BorderBottom { get; set; }
+        public eStyleBorderType BorderLeft { get; set; }
+        public eStyleBorderType BorderRight { get; set; }
+        public eStyleBorderType BorderTop { get; set; }
+        public int BorderBottomWidth { get; set; }
+        public int BorderLeftWidth { get; set; }
+        public int BorderRightWidth { get; set; }
+        public int BorderTopWidth { get; set; }
+        public int CornerDiameter { get; set; }
         public Font Font { get; set; }
         public int PaddingBottom { get; set; }
         public int PaddingLeft { get; set; }

@@ -85,6 +85,9 @@ namespace DevComponents.DotNetBar
 
     public class SuperTooltip : Component
     {
+        /// <summary>Seconds a tip stays up (kept).</summary>
+        public int TooltipDuration { get; set; }
+
         private readonly ToolTip toolTip = new ToolTip { ShowAlways = true };
         private readonly Dictionary<object, SuperTooltipInfo> tips = new Dictionary<object, SuperTooltipInfo>();
 

@@ -12,7 +12,8 @@ namespace DevComponents.DotNetBar
 {
     public enum eTabStripStyle
     {
-        Office2007Document
+        Office2007Document,
+        Full
     }
 
     public enum eTabLayoutType
@@ -51,6 +52,20 @@ namespace DevComponents.DotNetBar
         public BackgroundColorBlendCollection TabItemBackgroundColorBlend { get; } = new BackgroundColorBlendCollection();
         public BackgroundColorBlendCollection TabItemHotBackgroundColorBlend { get; } = new BackgroundColorBlendCollection();
         public BackgroundColorBlendCollection TabItemSelectedBackgroundColorBlend { get; } = new BackgroundColorBlendCollection();
+        public Color TabBorder { get; set; }
+        public Color TabItemBackground { get; set; }
+        public Color TabItemBackground2 { get; set; }
+        public Color TabItemBorder { get; set; }
+        public Color TabItemBorderDark { get; set; }
+        public Color TabItemHotBorder { get; set; }
+        public Color TabItemHotBorderDark { get; set; }
+        public Color TabItemHotBorderLight { get; set; }
+        public Color TabItemSelectedBackground { get; set; }
+        public Color TabItemSelectedBackground2 { get; set; }
+        public Color TabItemSelectedBorder { get; set; }
+        public Color TabPanelBackground { get; set; }
+        public Color TabPanelBackground2 { get; set; }
+        public Color TabPanelBorder { get; set; }
     }
 
     public class TabItem : Component
@@ -70,6 +85,8 @@ namespace DevComponents.DotNetBar
         internal TabControl Owner { get; set; }
         public Control AttachedControl { get; set; }
         public string Name { get; set; }
+        public Image Image { get; set; }
+        public string Tooltip { get; set; }
 
         public string Text
         {
@@ -101,6 +118,20 @@ namespace DevComponents.DotNetBar
         }
     }
 
+    public class TabStripTabChangedEventArgs : EventArgs
+    {
+        public TabStripTabChangedEventArgs(TabItem oldTab, TabItem newTab)
+        {
+            OldTab = oldTab;
+            NewTab = newTab;
+        }
+
+        public TabItem OldTab { get; }
+        public TabItem NewTab { get; }
+    }
+
+    public delegate void TabStripTabChangedEventHandler(object sender, TabStripTabChangedEventArgs e);
+
     public class TabControl : Control, ISupportInitialize
     {
         private const int StripHeight = 24;
@@ -120,10 +151,30 @@ namespace DevComponents.DotNetBar
         public eTabStripStyle Style { get; set; }
         public eTabLayoutType TabLayoutType { get; set; }
 
+        public bool CloseButtonVisible { get; set; }
+        public eTabStripAlignment TabAlignment { get; set; }
+
+        public event TabStripTabChangedEventHandler SelectedTabChanged;
+
         public int SelectedTabIndex
         {
             get { return selectedTabIndex; }
-            set { selectedTabIndex = value; UpdatePanels(); }
+            set
+            {
+                TabItem old = SelectedTab;
+                selectedTabIndex = value;
+                UpdatePanels();
+                if (old != SelectedTab)
+                {
+                    SelectedTabChanged?.Invoke(this, new TabStripTabChangedEventArgs(old, SelectedTab));
+                }
+            }
+        }
+
+        public TabItem SelectedTab
+        {
+            get { return selectedTabIndex >= 0 && selectedTabIndex < Tabs.Count ? Tabs[selectedTabIndex] : null; }
+            set { SelectedTabIndex = Tabs.IndexOf(value); }
         }
 
         /// <summary>The panels fill the area below the tab strip.</summary>

@@ -13,9 +13,6 @@ using GarneVo.Business;
 using GarneVo.DataOperator;
 using GarneVo.Utils;
 using GarneVo.DataSource;
-using GarneVo.Business.Analyze;
-using GarneVo.Business.AnalyzeService;
-using GarneVo.Business.DynamicProxy.GarneVoService;
 using GarneVo.ComLib;
 using Outlook = Microsoft.Office.Interop.Outlook;
 namespace ElteLor.AnalyzeServiceManager

@@ -1,12 +1,8 @@
 using System.Windows.Forms;
 using log4net;
-using ElteLor.Utils;
 using GarneVo.Utils;
-using GarneVo.Utils.Win32;
 using DevComponents.DotNetBar;
-using ElteLor.ControlsLib;
 using GarneVo.DataSource;
-using GarneVo.DataSource.OutlookCache;
 using GarneVo.Business;
 using GarneVo.ControlsLib;
 using GarneVo.ComLib;

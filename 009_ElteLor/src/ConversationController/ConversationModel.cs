@@ -444,7 +444,7 @@ namespace ElteLor.ConversationController
             string currentConversationWorkFolder = RegisterUtils.GetWorkingFolder(false);
             string conversationPath = string.Empty;
             // Any sort value other than NewestFirst is treated as latestLast.
-            Conversation.AEMSortWay sortWay = (_conversationView.GetAEMSortWay() == Conversation.AEMSortWay.NewestFirst) ? Conversation.AEMSortWay.NewestFirst : Conversation.AEMSortWay.latestLast;
+            Conversation.AEMSortWay sortWay = (_conversationView.GetAEMSortWay() == ViewAEMSortWay.DESC) ? Conversation.AEMSortWay.DESC : Conversation.AEMSortWay.ASC;
 
             CeMLibOutParaments outParaments = null;
             // This needs a current conversation with an ActivitesRelatedEmail and an attached
@@ -617,7 +617,7 @@ namespace ElteLor.ConversationController
                     Conversation.AEMSortWay sortWay = Conversation.AEMSortWay.latestLast;
                     if (this._conversationView != null)
                     {
-                        sortWay = (_conversationView.GetAEMSortWay() == Conversation.AEMSortWay.NewestFirst) ? Conversation.AEMSortWay.NewestFirst : Conversation.AEMSortWay.latestLast;
+                        sortWay = (_conversationView.GetAEMSortWay() == ViewAEMSortWay.DESC) ? Conversation.AEMSortWay.DESC : Conversation.AEMSortWay.ASC;
                     }
                     this._currentConversation.AemSortType = sortWay;
                     CeMLibOutParaments outParaments = null;
@@ -741,7 +741,7 @@ namespace ElteLor.ConversationController
                     Conversation.AEMSortWay sortWay = Conversation.AEMSortWay.latestLast;
                     if (this._conversationView != null)
                     {
-                        sortWay = (_conversationView.GetAEMSortWay() == Conversation.AEMSortWay.NewestFirst) ? Conversation.AEMSortWay.NewestFirst : Conversation.AEMSortWay.latestLast;
+                        sortWay = (_conversationView.GetAEMSortWay() == ViewAEMSortWay.DESC) ? Conversation.AEMSortWay.DESC : Conversation.AEMSortWay.ASC;
                     }
                     this._currentConversation.AemSortType = sortWay;
                     // L, M and S all write to Temp_Normal.html. Only custom mode gets its own
@@ -896,7 +896,7 @@ namespace ElteLor.ConversationController
                     Conversation.AEMSortWay sortWay = Conversation.AEMSortWay.latestLast;
                     if (this._conversationView != null)
                     {
-                        sortWay = (_conversationView.GetAEMSortWay() == Conversation.AEMSortWay.NewestFirst) ? Conversation.AEMSortWay.NewestFirst : Conversation.AEMSortWay.latestLast;
+                        sortWay = (_conversationView.GetAEMSortWay() == ViewAEMSortWay.DESC) ? Conversation.AEMSortWay.DESC : Conversation.AEMSortWay.ASC;
                     }
                     this._currentConversation.AemSortType = sortWay;
                     // This needs the active entry to be among relatedEmails. Its EmailID is

@@ -13,6 +13,9 @@ using GarneVo.Utils.Form;
 
 namespace ElteLor.MailManager
 {
+    delegate void DelegateDisplayProgress();
+    delegate void DelegateCloseProgres();
+
     /// <summary>
     /// Runs participant mail actions against the store held by the RdoMailManager. Only moving a
     /// participant's mail does work; it picks a folder on the calling thread, then moves in the

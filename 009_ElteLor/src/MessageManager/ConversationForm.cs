@@ -76,8 +76,8 @@ namespace ElteLor.MessageManager
             _smallImageList.ImageSize = new Size(16, 16);
             // The arrows are added at index 0 (up) and index 1 (down). sortAttachments puts these
             // indices on the column headers.
-            _smallImageList.Images.Add(Resources.bullet_arrow_up);
-            _smallImageList.Images.Add(Resources.bullet_arrow_down);
+            _smallImageList.Images.Add(Properties.Resources.bullet_arrow_up);
+            _smallImageList.Images.Add(Properties.Resources.bullet_arrow_down);
             lvAttachments.SmallImageList = _smallImageList;
 
             txtContentHtmlSearchKeyword.TextBox.KeyPress += new KeyPressEventHandler(txtContentHtmlSearchKeyword_KeyPress);
@@ -683,7 +683,7 @@ namespace ElteLor.MessageManager
             // dates and numbers. Any other column is compared as text.
             if (columnIndex == 1)
             {
-                lvAttachments.ListViewItemSorter = new ListViewItemComparer(columnIndex, ListViewItemComparer.ColumnTypes.DateTime, sort);
+                lvAttachments.ListViewItemSorter = new ListViewItemComparer(columnIndex, ListViewItemComparer.ColumnTypes.DataTime, sort);
             }
             else if (columnIndex == 2)
             {

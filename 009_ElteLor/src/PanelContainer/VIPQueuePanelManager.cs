@@ -6,11 +6,11 @@ using Exception = System.Exception;
 using GarneVo.Business;
 using GarneVo.ComLib;
 using GarneVo.Utils;
+using Helper = GarneVo.Utils.Helper;
 using Redemption;
 using DevComponents.DotNetBar;
 using log4net;
 using GarneVo.DataOperator;
-using GarneVo.Business.Search;
 using System.Data;
 
 namespace ElteLor.PanelContainer

@@ -16,9 +16,6 @@ using GarneVo.DataSource;
 using GarneVo.ControlsLib.GridControls;
 using DevComponents.DotNetBar;
 using System.Reflection;
-using ElteLor.Emanager;
-using GarneVo.Outlook;
-using GarneVo.Emanager;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace ElteLor.PanelContainer
@@ -29,6 +26,7 @@ namespace ElteLor.PanelContainer
     public delegate void DelegateRequesFullAnalyze();
     public delegate void DeleagteRequesShowAnalyzeProgress();
     public delegate void DelegateADLoadComplated();
+    public delegate void AnaliedEmail(int emailID);
     #endregion
 
     internal partial class XPanelContainer : UserControl, IConversationView
@@ -38,7 +36,6 @@ namespace ElteLor.PanelContainer
         //panel
         bool _panelStarted = false;
         bool _panelDisplyModeChanging = false;
-        private IContainer components = null;
         #endregion
         #region Common Fileds
 
@@ -284,8 +281,8 @@ namespace ElteLor.PanelContainer
 
 
 
-            this.VIPQueuePanelManager.QueuePanelShow += new VIPQueuePanelManager.OnShowQueuePanel(showQueuePanel);
-            this.VIPQueuePanelManager.QueuePanelClose += new VIPQueuePanelManager.OnCloseQueuePanel(closeQueuePanel);
+            VIPQueuePanelManager.QueuePanelShow += new VIPQueuePanelManager.OnShowQueuePanel(showQueuePanel);
+            VIPQueuePanelManager.QueuePanelClose += new VIPQueuePanelManager.OnCloseQueuePanel(closeQueuePanel);
 
             _log.Info("Set Menu Status");
 

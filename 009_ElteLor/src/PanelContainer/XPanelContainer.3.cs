@@ -17,17 +17,8 @@ using System.Security;
 using GarneVo.DataOperator;
 using ElteLor.ConversationController;
 using ElteLor.Properties;
-using User = GarneVo.AD.User;
-using MSHTML;
 using DevComponents.AdvTree;
-using ElteLor.Business;
-using ElteLor.DataSource;
 using log4net;
-using ElteLor.SpellChecker;
-using ElteLor.ConversationLibrary;
-using ElteLor.DataOprator.AEMDownloader;
-using ElteLor.ThreadUpdateEmail;
-using ElteLor.ConversationLibrary.DrawImage;
 
 namespace ElteLor.PanelContainer
 {
@@ -197,9 +188,9 @@ namespace ElteLor.PanelContainer
                     btnParticipantZoom.Tag = "ZoomOut";
                     btnRelatedEmailZoom.Tag = "ZoomOut";
                     btnAttachmentZoom.Tag = "ZoomOut";
-                    this.btnParticipantZoom.Image = Resources.zoom_in;
-                    this.btnRelatedEmailZoom.Image = Resources.zoom_in;
-                    this.btnAttachmentZoom.Image = Resources.zoom_in;
+                    this.btnParticipantZoom.Image = Properties.Resources.zoom_in;
+                    this.btnRelatedEmailZoom.Image = Properties.Resources.zoom_in;
+                    this.btnAttachmentZoom.Image = Properties.Resources.zoom_in;
 
                     btnParticipantZoom.Tooltip = ResourceUtils.GetMessage("ZoomIn");
                     btnRelatedEmailZoom.Tooltip = ResourceUtils.GetMessage("ZoomIn");
@@ -258,7 +249,7 @@ namespace ElteLor.PanelContainer
                     btnParticipantZoom.Tag = "ZoomIn";
 
                     this.btnParticipantClose.Visible = false;
-                    this.btnParticipantZoom.Image = Resources.closeOver;
+                    this.btnParticipantZoom.Image = Properties.Resources.closeOver;
                     btnParticipantZoom.Tooltip = ResourceUtils.GetMessage("ZoomOut");
 
                     break;
@@ -277,7 +268,7 @@ namespace ElteLor.PanelContainer
 
                     btnRelatedEmailZoom.Tag = "ZoomIn";
                     this.btnRelatedEmailsClose.Visible = false;
-                    this.btnRelatedEmailZoom.Image = Resources.closeOver;
+                    this.btnRelatedEmailZoom.Image = Properties.Resources.closeOver;
                     btnRelatedEmailZoom.Tooltip = ResourceUtils.GetMessage("ZoomOut");
 
                     break;
@@ -295,7 +286,7 @@ namespace ElteLor.PanelContainer
                         AttachmentsPanelContainer.Visible = true;
                     }
 
-                    this.btnAttachmentZoom.Image = Resources.closeOver;
+                    this.btnAttachmentZoom.Image = Properties.Resources.closeOver;
                     btnAttachmentZoom.Tooltip = ResourceUtils.GetMessage("ZoomOut");
 
                     break;

@@ -22,11 +22,8 @@ using Recipient = GarneVo.DataSource.Recipient;
 using Exception = System.Exception;
 
 using Rd2 = Redemption;
-using PazaNetMapi;
 
-using GarneVo.Active;
 using ElteLor.CEMModeManager;
-using ElteLor.BuyNowManager;
 #endregion
 
 namespace ElteLor.PanelContainer
@@ -139,7 +136,7 @@ namespace ElteLor.PanelContainer
 				btnRelatedEmailMode.BeginGroup = true;
 				btnRelatedEmailMode.Tag = newCEMCustomMode.CustomModelID;
 				btnRelatedEmailMode.ForeColor = Color.LightGoldenrodYellow;
-				btnRelatedEmailMode.Image = Resources.redflag;
+				btnRelatedEmailMode.Image = Properties.Resources.redflag;
 				btnRelatedEmailMode.ImageFixedSize = new Size(16, 16);
 
 				// The top-menu item is cloned before any handler is attached, so each copy gets
@@ -501,7 +498,7 @@ namespace ElteLor.PanelContainer
 						btnRelatedEmailMode.BeginGroup = true;
 						btnRelatedEmailMode.Tag = this._majorCEMCustomMode.CustomModelID;
 						btnRelatedEmailMode.ForeColor = Color.LightGoldenrodYellow;
-						btnRelatedEmailMode.Image = Resources.redflag;
+						btnRelatedEmailMode.Image = Properties.Resources.redflag;
 						btnRelatedEmailMode.ImageFixedSize = new Size(16, 16);
 
 						this.menuRelatedEmailMode.SubItems.Insert(position, btnRelatedEmailMode);

@@ -3,23 +3,18 @@ using GarneVo.Utils;
 using GarneVo.Business;
 using System.Windows.Forms;
 using GarneVo.DataSource;
-using GarneVo.ComLib.Data;
 using GarneVo.DataOperator;
 using GarneVo.ComLib;
-using GarneVo.ComLib.Wrapper;
 using System.Collections.Generic;
 using GarneVo.ControlsLib;
 using DevComponents.Editors;
 using ElteLor.PopupForm;
 using GarneVo.Utils.Form;
-using GarneVo.DataSource.Config;
 using DevComponents.DotNetBar;
 using System.Runtime.InteropServices.ComTypes;
 using GarneVo.ControlsLib.ConversationBrowser;
-using GarneVo.ControlsLib.MessageReplyEditing;
 using GarneVo.ControlsLib.GridControls;
 using System.Runtime.Remoting.Contexts;
-using ElteLor.PopupForm.ScoreComponents;
 using ElteLor.ConversationController;
 
 namespace ElteLor.PanelContainer

@@ -5,14 +5,12 @@ using System.Windows.Forms;
 
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.Tree;
 
 using Redemption;
 using Microsoft.Office.Interop.Outlook;
 
 using GarneVo.Business;
 using GarneVo.ComLib;
-using GarneVo.ControlsLib.DropMenu;
 using GarneVo.ControlsLib.GridControls;
 using GarneVo.DataSource;
 using GarneVo.Utils;

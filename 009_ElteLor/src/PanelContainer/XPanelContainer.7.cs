@@ -8,13 +8,9 @@ using log4net;
 using GarneVo.DataSource;
 using GarneVo.ControlsLib.ConversationBrowser;
 using GarneVo.Utils;
-using GarneVo.Controls;
 using ElteLor.ConversationController;
-using ElteLor.ParticipantController;
-using ElteLor.AttachmentController;
 using System.Resources;
 using Microsoft.Win32;
-using ElteLor.MailController;
 
 namespace ElteLor.PanelContainer
 {
@@ -586,7 +582,7 @@ namespace ElteLor.PanelContainer
             this.advTreeGridParticipant.ActiveParticipants = null;
 
             this.advTreeGridRelatedEmail.RealRelatedEmails = null;
-            this.advTreeGridRelatedEmail.ActiveRelatedEmail = null;
+            this.advTreeGridRelatedEmail.ActiveRelatedEmail = default(RelatedEmail);
             this.advTreeGridRelatedEmail.ClearRelatedEmails();
 
             this.advTreeGridAttachment.RealAttachments = null;
@@ -594,7 +590,7 @@ namespace ElteLor.PanelContainer
             this.advTreeGridAttachment.ClearAttachments();
 
             this.advTreeGridReplyItems.RealRelatedEmails = null;
-            this.advTreeGridReplyItems.ActiveRelatedEmail = null;
+            this.advTreeGridReplyItems.ActiveRelatedEmail = default(RelatedEmail);
             this.advTreeGridReplyItems.ClearRelatedEmails();
 
             if (isUpdateHtml)

@@ -8,22 +8,14 @@ using DevComponents.DotNetBar.Controls;
 using DevComponents.AdvTree;
 using DevComponents.Editors;
 
-using ElteLor.Analysis;
-using ElteLor.Category;
-using ElteLor.Track;
-using ElteLor.Queue;
-using ElteLor.Events;
-using ElteLor.Reply;
-using ElteLor.FastReply;
 using ElteLor.ConversationController;
 
 using GarneVo.DataSource;
 using GarneVo.Business;
-using GarneVo.Common;
-using GarneVo.Errors;
 using GarneVo.ComLib;
 using GarneVo.ControlsLib;
 using GarneVo.Utils;
+using Helper = GarneVo.Utils.Helper;
 
 using Outlook = Microsoft.Office.Interop.Outlook;
 using log4net;
@@ -156,7 +148,7 @@ namespace ElteLor.PanelContainer
 
         private void menuContactManager_Click(object sender, EventArgs e)
         {
-            ElteLor.PopupForm.ContactManage frmContact = new ElteLor.PopupForm.ContactManage();
+            ElteLor.PopupForm.ContactBlockedList frmContact = new ElteLor.PopupForm.ContactBlockedList();
             frmContact.ShowDialog();
         }
 

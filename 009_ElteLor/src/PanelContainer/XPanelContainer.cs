@@ -1,43 +1,23 @@
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
-using DevComponents.Instrumentation;
 using DevComponents.AdvTree;
 using GarneVo.DataSource;
-using Jalvador.Windows;
 using GarneVo.Business;
 using GarneVo.ComLib;
-using GarneVo.Model;
 using GarneVo.Utils;
-using ElteLor.CEM;
 using ElteLor.CEMModeManager;
-using ElteLor.Configs;
-using ElteLor.CSVDataSource;
-using ElteLor.Services;
 using ElteLor.MessageManager;
 using Microsoft.Office.Interop.Outlook;
 using System.ComponentModel;
 using System.Windows.Forms;
 using GarneVo.DataOperator;
 using ElteLor.ConversationController;
-using ElteLor.ThisAddIn.Views;
-using GarneVo.ComLib.OutlookManager;
 using SysTask = System.Threading.Tasks.Task;
 using log4net;
 using System.Web;
 using System.Threading.Tasks;
-using ELM.ClientCommand;
-using ADCommunicationByELM45ProService.ClientCommand.Command;
-using ADCommunicationByELM45ProService.ClientCommand.Command.AppRegisterCommand;
 using EvveNex.ClientCommand;
-using EvveNex.ClientCommand.Command;
-using ELMXMLEntities.Client_Server.ELM_To_ADP_CategoryDictionaryEntity;
-using ElteLor.E2WebBrowserFormsControl;
-using BuyNowXSD;
-using BuyNowManager;
-using GarneVo.DataSource.ActiveZoneSchema;
 using ZenmeNex.GarneVo.Active;
-using ADSAL.Data.ADAnalyzed;
-using ADSAL;
 
 
 namespace ElteLor.PanelContainer
@@ -381,7 +361,7 @@ namespace ElteLor.PanelContainer
         /// <summary>
         /// Browser control for the advertising area, inside ADPanelEx.
         /// </summary>
-        private Jalvador.Windows.E2WebBrowser webBrowserAD;
+        private E2future.Windows.E2WebBrowser webBrowserAD;
         private DevComponents.DotNetBar.SuperTooltip superTooltippictureBoxAnalyzeGif;
         private GarneVo.ControlsLib.GridControls.RelatedEmailAdvTreeGrid advTreeGridReplyItems;
         private DevComponents.DotNetBar.LabelX ReplyItemslabel;

@@ -10,7 +10,6 @@ using log4net;
 using DevComponents.AdvTree;
 using DevComponents.DotNetBar.Controls;
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.Keyboard;
 using GarneVo;
 using GarneVo.ComLib;
 using GarneVo.ControlsLib.GridControls;
@@ -23,11 +22,7 @@ using GarneVo.Utils.Form;
 using ElteLor.PanelContainer;
 using ElteLor.ConversationController;
 using ElteLor.MessageManager;
-using ElteLor.ToolStrips;
-using ElteLor.ClientProxy;
 using EvveNex.ClientCommand;
-using ElteLor.ActiveControl;
-using ElteLor.SearchForm;
 
 
 namespace ElteLor.PopupForm

@@ -7,18 +7,10 @@ using DevComponents.AdvTree;
 using DevComponents.DotNetBar.Controls;
 
 using GarneVo.Business;
-using GarneVo.Business.SearchBusiness;
 using GarneVo.ComLib;
 using GarneVo.ControlsLib.ConversationBrowser;
-using GarneVo.ControlsLib.TabControl;
-using GarneVo.DataOperator.Analysis;
-using GarneVo.DataOperator.Outlook;
 using GarneVo.DataSource;
-using GarneVo.DataOperator.Database;
-using GarneVo.DataSource.Search;
 using GarneVo.ControlsLib.GridControls;
-using GarneVo.Threads;
-using GarneVo.UICommon;
 using GarneVo.Utils;
 using GarneVo.Utils.Form;
 

@@ -10,17 +10,13 @@ using GarneVo.ControlsLib.GridControls;
 using GarneVo.Utils;
 using GarneVo.Utils.Form;
 using GarneVo.DataSource;
-using GarneVo.Business.SearchBusiness;
 using GarneVo.Business;
 using Redemption;
 using Microsoft.Win32;
 using GarneVo.DataOperator;
-using GarneVo.ControlsLib.Argument;
 using ElteLor.ConversationController;
-using GarneVo.ControlsLib.Facility;
 using System.ComponentModel;
 using log4net;
-using ElteLor.Ico.Facility;
 using Attachment = GarneVo.DataSource.Attachment;
 using Recipient = GarneVo.DataSource.Recipient;
  

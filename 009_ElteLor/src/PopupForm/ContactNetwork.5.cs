@@ -7,7 +7,6 @@ using System.Threading;
 using System.ComponentModel;
 
 using DevComponents.DotNetBar;
-using DevComponents.DotNetBar.SuperGrid;
 using DevComponents.Editors;
 using DevComponents.AdvTree;
 
@@ -16,23 +15,14 @@ using Redemption;
 using Extensibility;
 
 using GarneVo;
-using GarneVo.Data;
 using GarneVo.Utils;
-using GarneVo.Logger;
-using GarneVo.Invokes;
 using GarneVo.ComLib;
 using GarneVo.Business;
-using GarneVo.Utils.Common;
-using GarneVo.Business.Common;
 using GarneVo.DataSource;
-using GarneVo.Business.Composition;
-using ERDOLib = GarneVo.Redemption.ERDOLib;
-using GarneVo.ELMService;
 
 using ElteLor.ConversationController;
 
 using GarneVo.DataOperator;
-using GarneVo.Data.Common;
 using Outlook = Microsoft.Office.Interop.Outlook;
 
 namespace ElteLor.PopupForm
@@ -86,16 +76,16 @@ namespace ElteLor.PopupForm
                 {
                     return;
                 }
-                this._log.Info("EndRunWorkAsync");
+                _log.Info("EndRunWorkAsync");
                 // A null result means the search failed or was cancelled; both grids then keep the
                 // rows that were cleared or loaded before.
                 if (e.Result != null && e.Result is QueryResult)
                 {
-                    this._log.Info("StartDisplayEmailList");
+                    _log.Info("StartDisplayEmailList");
                     QueryResult qResult = (QueryResult)e.Result;
                     DisplayParticipantList(qResult);
                     DisplayEmailList(qResult);
-                    this._log.Info("EndDisplayEmailList");
+                    _log.Info("EndDisplayEmailList");
                 }
             }
             catch (Exception ex)
@@ -220,20 +210,20 @@ namespace ElteLor.PopupForm
 
         private List<SearchBusiness.FilterCondition> MakeFilterConditions()
         {
-            this._log.Info("StartMakeFilterConditions");
+            _log.Info("StartMakeFilterConditions");
             List<SearchBusiness.FilterCondition> conditions = new List<SearchBusiness.FilterCondition>();
-            this._log.Info("_currentDays- " + this._currentDays.ToString());
+            _log.Info("_currentDays- " + this._currentDays.ToString());
             // Zero or a negative _currentDays adds no condition, so the returned list is empty and
             // the search is unfiltered.
             if (_currentDays > 0)
             {
                 SearchBusiness.FilterCondition fc = new SearchBusiness.FilterCondition();
-                // With _currentDays = 30 this adds one condition, SendOnTime >= 30. How the day
-                // count becomes a date is up to SearchBusiness.
-                fc = new SearchBusiness.FilterCondition(SearchBusiness.ConditionName.SendOnTime, SearchBusiness.ConditionOperator.GreaterThanOrEqual, _currentDays);
+                // With _currentDays = 30 this adds one condition, ReceivedTime >= 30 days ago
+                // (SearchBusiness turns the day count into a time).
+                fc = new SearchBusiness.FilterCondition(SearchBusiness.ConditionName.ReceivedTime, SearchBusiness.ConditionOperator.GreaterThanEquel, _currentDays);
                 conditions.Add(fc);
             }
-            this._log.Info("EndMakeFilterConditions");
+            _log.Info("EndMakeFilterConditions");
             return conditions;
         }
 

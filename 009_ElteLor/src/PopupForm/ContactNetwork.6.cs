@@ -8,12 +8,10 @@ using Microsoft.Office;
 using Microsoft.Office.Core;
 using GarneVo.ControlsLib.GridControls;
 using GarneVo.DataSource;
-using GarneVo.CemLibCommon;
 using GarneVo.ComLib;
 using GarneVo.Utils;
 
 
-using GarneVo.CemLibCommon.ExchangeSInterop.DataOperator;
 using GarneVo.DataOperator;
 using ElteLor.ConversationController;
 using GarneVo.ControlsLib.ConversationBrowser;
@@ -72,7 +70,7 @@ namespace ElteLor.PopupForm
         public ViewAEMSortWay GetAEMSortWay()
         {
             // A stored value of 1 means descending order; any other value means ascending.
-            return RegisterUtils.GetAEMSortWay() == 1 ? ViewAEMSortWay.Desc : ViewAEMSortWay.Asc;
+            return RegisterUtils.GetAEMSortWay() == 1 ? ViewAEMSortWay.DESC : ViewAEMSortWay.ASC;
         }
 
         public CEMCustomMode GetChoosedCEMCustomMode()

@@ -7,21 +7,15 @@ using ElteLor.MessageManager;
 using GarneVo.Utils;
 using GarneVo.DataSource;
 using GarneVo.Business;
-using GarneVo.Utils.TrackingEmail;
 using GarneVo.ComLib;
-using GarneVo.Utils.EmailMonitoring;
-using ElteLor.ZenreRoMainForm;
 using GarneVo.ControlsLib;
-using GarneVo.DataSource.FolderSync;
 using GarneVo.ControlsLib.GridControls;
 using GarneVo.ControlsLib.ConversationBrowser;
 using EvveNex.Command;
 using EvveNex.ClientCommand;
 using System.Drawing.Imaging;
 using Microsoft.Office.Interop.Outlook;
-using GarneVo.Utils.MSOutlookConnector.Interop;
 using Microsoft.Office.Core;
-using ElteLor.PushItemManager;
 
 
 namespace ElteLor.PopupForm

@@ -11,7 +11,6 @@ using GarneVo.Utils;
 using ElteLor.Properties;
 using System.Drawing;
 using DevComponents.DotNetBar.Controls;
-using Interop.Redemption;
 using GarneVo.DataSource;
 
 namespace ElteLor.PopupForm
@@ -20,45 +19,6 @@ namespace ElteLor.PopupForm
     {
         #region Fields
         static ILog _log = LogManager.GetLogger(Assembly.GetExecutingAssembly().GetName().Name);
-        #endregion
-
-        #region Private Class
-         sealed class QueryArgument
-        {
-            public enum QueryTypes
-            {
-                /// <summary>
-                /// Query the queue emails by email address
-                /// </summary>
-                QueryEmailAddress,
-                /// <summary>
-                /// Query the POWER QUEUE queue emails
-                /// </summary>
-                QueryPowerQueue,
-                /// <summary>
-                /// Query the custom queue emails
-                /// </summary>
-                QueryCustomQueue
-            }
-
-            public enum QueryEmailTypes
-            {
-                UnRead,
-                UnReplied,
-                ShowAll
-            }
-
-            public QueryTypes QueryType;
-            public QueryEmailTypes QueryEmailType;
-            public object Argument;
-            public List<string> QueueMemberItems;
-            public RelatedEmailCollection Emails;
-            /// <summary>
-            /// 0 = ALL
-            /// </summary>
-            public int PeriodPeridoDays;
-
-        }
         #endregion
 
         /// <summary>
@@ -322,9 +282,9 @@ namespace ElteLor.PopupForm
                     // Non-power queues show the blue flag for All (0) and the filter icon for a
                     // limited period.
                     if (days == 0)
-                        queueNode.Image = Resources.flag_blue;
+                        queueNode.Image = Properties.Resources.flag_blue;
                     else
-                        queueNode.Image = Resources.queue_filter;
+                        queueNode.Image = Properties.Resources.queue_filter;
                     UpdateQueueEmailsCount(queueNode);
                     UpdateQueueMemberEmailsCount(queueNode);
                 }

@@ -280,7 +280,7 @@ namespace ElteLor.PopupForm
                         {
                             // Clones are added so later edits to the merged list leave the
                             // collection returned by FindContactByNameEmail untouched.
-                            _realityParticipants.Add(participant.Clone());
+                            _realityParticipants.Add((Participant)participant.Clone());
                         }
                     }
                 }
@@ -478,7 +478,7 @@ namespace ElteLor.PopupForm
                         }
                         else
                         {
-                            filteredParticipants.Add(participant.Clone());
+                            filteredParticipants.Add((Participant)participant.Clone());
                         }
                     }
                 }

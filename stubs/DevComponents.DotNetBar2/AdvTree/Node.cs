@@ -47,6 +47,55 @@ namespace DevComponents.AdvTree
 
     public delegate void AdvTreeNodeCancelEventHandler(object sender, AdvTreeNodeCancelEventArgs e);
 
+    public class AdvTreeCellEventArgs : EventArgs
+    {
+        public AdvTreeCellEventArgs(eTreeAction action, Cell cell)
+        {
+            Action = action;
+            Cell = cell;
+        }
+
+        public eTreeAction Action { get; }
+        public Cell Cell { get; }
+    }
+
+    public delegate void AdvTreeCellEventHandler(object sender, AdvTreeCellEventArgs e);
+
+    /// <summary>While a node is dragged: where it would go (ParentNode null = top level, before InsertPosition).</summary>
+    public class TreeDragFeedbackEventArgs : EventArgs
+    {
+        public TreeDragFeedbackEventArgs(Node dragNode, Node parentNode, int insertPosition)
+        {
+            DragNode = dragNode;
+            ParentNode = parentNode;
+            InsertPosition = insertPosition;
+        }
+
+        public Node DragNode { get; }
+        public Node ParentNode { get; }
+        public int InsertPosition { get; }
+        public bool AllowDrop { get; set; } = true;
+    }
+
+    public delegate void TreeDragFeedbackHandler(object sender, TreeDragFeedbackEventArgs e);
+
+    public class TreeDragDropEventArgs : EventArgs
+    {
+        public TreeDragDropEventArgs(Node node, Node oldParentNode, Node newParentNode)
+        {
+            Node = node;
+            OldParentNode = oldParentNode;
+            NewParentNode = newParentNode;
+        }
+
+        public Node Node { get; }
+        public Node OldParentNode { get; }
+        public Node NewParentNode { get; }
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void TreeDragDropEventHandler(object sender, TreeDragDropEventArgs e);
+
     public class TreeNodeMouseEventArgs : EventArgs
     {
         public TreeNodeMouseEventArgs(Node node, MouseButtons button, int clicks, int delta, int x, int y)
@@ -142,6 +191,8 @@ namespace DevComponents.AdvTree
             Text = text;
         }
 
+        private System.Drawing.Image image;
+
         public string Name { get; set; }
         public object Tag { get; set; }
         public object DataKey { get; set; }
@@ -156,6 +207,32 @@ namespace DevComponents.AdvTree
         {
             get { return Cells[0].Text; }
             set { Cells[0].Text = value; }
+        }
+
+        public bool CheckBoxVisible { get; set; }
+        public bool Checked { get; set; }
+
+        public System.Drawing.Image Image
+        {
+            get { return image; }
+            set { image = value; Changed(); }
+        }
+
+        /// <summary>0 for a top-level node, 1 for its children, ...</summary>
+        public int Level
+        {
+            get { return Parent == null ? 0 : Parent.Level + 1; }
+        }
+
+        public bool HasChildNodes
+        {
+            get { return Nodes.Count > 0; }
+        }
+
+        /// <summary>Takes the node out of the tree or node that holds it.</summary>
+        public void Remove()
+        {
+            Owner?.Remove(this);
         }
 
         public int ImageIndex
@@ -321,6 +398,13 @@ namespace DevComponents.AdvTree
         public int IndexOf(Node node)
         {
             return list.IndexOf(node);
+        }
+
+        /// <summary>Sorts by the nodes' text.</summary>
+        public void Sort()
+        {
+            list.Sort((x, y) => string.Compare(x.Text, y.Text, StringComparison.CurrentCulture));
+            Changed();
         }
 
         public void Sort(IComparer comparer)

@@ -49,6 +49,11 @@ namespace DevComponents.DotNetBar.Controls
         public event EventHandler ButtonCustomClick;
         public event EventHandler ButtonCustom2Click;
 
+        /// <summary>The hint an empty box shows (kept; Windows Forms' TextBox draws none).</summary>
+        public string WatermarkText { get; set; }
+        public System.Drawing.Font WatermarkFont { get; set; }
+        public bool WatermarkEnabled { get; set; } = true;
+
         private Button AddButton(EventHandler click)
         {
             var button = new Button { Dock = DockStyle.Right, Width = 24, Cursor = Cursors.Default, TabStop = false };
