@@ -335,7 +335,7 @@ namespace DevComponents.DotNetBar
         public Bar()
         {
             Items = new SubItemsCollection(ItemsChanged);
-            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer, true);
+            SetStyle(ControlStyles.ResizeRedraw | ControlStyles.OptimizedDoubleBuffer | ControlStyles.SupportsTransparentBackColor, true);
         }
 
         public SubItemsCollection Items { get; }

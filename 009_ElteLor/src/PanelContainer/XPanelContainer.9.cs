@@ -117,10 +117,10 @@ namespace ElteLor.PanelContainer
                 return;
             }
 
-            // Resize handling runs only in the standard mode with all sections shown (the layout
-            // whose heights setViewPanelSize reads back). In other layouts, sizes change without
-            // altering the saved visibility or height.
-            if (_xPanelDisplayMode == ViewXPanelDisplayMode.StandardMode && _xPanelDisplayWay == ViewXPanelDisplayWay.Standard)
+            // Resize handling runs only in the standard mode with the related-email full-screen
+            // layout. In other layouts (the standard one included, where the panel's own layout
+            // moves the sections) sizes change without altering the saved visibility or height.
+            if (_xPanelDisplayMode == ViewXPanelDisplayMode.StandardMode && _xPanelDisplayWay == ViewXPanelDisplayWay.RelatedEmailFullScreen)
             {
                 ParticipantPanelContainer.Height = ParticipantpanelEx.Height - ParticipantPanelTitle.Height;
 
@@ -194,7 +194,7 @@ namespace ElteLor.PanelContainer
                 return;
             }
 
-            if (_xPanelDisplayMode == ViewXPanelDisplayMode.StandardMode && _xPanelDisplayWay == ViewXPanelDisplayWay.Standard)
+            if (_xPanelDisplayMode == ViewXPanelDisplayMode.StandardMode && _xPanelDisplayWay == ViewXPanelDisplayWay.RelatedEmailFullScreen)
             {
                 // The same collapse rule as the participant pane: a container shorter than the
                 // title bar collapses the pane to its title.
@@ -254,7 +254,7 @@ namespace ElteLor.PanelContainer
                 return;
             }
 
-            if (_xPanelDisplayMode == ViewXPanelDisplayMode.StandardMode && _xPanelDisplayWay == ViewXPanelDisplayWay.Standard)
+            if (_xPanelDisplayMode == ViewXPanelDisplayMode.StandardMode && _xPanelDisplayWay == ViewXPanelDisplayWay.RelatedEmailFullScreen)
             {
                 // The same collapse rule as the other panes, applied to the attachments pane.
                 AttachmentsPanelContainer.Height = AttachmentsPanelEx.Height - AttachmentsPanelTitle.Height;
@@ -303,9 +303,9 @@ namespace ElteLor.PanelContainer
 
         private void PockedSizeModePanelEx_SizeChanged(object sender, EventArgs e)
         {
-            // Pocket-size mode has no collapse logic. Its height is saved on every resize with all
-            // sections shown, even during startup or mode changes.
-            if (_xPanelDisplayMode == ViewXPanelDisplayMode.PocketSize && _xPanelDisplayWay == ViewXPanelDisplayWay.Standard)
+            // Pocket-size mode has no collapse logic. Its height is saved on every resize in the
+            // full-screen layout, even during startup or mode changes.
+            if (_xPanelDisplayMode == ViewXPanelDisplayMode.PocketSize && _xPanelDisplayWay == ViewXPanelDisplayWay.RelatedEmailFullScreen)
             {
                 RegisterUtils.SetViewPockPocketSizePanelHeight(PockedSizeModePanelEx.Height);
             }
@@ -488,7 +488,7 @@ namespace ElteLor.PanelContainer
 
                         // Applies the full-screen layout again at the current height after the
                         // view has been rebuilt.
-                        if (_xPanelDisplayWay == ViewXPanelDisplayWay.Standard)
+                        if (_xPanelDisplayWay == ViewXPanelDisplayWay.RelatedEmailFullScreen)
                         {                            
                             _xPanelDisplayWay = ViewXPanelDisplayWay.RelatedEmailFullScreen;
                             switchXpanelDisplayWay(ViewXPanelDisplayWay.RelatedEmailFullScreen, this.Height);                            
