@@ -98,6 +98,7 @@ namespace ElteLor.PopupForm
             this.relatedParticipantGrid = new ParticipantAdvTreeGrid();
             this.superTooltipAttachmentWithLink = new SuperTooltip();
             this.imageList1 = new ImageList(this.components);
+            this.splitContainer2.Panel2.SuspendLayout();
             this.SuspendLayout();
             //
             // bar1: history, view and retention period
@@ -105,6 +106,7 @@ namespace ElteLor.PopupForm
             this.bar1.Dock = DockStyle.Top;
             this.bar1.Height = 26;
             this.bar1.Style = eDotNetBarStyle.Office2007;
+            this.controlContainerItem1.Control = this.cboRetentionPeriod;
             this.bar1.Items.AddRange(new BaseItem[] {
                 this.btnBack, this.buttonItemForward, this.btnRefresh, this.btnShow, this.lblListEmailsInLast, this.controlContainerItem1, this.btnClose });
             this.btnBack.Text = "Back";
@@ -126,7 +128,6 @@ namespace ElteLor.PopupForm
             this.cboRetentionPeriod.KeyDown += new KeyEventHandler(this.cboRetentionPeriod_KeyDown);
             this.cboRetentionPeriod.KeyPress += new KeyPressEventHandler(this.cboRetentionPeriod_KeyPress);
             this.cboRetentionPeriod.Leave += new System.EventHandler(this.cboRetentionPeriod_Leave);
-            this.controlContainerItem1.Control = this.cboRetentionPeriod;
             this.btnClose.Image = Properties.Resources.pcCloseButton;
             this.btnClose.Click += new System.EventHandler(this.btnClose_Click);
             //
@@ -295,7 +296,7 @@ namespace ElteLor.PopupForm
             this.menuSaveAsAttachment.Click += new System.EventHandler(this.menuSaveAsAttachment_Click);
             this.webBrowserEmailPreview.Dock = DockStyle.Fill;
             this.splitContainer3.Dock = DockStyle.Fill;
-            this.splitContainer3.Width = 400;
+            this.splitContainer3.Size = new Size(496, 300);
             this.splitContainer3.Panel1.Controls.Add(this.webBrowserEmailPreview);
             this.splitContainer3.Panel2.Controls.Add(this.advTreeAttachments);
             this.splitContainer2.Dock = DockStyle.Fill;
@@ -375,6 +376,7 @@ namespace ElteLor.PopupForm
             this.FormClosing += new FormClosingEventHandler(this.ContactNetwork_FormClosing);
             this.FormClosed += new FormClosedEventHandler(this.ContactNetwork_FormClosed);
             this.SizeChanged += new System.EventHandler(this.ContactNetwork_SizeChanged);
+            this.splitContainer2.Panel2.ResumeLayout(false);
             this.ResumeLayout(false);
         }
     }

@@ -163,6 +163,7 @@ namespace ElteLor.PopupForm
             this.bar1.Dock = DockStyle.Top;
             this.bar1.Height = 26;
             this.bar1.Style = eDotNetBarStyle.Office2007;
+            this.controlContainerItem1.Control = this.cboRetentionPeriod;
             this.bar1.Items.AddRange(new BaseItem[] {
                 this.btnShowEmailTypes, this.lblListEmailsInLast, this.controlContainerItem1, this.btnRefresh, this.btnOpen, this.btnReply,
                 this.btnReplyAll, this.btnForward, this.btnForwardAsAttachment, this.btnPrint, this.btnDeleteEmail, this.btnPopoutConversation });
@@ -184,7 +185,6 @@ namespace ElteLor.PopupForm
             this.cboRetentionPeriod.KeyDown += new KeyEventHandler(this.cboRetentionPeriod_KeyDown);
             this.cboRetentionPeriod.KeyPress += new KeyPressEventHandler(this.cboRetentionPeriod_KeyPress);
             this.cboRetentionPeriod.Leave += new System.EventHandler(this.cboRetentionPeriod_Leave);
-            this.controlContainerItem1.Control = this.cboRetentionPeriod;
             this.btnRefresh.Text = "Refresh";
             this.btnRefresh.Click += new System.EventHandler(this.btnRefresh_Click);
             this.btnOpen.Text = "Open";
