@@ -16,6 +16,8 @@ using Microsoft.Office.Interop.Outlook;
 
 using GarneVo.Business;
 using GarneVo.ComLib;
+using GarneVo.DataOperator;
+using EvveNex.AnalyzeService;
 
 
 using log4net;
@@ -134,7 +136,7 @@ namespace GarneVo.AnalyzeMail
             float percentage = 0;
             string txtProgress = AnalyzeMailResourceManage.GetMessage("m003") + " ";
             string txt3 = AnalyzeMailResourceManage.GetMessage("m011");
-            ProjectUtils.InvokeMethod(AnalyzeBackgroundWorker.ShowProgress, new object[0]);
+            ProjectUtils.InvokeMethod.Invoke(AnalyzeBackgroundWorker.ShowProgress, new object[0]);
             try
             {
                 ReportProgress(0, txt, string.Empty, EnumAnalyzes.AnalyzeStates.ReadyAnalyze);
@@ -149,6 +151,7 @@ namespace GarneVo.AnalyzeMail
                 _elmEngine.Options.DbPathContent = dpContent;
                 _elmEngine.Options.DbPathContact = dp;
 
+                initConversationIndexDictionary(dp, dpContent);
                 _elmEngine.SbmApi_OpenDB();
                 _elmEngineContactbook.Open(dp);
                 _elmEngine.contactBook.Open(dp);
@@ -275,7 +278,7 @@ namespace GarneVo.AnalyzeMail
             int realAnalyzeEmailsCount = 0;
             float readMailNumbers = 0;//当前运行的邮件封数
             float percentage = 0;
-            ProjectUtils.InvokeMethod(AnalyzeBackgroundWorker.ShowProgress, new object[0]);
+            ProjectUtils.InvokeMethod.Invoke(AnalyzeBackgroundWorker.ShowProgress, new object[0]);
             try
             {
                 txt = txt1;
@@ -334,6 +337,7 @@ namespace GarneVo.AnalyzeMail
                 _elmEngine.Options.DbPath3_2 = dp;
                 _elmEngine.Options.DbPathContent = dpContent;
                 _elmEngine.Options.DbPathContact = dp;
+                initConversationIndexDictionary(dp, dpContent);
                 _elmEngine.SbmApi_OpenDB();
                 _elmEngineContactbook.Open(dp);
                 _elmEngine.contactBook.Open(dp);
@@ -504,7 +508,7 @@ namespace GarneVo.AnalyzeMail
 
                 // The wizard is run through InvokeMethod and returns its choices in
                 // obArguments[0]. Cancel leaves the first-run flag untouched.
-                if ((DialogResult)ProjectUtils.InvokeMethod(AnalyzeBackgroundWorker.ShowAnalyzeWizard, obArguments) == DialogResult.Cancel)
+                if ((DialogResult)ProjectUtils.InvokeMethod.Invoke(AnalyzeBackgroundWorker.ShowAnalyzeWizard, obArguments) == DialogResult.Cancel)
                 {
                     AnalyzeBackgroundWorker.IsRefresh = false;
                     return;
@@ -565,6 +569,7 @@ namespace GarneVo.AnalyzeMail
                     this._elmEngine.Options.DbPathContent = dpContent;
                     this._elmEngine.Options.DbPathContact = dp;
 
+                    initConversationIndexDictionary(dp, dpContent);
                     this._elmEngine.SbmApi_OpenDB();
                     this._elmEngineContactbook.Open(dp);
                     this._elmEngine.contactBook.Open(dp);
@@ -612,6 +617,7 @@ namespace GarneVo.AnalyzeMail
                 this._elmEngine.Options.DbPathContent = dpContent;
                 this._elmEngine.Options.DbPathContact = dp;
 
+                initConversationIndexDictionary(dp, dpContent);
                 this._elmEngine.SbmApi_OpenDB();
                 this._elmEngineContactbook.Open(dp);
                 this._elmEngine.contactBook.Open(dp);
@@ -682,12 +688,16 @@ namespace GarneVo.AnalyzeMail
         }
 
         /// <summary>
-        /// A build error only stops the per-mail timer and logs it. The loop that called
-        /// AnalyzeBuild carries on with the next mail.
+        /// A build error goes to the progress window's error list (when a worker runs this), stops
+        /// the per-mail timer and is logged. The loop that called AnalyzeBuild carries on with the
+        /// next mail.
         /// </summary>
         void _rdoMailSynthesizer_ElmEngineBuildingError(string rdoMailSubject, string rdoMailEntryID, Exception exBuild)
         {
-
+            if (_backgroundWorker != null)
+            {
+                ReportProgressError(rdoMailSubject, exBuild.Message, rdoMailEntryID);
+            }
             _log.Error(exBuild);
             _stopwatchAnalyEmail.Stop();
             _log.Debug("Total time-consuming  \t" + _stopwatchAnalyEmail.ElapsedMilliseconds);
@@ -758,7 +768,7 @@ namespace GarneVo.AnalyzeMail
                     object[] objs = { relatedEmail };
                     _stopwatch.Stop();
                     _log.Debug("OnlyAnalyzeEmailComplated Time-consuming \t" + _stopwatch.ElapsedMilliseconds);
-                    ProjectUtils.InvokeMethod(OnlyAnalyzeEmailComplated, objs);
+                    ProjectUtils.InvokeMethod.Invoke(OnlyAnalyzeEmailComplated, objs);
                 }
 
                 _stopwatchScoreingEmail.Stop();
@@ -799,6 +809,19 @@ namespace GarneVo.AnalyzeMail
             {
                 obj = null;
             }
+        }
+
+        /// <summary>
+        /// Makes the working databases when they are missing and loads the conversation indexes of
+        /// the stored mails, which the reply scoring looks up.
+        /// </summary>
+        private void initConversationIndexDictionary(string dp, string dpContent)
+        {
+            SqlLiteDataOperator elmDBOperator = new SqlLiteDataOperator();
+            elmDBOperator.CreateDB(dp, dpContent);
+            elmDBOperator.ConnectDB("data source= " + dp + ";useutf16encoding=True");
+            EmailAssociativeDictionary.InitConversationIndexDictionary(elmDBOperator);
+            elmDBOperator.CloseDB();
         }
 
         private void ReportProgress(Int32 percent, string subject, string progress, EnumAnalyzes.AnalyzeStates analyzeState)

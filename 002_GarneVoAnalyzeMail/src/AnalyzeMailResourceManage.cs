@@ -21,7 +21,7 @@ namespace GarneVo.AnalyzeMail
         /// <summary>
         /// the assembly name used to load the resources
         /// </summary>
-        public static string AssemblyName = string.Empty;
+        public static string AssemblyName = typeof(AnalyzeMailResourceManage).Assembly.FullName;
         #endregion
 
         #region Public Methods

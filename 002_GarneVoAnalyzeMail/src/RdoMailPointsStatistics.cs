@@ -7,6 +7,7 @@ using SbmLib;
 using GarneVo.Utils;
 using GarneVo.Business;
 using GarneVo.DataSource;
+using EvveNex.AnalyzeService;
 
 namespace GarneVo.AnalyzeMail
 {
@@ -185,8 +186,9 @@ namespace GarneVo.AnalyzeMail
                             // loop go on with the next ID.
                             try
                             {
-                                ELMDataSet.RelatedEmailsRow sendEmailRow = _conversationBusines.GetRelatedEmailRow(emailID);
-                                if (sendEmailRow == null)
+                                DateTime sendDateTime;
+                                _conversationBusines.EmailBusines.GetRelatedEmailSender(emailID, out sendDateTime);
+                                if (sendDateTime == DateTime.MinValue)
                                 {
                                     continue;
                                 }
@@ -200,11 +202,10 @@ namespace GarneVo.AnalyzeMail
                                 sendRecipent.RpName = name;
                                 sendRecipent.EmailAddress = address;
 
-                                RecipentCollection sendEmailRecipents = _conversationBusines.GetRecipents(emailID);
+                                RecipentCollection sendEmailRecipents = _conversationBusines.EmailBusines.GetRecipents(emailID);
                                 if (sendEmailRecipents != null && sendEmailRecipents.Count > 0 && sendEmailRecipents.Contains(sendRecipent))
                                 {
                                     DateTime replyDateTime = relatedEmail.SendOnTime;
-                                    DateTime sendDateTime = ProjectUtils.SecondsToDateTime(sendEmailRow.SentDateTime);
                                     TimeSpan timeSpan = sendDateTime.Subtract(replyDateTime);
                                     // The bands are inclusive and checked in order: up to 4 hours,
                                     // then 8, then 24.
@@ -267,16 +268,17 @@ namespace GarneVo.AnalyzeMail
                             break;
                         }
 
-                        ELMDataSet.RelatedEmailsRow receivedEmailRow = _conversationBusines.GetRelatedEmailRow(receivedEmailID);
-                        if (receivedEmailRow == null)
+                        DateTime receiveDateTime;
+                        Recipient receivedSender = _conversationBusines.EmailBusines.GetRelatedEmailSender(receivedEmailID, out receiveDateTime);
+                        if (receiveDateTime == DateTime.MinValue)
                         {
                             break;
                         }
 
                         // A null or empty sender name or address becomes an empty string before
                         // the Recipient is compared against this email's recipients.
-                        string name = string.IsNullOrEmpty(receivedEmailRow.FromName) ? string.Empty : receivedEmailRow.FromName;
-                        string address = string.IsNullOrEmpty(receivedEmailRow.FromAddress) ? string.Empty : receivedEmailRow.FromAddress;
+                        string name = string.IsNullOrEmpty(receivedSender.RpName) ? string.Empty : receivedSender.RpName;
+                        string address = string.IsNullOrEmpty(receivedSender.EmailAddress) ? string.Empty : receivedSender.EmailAddress;
                         Recipient receivedRecipent = new Recipient();
                         receivedRecipent.RpName = name;
                         receivedRecipent.EmailAddress = address;
@@ -285,7 +287,6 @@ namespace GarneVo.AnalyzeMail
                         // reply rule.
                         if (relatedEmail.Recipents != null && relatedEmail.Recipents.Contains(receivedRecipent))
                         {
-                            DateTime receiveDateTime = ProjectUtils.SecondsToDateTime(receivedEmailRow.SentDateTime);
                             DateTime replyDateTime = relatedEmail.SendOnTime;
 
                             // Example: received at 09:00 and replied at 15:00 gives TotalHours 6,

@@ -19,6 +19,12 @@ namespace GarneVo.Business
 
         public RelatedEmailBusines EmailBusines { get { return _relatedEmailBusines; } }
 
+        /// <summary>On the working databases (as the older analysis, 002, makes it).</summary>
+        public ConversationBusiness()
+            : this(Properties.Settings.Default.ELMDBOperator, Properties.Settings.Default.ContentDBOperator)
+        {
+        }
+
         public ConversationBusiness(IDataBaseOperator iELMDBOperator, IDataBaseOperator iContentDBOperator)
         {
             _iELMDBOperator = iELMDBOperator;

@@ -36,6 +36,14 @@ namespace GarneVo.DataSource
             ReplyEmailSendBoxInEightHoursToADay = OneDayReplyRules,
             PostReplyEmail = ForwardingEmail,
             OpenEmailWindows = ReadEmail,
+            // 002's names (from the contact's side: it sent a mail here, it received one from here).
+            SENDED_EMAIL = ReceivedRules,
+            RECEIVED_EMAIL = SendRules,
+            REPLY_X_4HOURS = FourHourReplyRules,
+            REPLY_X_8HOURS = EightHourReplyRules,
+            REPLY_X_1DAYS = OneDayReplyRules,
+            REPLY_1HOURS = ForwardingEmail,
+            READED = ReadEmail,
         }
         public int RulesID; //规则ID
         public string RulesName; //规则名称

@@ -12,7 +12,9 @@ namespace GarneVo.DataSource {
             // 004's names.
             MailTo = to, MailCc = cc,
             // 014's names.
-            toRp = to, ccRp = cc, scRp = mc
+            toRp = to, ccRp = cc, scRp = mc,
+            // 002's names.
+            To = to, CC = cc, SentOnBehalfOf = mc
         }
 
         public string RpName;

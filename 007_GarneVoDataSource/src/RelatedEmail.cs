@@ -24,6 +24,12 @@ namespace GarneVo.DataSource
             Inbox = InBox,
             SendBox = SentBox,
             local = SentBox,
+            // 002's names: SENDTYPE a mail the contact sent (received here), RECEIVEDTYPE one the
+            // contacts received (sent from here).
+            SENDTYPE = InBox,
+            RECEIVEDTYPE = SentBox,
+            RecivedMail = InBox,
+            SendMail = SentBox,
         }
 
         /// <summary>

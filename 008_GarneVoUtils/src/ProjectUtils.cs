@@ -343,5 +343,39 @@ namespace GarneVo.Utils
             }
         }
         #endregion
+
+        #region Crashed mails
+        private const string Item_CrashEmailList = @"\CrashEmailList";
+        private const string Item_CrashedEmailEntryID = "CrashedEmailEntryID";
+        private const string Item_CrashedEmailStoreID = "CrashedEmailStoreID";
+
+        /// <summary>
+        /// The mails that stopped an analysis before (values of regrootkey\CrashEmailList: entry ID →
+        /// store ID); the analysis leaves them alone.
+        /// </summary>
+        public static Dictionary<string, string> CrashEmailList
+        {
+            get
+            {
+                Dictionary<string, string> mails = new Dictionary<string, string>();
+                using (Microsoft.Win32.RegistryKey key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(Properties.Settings.Default.regrootkey + Item_CrashEmailList))
+                {
+                    if (key != null)
+                    {
+                        foreach (string name in key.GetValueNames())
+                            mails[name] = key.GetValue(name, "").ToString();
+                    }
+                }
+                return mails;
+            }
+        }
+
+        /// <summary>The mail being analysed ("" when none), kept so that a crash on it can be told after.</summary>
+        public static void SetCrashEmailEntryIDAndStoreID(string entryID, string storeID)
+        {
+            CurrentUser.SetValue(Properties.Settings.Default.regrootkey, Item_CrashedEmailEntryID, entryID);
+            CurrentUser.SetValue(Properties.Settings.Default.regrootkey, Item_CrashedEmailStoreID, storeID);
+        }
+        #endregion
     }
 }

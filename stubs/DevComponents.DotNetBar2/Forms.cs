@@ -1,4 +1,4 @@
-// Stand-in for DevComponents.DotNetBar2: Office2007Form, MessageBoxEx and ButtonX over Windows Forms.
+// Stand-in for DevComponents.DotNetBar2: Office2007Form, MessageBoxEx, ButtonX and LabelX over Windows Forms.
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -22,11 +22,17 @@ namespace DevComponents.DotNetBar
 
     public enum eButtonColor
     {
-        BlueWithBackground
+        BlueWithBackground,
+        Office2007WithBackground,
+        BlueOrb
     }
 
     public class ButtonX : Button
     {
         public eButtonColor ColorTable { get; set; }
+    }
+
+    public class LabelX : Label
+    {
     }
 }

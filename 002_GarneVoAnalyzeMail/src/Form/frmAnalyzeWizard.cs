@@ -5,10 +5,10 @@ using System.Diagnostics;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
-using GarneVo.AnalyzeMail.StructAnalyzes;
+using static GarneVo.AnalyzeMail.StructAnalyzes;
 using GarneVo.Utils;
 using GarneVo.Utils.Helper;
-using EnumAnalyzes = GarneVo.AnalyzeMail.StructAnalyzes.EnumAnalyzes;
+using EnumAnalyzes = GarneVo.AnalyzeMail.EnumAnalyzes;
 using Helper = GarneVo.Utils.Helper;
 using Microsoft.Office.Interop.Outlook;
 using Redemption;
@@ -603,7 +603,7 @@ namespace GarneVo.AnalyzeMail.Form
             }
             try
             {
-                analyzeMailOptions.SelectType = StructAnalyzes.EnumAnalyzes.SelectType.Folders;
+                analyzeMailOptions.SelectType = EnumAnalyzes.SelectType.Folders;
 
                 ComboBoxItem item = cobPersonalFolders.SelectedItem as ComboBoxItem;
                 if (item != null)

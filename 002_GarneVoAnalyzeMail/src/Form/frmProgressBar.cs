@@ -381,7 +381,7 @@ namespace GarneVo.AnalyzeMail.Form
                 }
                 else
                 {
-                    AnalyzeBackgroundWorker.SuspendAsync();
+                    AnalyzeBackgroundWorker.CancelSuspendAsync();
                 }
             }
             catch

@@ -4,7 +4,7 @@ namespace GarneVo.Business.Properties
 {
     /// <summary>
     /// The settings of the older data classes that open their own connection: the working
-    /// database, in the form the analysis service opens it.
+    /// databases, in the form the analysis service opens them.
     /// </summary>
     internal sealed class Settings
     {
@@ -15,6 +15,25 @@ namespace GarneVo.Business.Properties
         public string ELMConnectionString
         {
             get { return "data source= " + RegisterUtils.GetWorkingDBPath() + ";useutf16encoding=True"; }
+        }
+
+        /// <summary>A new connection to the working database.</summary>
+        public GarneVo.DataOperator.IDataBaseOperator ELMDBOperator
+        {
+            get { return connect(ELMConnectionString); }
+        }
+
+        /// <summary>A new connection to the working content database.</summary>
+        public GarneVo.DataOperator.IDataBaseOperator ContentDBOperator
+        {
+            get { return connect("data source= " + RegisterUtils.GetWorkingContentDBPath() + ";useutf16encoding=True"); }
+        }
+
+        private static GarneVo.DataOperator.IDataBaseOperator connect(string connectionString)
+        {
+            GarneVo.DataOperator.SqlLiteDataOperator dbOperator = new GarneVo.DataOperator.SqlLiteDataOperator();
+            dbOperator.ConnectDB(connectionString);
+            return dbOperator;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar2: DevComponents.DotNetBar.Controls.ComboBoxEx (draws its own items
-// when DrawMode is owner-draw) and DevComponents.DotNetBar.ComboBoxItem (an item with Text and Tag).
+// when DrawMode is owner-draw), DevComponents.DotNetBar.ComboBoxItem (an item with Text and Tag),
+// DevComponents.Editors.ComboItem (an item with Text) and DevComponents.DotNetBar.Controls.CheckBoxX.
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -19,6 +20,12 @@ namespace DevComponents.DotNetBar.Controls
             base.OnDrawItem(e);
         }
     }
+
+    /// <summary>A check box; CheckValue is the value of the checked state ("Y").</summary>
+    public class CheckBoxX : CheckBox
+    {
+        public object CheckValue { get; set; }
+    }
 }
 
 namespace DevComponents.DotNetBar
@@ -27,6 +34,19 @@ namespace DevComponents.DotNetBar
     {
         public string Text { get; set; } = "";
         public object Tag { get; set; }
+
+        public override string ToString()
+        {
+            return Text;
+        }
+    }
+}
+
+namespace DevComponents.Editors
+{
+    public class ComboItem
+    {
+        public string Text { get; set; } = "";
 
         public override string ToString()
         {
