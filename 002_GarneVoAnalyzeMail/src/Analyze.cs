@@ -151,7 +151,7 @@ namespace GarneVo.AnalyzeMail
                 _elmEngine.Options.DbPathContent = dpContent;
                 _elmEngine.Options.DbPathContact = dp;
 
-                initConversationIndexDictionary(dp, dpContent);
+                initConversationIndexDictionary(dp);
                 _elmEngine.SbmApi_OpenDB();
                 _elmEngineContactbook.Open(dp);
                 _elmEngine.contactBook.Open(dp);
@@ -337,7 +337,7 @@ namespace GarneVo.AnalyzeMail
                 _elmEngine.Options.DbPath3_2 = dp;
                 _elmEngine.Options.DbPathContent = dpContent;
                 _elmEngine.Options.DbPathContact = dp;
-                initConversationIndexDictionary(dp, dpContent);
+                initConversationIndexDictionary(dp);
                 _elmEngine.SbmApi_OpenDB();
                 _elmEngineContactbook.Open(dp);
                 _elmEngine.contactBook.Open(dp);
@@ -569,7 +569,7 @@ namespace GarneVo.AnalyzeMail
                     this._elmEngine.Options.DbPathContent = dpContent;
                     this._elmEngine.Options.DbPathContact = dp;
 
-                    initConversationIndexDictionary(dp, dpContent);
+                    initConversationIndexDictionary(dp);
                     this._elmEngine.SbmApi_OpenDB();
                     this._elmEngineContactbook.Open(dp);
                     this._elmEngine.contactBook.Open(dp);
@@ -617,7 +617,7 @@ namespace GarneVo.AnalyzeMail
                 this._elmEngine.Options.DbPathContent = dpContent;
                 this._elmEngine.Options.DbPathContact = dp;
 
-                initConversationIndexDictionary(dp, dpContent);
+                initConversationIndexDictionary(dp);
                 this._elmEngine.SbmApi_OpenDB();
                 this._elmEngineContactbook.Open(dp);
                 this._elmEngine.contactBook.Open(dp);
@@ -812,13 +812,11 @@ namespace GarneVo.AnalyzeMail
         }
 
         /// <summary>
-        /// Makes the working databases when they are missing and loads the conversation indexes of
-        /// the stored mails, which the reply scoring looks up.
+        /// Loads the conversation indexes of the stored mails, which the reply scoring looks up.
         /// </summary>
-        private void initConversationIndexDictionary(string dp, string dpContent)
+        private void initConversationIndexDictionary(string dp)
         {
             SqlLiteDataOperator elmDBOperator = new SqlLiteDataOperator();
-            elmDBOperator.CreateDB(dp, dpContent);
             elmDBOperator.ConnectDB("data source= " + dp + ";useutf16encoding=True");
             EmailAssociativeDictionary.InitConversationIndexDictionary(elmDBOperator);
             elmDBOperator.CloseDB();

@@ -73,11 +73,8 @@ namespace GarneVo.AnalyzeMail
 
         public AnalyzeBackgroundWorker()
         {
-            if (ProjectUtils.InvokeMethod == null)
-            {
-                ProjectUtils.InvokeMethod = new Control();
-                ProjectUtils.InvokeMethod.CreateControl();
-            }
+            ProjectUtils.InvokeMethod = new Control();
+            ProjectUtils.InvokeMethod.CreateControl();
             ShowProgress = new MethodInvoker(showProgress);
             ShowAnalyzeWizard = new DelegateShowAnalyzeWizard(showAnalyzeWizard);
         }

@@ -52,15 +52,28 @@ namespace Microsoft.Office.Interop.Outlook
     [ComImport, Guid("00063001-0000-0000-C000-000000000046"), CoClass(typeof(ApplicationClass))]
     public interface Application : _Application, ApplicationEvents_11_Event { }
 
-    /// <summary>Outlook over the mailbox folder. The version is OUTLOOK_VERSION, default 12 (Outlook 2007).</summary>
+    /// <summary>
+    /// Outlook over the mailbox folder. The version is OUTLOOK_VERSION, default 12 (Outlook 2007).
+    /// Outlook runs once: an Application made while one runs on the same mailbox (not quit) is that
+    /// Outlook, with its session and its windows (the explorer's selection, the open mails).
+    /// </summary>
     public class ApplicationClass : Application
     {
+        static ApplicationClass running;
         readonly NameSpace session;
         ApplicationEvents_11_QuitEventHandler quit;
 
         public ApplicationClass()
         {
             Mailbox = MailboxStore.Mailbox.Open();
+            if (running != null && running.Mailbox.Root == Mailbox.Root)
+            {
+                session = running.session;
+                Inspectors = running.Inspectors;
+                Explorers = running.Explorers;
+                return;
+            }
+            running = this;
             session = new NameSpace(this);
             Inspectors = new Inspectors(this);
             Explorers = new Explorers(this);
@@ -104,6 +117,7 @@ namespace Microsoft.Office.Interop.Outlook
         {
             foreach (_Inspector i in Inspectors.Cast<_Inspector>().ToList()) i.Close(OlInspectorClose.olDiscard);
             foreach (_Explorer e in Explorers.Cast<_Explorer>().ToList()) e.Close();
+            running = null;
             quit?.Invoke();
         }
 

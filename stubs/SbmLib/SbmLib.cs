@@ -114,7 +114,9 @@ namespace SbmLib
             _mail = new MailInput();
             Envelope = new Envelope();
             AttachmentInfo = ImageInfo = null;
-            emailID = Engine.Analyze(mail, html, false);
+            // The engine's failures reach its callers as COM errors, as from the COM library.
+            try { emailID = Engine.Analyze(mail, html, false); }
+            catch (System.Exception ex) when (!(ex is System.Runtime.InteropServices.COMException)) { throw new System.Runtime.InteropServices.COMException(ex.Message); }
             recode = emailID > 0 ? 1 : 0;
         }
 

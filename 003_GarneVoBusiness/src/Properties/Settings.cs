@@ -17,7 +17,7 @@ namespace GarneVo.Business.Properties
             get { return "data source= " + RegisterUtils.GetWorkingDBPath() + ";useutf16encoding=True"; }
         }
 
-        /// <summary>A new connection to the working database.</summary>
+        /// <summary>A new connection to the working database (the working databases are made when missing).</summary>
         public GarneVo.DataOperator.IDataBaseOperator ELMDBOperator
         {
             get { return connect(ELMConnectionString); }
@@ -32,6 +32,7 @@ namespace GarneVo.Business.Properties
         private static GarneVo.DataOperator.IDataBaseOperator connect(string connectionString)
         {
             GarneVo.DataOperator.SqlLiteDataOperator dbOperator = new GarneVo.DataOperator.SqlLiteDataOperator();
+            dbOperator.CreateDB(RegisterUtils.GetWorkingDBPath(), RegisterUtils.GetWorkingContentDBPath());
             dbOperator.ConnectDB(connectionString);
             return dbOperator;
         }
