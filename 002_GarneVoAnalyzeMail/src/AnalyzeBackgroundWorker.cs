@@ -14,10 +14,10 @@ namespace GarneVo.AnalyzeMail
     public delegate void DelegateOnlyAnalyzeEmailComplated(RelatedEmail relatedEmail);
 
     /// <summary>
-    /// Runs an analysis on a BackgroundWorker and shows it. Make it on the UI thread: Analyze asks
-    /// for the wizard (ShowAnalyzeWizard) and the progress window (ShowProgress) through
-    /// ProjectUtils.InvokeMethod, so both open on that thread, and the worker's progress reports
-    /// (StructAnalyzes.ProgressStatus) fill the progress window there. The pause is shared:
+    /// Runs an analysis on a BackgroundWorker and shows it. Make it on the UI thread: it makes
+    /// ProjectUtils.InvokeMethod a control of that thread, through which Analyze opens the wizard
+    /// (ShowAnalyzeWizard) and the progress window (ShowProgress) there; the worker's progress
+    /// reports (StructAnalyzes.ProgressStatus) fill the progress window. The pause is shared:
     /// Analyze waits at its next progress report while SuspensionPending is set.
     /// </summary>
     public class AnalyzeBackgroundWorker
@@ -35,7 +35,7 @@ namespace GarneVo.AnalyzeMail
         /// <summary>Opens the wizard; its one argument, the options, comes back as the user chose them.</summary>
         public static Delegate ShowAnalyzeWizard;
 
-        /// <summary>False when the user cancelled the wizard: nothing was analysed.</summary>
+        /// <summary>Whether the run analysed anything: false when the user cancelled the wizard.</summary>
         public static bool IsRefresh { get; set; }
 
         private static bool _suspensionPending;
@@ -86,6 +86,7 @@ namespace GarneVo.AnalyzeMail
         public void Analyze(StructAnalyzes.AnalyzeType analyzeType)
         {
             _suspensionPending = false;
+            IsRefresh = true;
             currentAnalyzeType = analyzeType;
             backgroundWorker = new BackgroundWorker();
             backgroundWorker.WorkerReportsProgress = true;
