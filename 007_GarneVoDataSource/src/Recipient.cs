@@ -13,8 +13,8 @@ namespace GarneVo.DataSource {
             MailTo = to, MailCc = cc,
             // 014's names.
             toRp = to, ccRp = cc, scRp = mc,
-            // 009's names.
-            To = to, recipientTo = to
+            // 009's and 002's names.
+            To = to, recipientTo = to, CC = cc, SentOnBehalfOf = mc
         }
 
         public string RpName;

@@ -24,7 +24,7 @@ namespace DevComponents.DotNetBar
 
     public enum eButtonColor
     {
-        BlueWithBackground, OrangeWithBackground, Flat, Magenta
+        BlueWithBackground, OrangeWithBackground, Flat, Magenta, Office2007WithBackground, BlueOrb
     }
 
     /// <summary>A button; with sub-items a click drops them down as a menu, Tooltip shows on hover.</summary>
