@@ -50,6 +50,26 @@ namespace ElteLor
         }
         #endregion
 
+        /// <summary>
+        /// Wraps one Outlook window and follows its closing; a contact's window gets the
+        /// "ContactSynchronization" toolbar with its two buttons.
+        /// </summary>
+        public NewInspector(Microsoft.Office.Interop.Outlook.Inspector inspector)
+        {
+            m_inspector = inspector;
+            olInspector = (Microsoft.Office.Interop.Outlook.InspectorClass)inspector;
+            id = Guid.NewGuid().ToString();
+            olInspector.InspectorEvents_Event_Close += new InspectorEvents_CloseEventHandler(olInspector_InspectorEvents_Event_Close);
+            if (olInspector.CurrentItem is ContactItem)
+            {
+                mailToolbar = olInspector.CommandBars.Add("ContactSynchronization", MsoBarPosition.msoBarTop, Temporary: true);
+                mailToolbar.NameLocal = ElteLor.Resources.Resource.Contact_Synchronization;
+                mailToolbarUpdateToELM = Connect.AddButton(mailToolbar.Controls, "button_UpdateToELM", mailToolbarUpdateToELM_Click);
+                mailToolbarAppendFromELM = Connect.AddButton(mailToolbar.Controls, "button_AppendFromELM", mailToolbarAppendFromELM_Click);
+                mailToolbar.Visible = true;
+            }
+        }
+
         #region 事件处理
         void olInspector_InspectorEvents_Event_Close()
         {

@@ -25,6 +25,8 @@ namespace Microsoft.Office.Interop.Outlook
         public object Parent => app;
         public string Type => "MAPI";
         public string CurrentProfileName => app.Mailbox.Name;
+        /// <summary>The session's MAPI object, which Redemption's RDOSession.MAPIOBJECT takes over: here the mailbox.</summary>
+        public object MAPIOBJECT => app.Mailbox;
         public Folders Folders => new Folders(app, null, new List<MailFolder> { app.Mailbox.RootFolder });
         public Categories Categories => new Categories(app);
 

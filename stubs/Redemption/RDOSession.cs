@@ -18,6 +18,7 @@ namespace Redemption
     public interface IRDOSession
     {
         bool LoggedOn { get; }
+        object MAPIOBJECT { get; set; }
         RDOStores Stores { get; }
         RDOAccounts Accounts { get; }
         rdoExchangeConnectionMode ExchangeConnectionMode { get; }
@@ -48,6 +49,9 @@ namespace Redemption
             mailbox = Mailbox.Open();
 
         public void Logoff() => mailbox = null;
+
+        /// <summary>Set to Outlook's NameSpace.MAPIOBJECT: the session then works on Outlook's mailbox (logged on).</summary>
+        public object MAPIOBJECT { get => mailbox; set => mailbox = (Mailbox)value; }
 
         public RDOFolder GetDefaultFolder(rdoDefaultFolders FolderType) => new RDOFolder(this, Mailbox.GetDefaultFolder((int)FolderType));
         public RDOMail GetMessageFromID(string EntryID, object EntryIDStore = null, object Flags = null) => RDOMail.Wrap(this, Mailbox.ItemFromID(EntryID, EntryIDStore as string));
