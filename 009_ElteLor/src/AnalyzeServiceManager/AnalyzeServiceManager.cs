@@ -167,7 +167,8 @@ namespace ElteLor.AnalyzeServiceManager
             }
             string programPath = GarneVo.Utils.ProjectUtils.GetProgramRunPath();
             _log.Info("Read ServiceProgram Path  "+programPath);
-            bool _isSuccess = startServiceProcess("ELMService.exe", programPath, string.Empty, _processWindowStyle);
+            // The full path: the shell of Mono does not look for the program in the working folder.
+            bool _isSuccess = startServiceProcess(System.IO.Path.Combine(programPath, "ELMService.exe"), programPath, string.Empty, _processWindowStyle);
             _log.Info("start Service Process complated");
             if (_isSuccess)
             {
