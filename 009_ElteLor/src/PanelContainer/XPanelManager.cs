@@ -19,7 +19,7 @@ namespace ElteLor.PanelContainer
     /// service's progress in the panel (the service's IDealCommand). Where there is no Outlook
     /// window to dock into (the Outlook stand-in), the panel shows in a window of its own.
     /// </summary>
-    internal class XPanelManager : IDealCommand
+    internal class XPanelManager : ElteLor.AnalyzeServiceManager.IDealCommand
     {
         /// <summary>Set while a panel moves Outlook's windows itself: their size changes are then not followed.</summary>
         public static bool IsMouseUping;
