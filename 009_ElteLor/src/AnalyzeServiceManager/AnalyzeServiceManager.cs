@@ -162,9 +162,10 @@ namespace ElteLor.AnalyzeServiceManager
             {
                 _processWindowStyle = ProcessWindowStyle.Normal;
             }
-            string programPath = GarneVo.Utils.ProjectUtils.GetProgramRunPath();
+            // The folder without the trailing backslash of GetProgramRunPath, and the program by its full
+            // path: Mono neither maps that backslash in a working folder nor looks for the program there.
+            string programPath = System.IO.Path.GetDirectoryName(GarneVo.Utils.ProjectUtils.GetProgramRunPath());
             _log.Info("Read ServiceProgram Path  "+programPath);
-            // The full path: the shell of Mono does not look for the program in the working folder.
             bool _isSuccess = startServiceProcess(System.IO.Path.Combine(programPath, "ELMService.exe"), programPath, string.Empty, _processWindowStyle);
             _log.Info("start Service Process complated");
             if (_isSuccess)
@@ -371,8 +372,15 @@ namespace ElteLor.AnalyzeServiceManager
                 if (frmAnalyzeStatus.Visible) return;
                 // The status window is shown with the host process's main window as its owner.
                 // This keeps it tied to that window instead of being a free top-level window.
+                IntPtr mainWindowHandle = Process.GetCurrentProcess().MainWindowHandle;
+                if (mainWindowHandle == IntPtr.Zero)
+                {
+                    // No main window is known (under Mono never): the window is shown without an owner.
+                    frmAnalyzeStatus.Show();
+                    return;
+                }
                 NativeWindow mainWindow = new NativeWindow();
-                mainWindow.AssignHandle(Process.GetCurrentProcess().MainWindowHandle);
+                mainWindow.AssignHandle(mainWindowHandle);
                 frmAnalyzeStatus.Show(mainWindow);
             }
         }
