@@ -209,7 +209,7 @@ namespace Tests
             Run("click=Setup Subject Masks...", f => { shown.Add(f.GetType().Name); f.Close(); });
             Assert.Equal(new[] { "CustomRelatedModeManage" }, shown);
 
-            Panel.FindForm().Close();
+            ((Button)Field(Panel, "btnHidePanel")).PerformClick();
             Assert.False(Panel.FindForm().Visible);
             Run("click=Side Bar");
             Assert.True(Panel.FindForm().Visible);

@@ -76,15 +76,6 @@ namespace ElteLor.PanelContainer
                 _ownWindow.ClientSize = new Size(_expandedWidth, parent.Height);
                 _panel.Dock = DockStyle.Fill;
                 _ownWindow.Controls.Add(_panel);
-                // Closing the window hides the panel, as its own close button does.
-                _ownWindow.FormClosing += (s, e) =>
-                {
-                    if (e.CloseReason == CloseReason.UserClosing)
-                    {
-                        e.Cancel = true;
-                        SetPanelVisible(false);
-                    }
-                };
             }
             else
             {
