@@ -130,10 +130,12 @@ namespace Tests
             ElteLor.DelegateOutlookEmailDeleted onDeleted = m => deleted.Add(m.EntryID);
             ElteLor.Connect.OnOutlookEmailDeleted += onDeleted;
 
+            var grid = (RelatedEmailAdvTreeGrid)Field(Panel, "advTreeGridRelatedEmail");
+            Assert.True(grid.RealRelatedEmails.Single(m => m.EntryID == a3).IsUnRead);
             Outlook.MailItem mail = Item(a3);
-            mail.UnRead = true;
+            mail.UnRead = false;
             mail.Save();
-            Assert.True(((RelatedEmailAdvTreeGrid)Field(Panel, "advTreeGridRelatedEmail")).RealRelatedEmails.Single(m => m.EntryID == a3).IsUnRead);
+            Assert.False(grid.RealRelatedEmails.Single(m => m.EntryID == a3).IsUnRead);
 
             Run("remove=Budget plan");
             Assert.Equal(new[] { a1 }, deleted);
@@ -178,6 +180,7 @@ namespace Tests
         public void OptionsWriteTheSettingAndThePanelFollows()
         {
             Start();
+            Assert.True(((Control)Field(Panel, "QuickReplypanelEx")).Visible);
             Run("click=Options...", f =>
             {
                 ModalDialogs.Find<CheckBox>(f, "EnableQuickReplyCheckbox").Checked = false;
@@ -280,6 +283,16 @@ namespace Tests
                 Assert.Equal(help, Marker(marker));
             }
             finally { File.WriteAllText(config, shipped); }
+        }
+
+        [Fact]
+        public void AContactsWindowGetsTheContactSynchronizationToolbar()
+        {
+            Start();
+            ((Outlook.ContactItem)host.Outlook.CreateItem(Outlook.OlItemType.olContactItem)).Display(false);
+            Assert.Equal("Contact Synchronization", host.Outlook.ActiveInspector().CommandBars["ContactSynchronization"].NameLocal);
+            Assert.True(host.FindButton("Update to ELM").Visible);
+            Run("close");
         }
 
         [Fact]
