@@ -15,7 +15,7 @@ using System.Drawing;
 using System.Diagnostics;
 
 using EEMRemoteObject;
-using RIBBON = ReplyEmailsExcelAddin.Office2007;
+using RIBBON = ELMCombineProOLAddin.Office2007;
 using System.Reflection.Emit;
 using System.Runtime.Remoting;
 using System.Runtime.Remoting.Channels;
@@ -26,7 +26,7 @@ namespace ReplyEmailsExcelAddin
 {
     [ProgId("ReplyEmailsExcelAddin.Connect")]
     [Guid("11109E9D-2E0A-489D-8CCF-F23C70183EF9")]
-    public partial class Connect : ReplyEmailsExcelAddin.Office2007.IRibbonExtensibility, IDTExtensibility2
+    public partial class Connect : ELMCombineProOLAddin.Office2007.IRibbonExtensibility, IDTExtensibility2
     {
         private Microsoft.Office.Core.CommandBar replyEmailsBar = null;
         private Microsoft.Office.Core.CommandBarPopup tlbReplyEmails = null;
@@ -97,6 +97,7 @@ namespace ReplyEmailsExcelAddin
         {
             try
             {
+                RemoteObject.DisableEventhandler -= new EventHandler<EventArgs>(RemoteObject_DisableEventhandler);
                 try
                 {
                     ChannelServices.UnregisterChannel(channel);
@@ -558,7 +559,8 @@ namespace ReplyEmailsExcelAddin
             try
             {
                 string strRetVal = Utils.GetRegVal(@"Software\ZenmeNex\ELMExportPro", "SaveExcelFolder", "");
-                return strRetVal;
+                // the exporter's options save the folder without a closing separator
+                return strRetVal.Length == 0 || strRetVal.EndsWith("\\") || strRetVal.EndsWith("/") ? strRetVal : strRetVal + "\\";
             }
             catch
             {

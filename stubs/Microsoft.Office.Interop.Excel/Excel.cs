@@ -2,7 +2,8 @@
 // 019 EMEClassLibrary and 022 ReplyEmailsExcelAddin call. Workbooks, sheets and cells are held in
 // memory; a workbook is saved as a text file: "#Keywords", "#Comments", "#Title" lines, then per
 // sheet a "#Sheet<TAB>name" line followed by its rows, cells separated by tabs (\t \n \r \\ and a
-// leading # escaped with a backslash). Open reads that file back.
+// leading # escaped with a backslash). Open reads that file back. The version is EXCEL_VERSION (default 14.0,
+// Excel 2010); the command bars (menus and toolbars of Excel before 2007) are Office core's.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -15,7 +16,8 @@ namespace Microsoft.Office.Interop.Excel
     public class Application
     {
         public Application() { Workbooks = new Workbooks(this); }
-        public string Version { get { return "14.0"; } }
+        public string Version { get { return Environment.GetEnvironmentVariable("EXCEL_VERSION") ?? "14.0"; } }
+        public Microsoft.Office.Core.CommandBars CommandBars { get; } = new Microsoft.Office.Core.CommandBars();
         public bool Visible { get; set; }
         public bool DisplayAlerts { get; set; } = true;
         public bool ScreenUpdating { get; set; } = true;
@@ -231,11 +233,13 @@ namespace Microsoft.Office.Interop.Excel
         public int Count { get { return byRows ? row2 - Row + 1 : (row2 - Row + 1) * (col2 - Column + 1); } }
         public Areas Areas { get { return new Areas(this); } }
 
-        /// <summary>Rows[i] is the i-th row; otherwise [row, column] is the cell at that offset.</summary>
+        /// <summary>Rows[i] is the i-th row, Rows["i:j"] rows i to j; otherwise [row, column] is the cell at that offset.</summary>
         public object this[object RowIndex, object ColumnIndex = null]
         {
             get
             {
+                string[] span = byRows ? Convert.ToString(RowIndex).Split(':') : new string[0];
+                if (span.Length == 2) return new Range(sheet, Row + int.Parse(span[0]) - 1, Column, Row + int.Parse(span[1]) - 1, col2, false);
                 int r = Convert.ToInt32(RowIndex);
                 if (ColumnIndex == null || ColumnIndex is System.Reflection.Missing)
                 {

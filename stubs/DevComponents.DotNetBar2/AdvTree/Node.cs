@@ -1,5 +1,6 @@
 // Stand-in for DevComponents.DotNetBar2: DevComponents.AdvTree.Node, Cell, ColumnHeader, their collections,
-// the node events and enums. Cells[0] is the node's own cell (Node.Text); added cells come after it.
+// the node events and enums. Cells[0] is the node's own cell (Node.Text); added cells come after it. A node may
+// show a check box (AfterCheck) and a cell may be edited in place (BeforeCellEdit, AfterCellEditComplete).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -69,6 +70,56 @@ namespace DevComponents.AdvTree
 
     public delegate void TreeNodeMouseEventHandler(object sender, TreeNodeMouseEventArgs e);
 
+    public enum eColumnImageAlignment { Default, Left, Right }
+
+    public class AdvTreeCellEventArgs : EventArgs
+    {
+        public AdvTreeCellEventArgs(eTreeAction action, Cell cell)
+        {
+            Action = action;
+            Cell = cell;
+        }
+
+        public eTreeAction Action { get; }
+        public Cell Cell { get; }
+    }
+
+    public delegate void AdvTreeCellEventHandler(object sender, AdvTreeCellEventArgs e);
+
+    public class CellEditEventArgs : EventArgs
+    {
+        public CellEditEventArgs(Cell cell, eTreeAction action, string newText)
+        {
+            Cell = cell;
+            Action = action;
+            NewText = newText;
+        }
+
+        public Cell Cell { get; }
+        public eTreeAction Action { get; }
+        public string NewText { get; set; }
+        public bool Cancel { get; set; }
+    }
+
+    public delegate void CellEditEventHandler(object sender, CellEditEventArgs e);
+
+    public class CellImages
+    {
+        private readonly Cell owner;
+        private Image image;
+
+        internal CellImages(Cell owner)
+        {
+            this.owner = owner;
+        }
+
+        public Image Image
+        {
+            get { return image; }
+            set { image = value; owner.Parent?.Changed(); }
+        }
+    }
+
     public class Cell
     {
         private string text = "";
@@ -76,15 +127,18 @@ namespace DevComponents.AdvTree
 
         public Cell()
         {
+            Images = new CellImages(this);
         }
 
-        public Cell(string text)
+        public Cell(string text) : this()
         {
             this.text = text ?? "";
         }
 
         public Node Parent { get; internal set; }
         public object Tag { get; set; }
+        public string TagString { get; set; }
+        public CellImages Images { get; }
 
         public string Text
         {
@@ -129,6 +183,8 @@ namespace DevComponents.AdvTree
         private bool expanded;
         private int imageIndex = -1;
         private ElementStyle style;
+        private bool checkBoxVisible;
+        private bool isChecked;
 
         public Node()
         {
@@ -168,6 +224,39 @@ namespace DevComponents.AdvTree
         {
             get { return visible; }
             set { visible = value; Changed(); }
+        }
+
+        public bool CheckBoxVisible
+        {
+            get { return checkBoxVisible; }
+            set { checkBoxVisible = value; Changed(); }
+        }
+
+        /// <summary>The check box's state; a change raises the tree's AfterCheck.</summary>
+        public bool Checked
+        {
+            get { return isChecked; }
+            set
+            {
+                if (isChecked == value)
+                {
+                    return;
+                }
+                isChecked = value;
+                Changed();
+                TreeControl?.OnAfterCheck(this);
+            }
+        }
+
+        public bool IsEditing
+        {
+            get { return TreeControl != null && TreeControl.IsEditing(this); }
+        }
+
+        /// <summary>Opens the in-place editor on the cell of that column.</summary>
+        public void BeginEdit(int columnIndex)
+        {
+            TreeControl?.BeginEdit(Cells[columnIndex]);
         }
 
         public bool Expanded
@@ -388,12 +477,17 @@ namespace DevComponents.AdvTree
 
         internal AdvTree Tree { get; set; }
         public string Name { get; set; }
+        public string ColumnName { get; set; }
+        public eColumnImageAlignment ImageAlignment { get; set; }
         public object Tag { get; set; }
         public ColumnWidth Width { get; } = new ColumnWidth();
         public bool SortingEnabled { get; set; } = true;
 
         /// <summary>Raised when the header is clicked.</summary>
         public event EventHandler Click;
+
+        /// <summary>Raised when a mouse button goes down on the header.</summary>
+        public event MouseEventHandler MouseDown;
 
         public string Text
         {
@@ -413,8 +507,9 @@ namespace DevComponents.AdvTree
             set { image = value; Tree?.Invalidate(); }
         }
 
-        internal void OnClick()
+        internal void OnClick(MouseEventArgs e)
         {
+            MouseDown?.Invoke(this, e);
             Click?.Invoke(this, EventArgs.Empty);
         }
     }
