@@ -6,9 +6,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.Remoting;
-using System.Runtime.Remoting.Channels;
-using System.Runtime.Remoting.Channels.Ipc;
 using System.Threading;
 using System.Windows.Forms;
 using EMEClassLibrary;
@@ -273,28 +270,10 @@ namespace Tests
             Assert.InRange(pages, 2, lines - 1);
         }
 
+        /// <summary>That the unload switches the Excel add-in off over IPC is tested with that add-in (022) loaded in Excel.</summary>
         [Fact]
-        public void UnloadingTheAddinSwitchesTheExcelAddinOffAndRemovesItsMenus()
+        public void UnloadingTheAddinRemovesItsMenus()
         {
-            var channel = new IpcChannel("localhost:20001");
-            ChannelServices.RegisterChannel(channel, false);
-            int disabled = 0;
-            EventHandler<EventArgs> onDisable = (s, e) => disabled++;
-            EEMRemoteObject.RemoteObject.DisableEventhandler += onDisable;
-            try
-            {
-                RemotingConfiguration.RegisterWellKnownServiceType(typeof(EEMRemoteObject.RemoteObject), "Message.rem", WellKnownObjectMode.SingleCall);
-                // Outlook is another process than Excel: the add-in runs in the host program.
-                var start = new ProcessStartInfo("mono", "\"" + Installed(typeof(Host)) + "\" \"" + Installed(typeof(EMEOLAddin.Connect)) + "\" EMEOLAddin.Connect unload") { UseShellExecute = false };
-                using (Process outlook = Process.Start(start)) Assert.True(outlook.WaitForExit(60000));
-                Assert.Equal(1, disabled);
-            }
-            finally
-            {
-                EEMRemoteObject.RemoteObject.DisableEventhandler -= onDisable;
-                ChannelServices.UnregisterChannel(channel);
-            }
-
             host.Run("unload");
             Assert.Throws<ArgumentException>(() => host.FindButton("Export to Excel"));
             Assert.Equal("3", Registry.CurrentUser.OpenSubKey(@"Software\Microsoft\Office\Excel\Addins\ReplyEmailsExcelAddin.Connect").GetValue("LoadBehavior").ToString());

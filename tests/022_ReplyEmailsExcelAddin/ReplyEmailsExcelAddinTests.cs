@@ -81,6 +81,7 @@ namespace Tests
         {
             ModalDialogs.Find<TextBox>(reply, "txtReply").Text = "Thank you.";
             ModalDialogs.Find<Button>(reply, "btnSend").PerformClick();
+            reply.Close();
         }
 
         /// <summary>The sent replies by subject: the To and CC addresses and the text.</summary>
@@ -134,7 +135,7 @@ namespace Tests
         {
             StartExcel();
             var listed = new List<string>();
-            Reply("ribbon=tlbRibbonReplyAll", f => ModalDialogs.Find<Button>(f, "btnRecipients").PerformClick(), f =>
+            Reply("ribbon=tlbRibbonReplyAll", f => { ModalDialogs.Find<Button>(f, "btnRecipients").PerformClick(); f.Close(); }, f =>
             {
                 var tree = ModalDialogs.Find<AdvTree>(f, "atRecipients");
                 while (tree.Nodes.Count == 0) Application.DoEvents();
@@ -145,6 +146,7 @@ namespace Tests
                 Edit(Row("s1@example.com"), 2, "sam@example.com");
                 Edit(Row("s2@example.com"), 3, "Sue");
                 ModalDialogs.Find<Button>(f, "btnSend").PerformClick();
+                f.Close();
             });
 
             Assert.Equal(new[] { "ann@example.com", "me@example.com", "s1@example.com+", "s2@example.com+", "s3@example.com+" }, listed.OrderBy(s => s));
