@@ -289,7 +289,7 @@ namespace ElteLor.MessageManager
 
         private void btnClose_Click(object sender, EventArgs e)
         {
-            this.Dispose();
+            this.Close();
         }
 
         private void chkAllParticipants_CheckedChanged(object sender, EventArgs e)

@@ -31,6 +31,7 @@ namespace ElteLor.PanelContainer
         private SubclassedWindow subclassedMiddleWindow;
         private ExpandableSplitter _splitter;
         private ExpandableSplitter _expandableSplitter;
+        private Form _ownWindow;
         private bool _changingSize;
         internal bool _mouseDown = false;
 
@@ -139,6 +140,18 @@ namespace ElteLor.PanelContainer
                 this.QueuePanelContainer.Visible = false;
                 int height = (int)Helper.CurrentUser.GetValue(GarneVo.Utils.Properties.Settings.Default.regrootkey, Item_Height, 244);
                 this.QueuePanelContainer.Height = height;
+                if (_outlookWindow == IntPtr.Zero)
+                {
+                    // No Outlook window to dock into (the Outlook stand-in): the strip shows in a window of its own.
+                    _ownWindow = new Form { Text = "VIP Queues", ClientSize = new Size(600, height) };
+                    this.QueuePanelContainer.Dock = DockStyle.Fill;
+                    _ownWindow.Controls.Add(this.QueuePanelContainer);
+                    _ownWindow.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; HideQueuePanel(false); } };
+                    _ownWindow.Show();
+                    RegisterUtils.SetViewQueuePanel(true);
+                    if (QueuePanelShow != null) QueuePanelShow();
+                    return;
+                }
                 SafeNativeMethods.SetParent(this.QueuePanelContainer.Handle, _outlookWindow);
 
                 // Layout must run before the size handlers are hooked below. Otherwise the panel's
@@ -197,6 +210,7 @@ namespace ElteLor.PanelContainer
             this.QueuePanelContainer = null;
 
             _expandableSplitter.Dispose();
+            if (_ownWindow != null) { _ownWindow.Dispose(); _ownWindow = null; }
 
             Rectangle MiddleParentPanelRect = SafeNativeMethods.GetWindowRectange(_middleParentPanelWindow);
             Rectangle NavagationRect = SafeNativeMethods.GetWindowRectange(_navagationWindow);
@@ -252,6 +266,7 @@ namespace ElteLor.PanelContainer
             this.QueuePanelContainer = null;
 
             _expandableSplitter.Dispose();
+            if (_ownWindow != null) { _ownWindow.Dispose(); _ownWindow = null; }
 
             Rectangle MiddleParentPanelRect = SafeNativeMethods.GetWindowRectange(_middleParentPanelWindow);
             Rectangle NavagationRect = SafeNativeMethods.GetWindowRectange(_navagationWindow);

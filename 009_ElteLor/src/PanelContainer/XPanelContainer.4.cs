@@ -431,7 +431,7 @@ namespace ElteLor.PanelContainer
 				if (this._conversationModel.CurrentConversation.ActivitesRelatedEmail.Attachments != null && this._conversationModel.CurrentConversation.ActivitesRelatedEmail.Attachments.Count > 0)
 				{
 					//当前激活邮件是回复邮件
-					attachments = this._conversationModel.CurrentConversation.ActivitesRelatedEmail.Attachments;
+					attachments.AddRange(this._conversationModel.CurrentConversation.ActivitesRelatedEmail.Attachments);
 				}
 				if (this._conversationModel.CurrentConversation.ReplyRelatedEmails != null && this._conversationModel.CurrentConversation.ReplyRelatedEmails.Count > 0)
 				{

@@ -265,11 +265,12 @@ namespace ElteLor.PanelContainer
             {
                 string className2 = "AfxWndW";
                 string caption1 = "";
-                // The queue panel is built only when a child window of class "AfxWndW" with an
-                // empty caption exists under the parent window; if none is found, nothing is
+                // In Outlook's window the queue panel is built only when a child window of class
+                // "AfxWndW" with an empty caption exists under it; if none is found, nothing is
                 // created and _queuePanelManager stays null, so the next check tries again.
+                // Without an Outlook window the queue panel shows in a window of its own.
                 IntPtr parentHandle1 = SafeNativeMethods.FindWindowEx(_conversationPanelManager.ParentWindow, IntPtr.Zero, className2, caption1);
-                if (parentHandle1 == IntPtr.Zero)
+                if (parentHandle1 == IntPtr.Zero && _conversationPanelManager.ParentWindow != IntPtr.Zero)
                 {
                     return;
                 }

@@ -157,7 +157,7 @@ namespace ElteLor.PanelContainer
             if (queuePanelManager == null)
             {
                 IntPtr navigation = SafeNativeMethods.FindWindowEx(_parentWindow, IntPtr.Zero, "AfxWndW", "");
-                if (navigation == IntPtr.Zero)
+                if (navigation == IntPtr.Zero && _parentWindow != IntPtr.Zero)
                     return;
                 queuePanelManager = new VIPQueuePanelManager(_outlookApp, _rdoSession, _iElmDBOperator, _iContentDBOperator, _parentWindow, _siblingWindow, navigation);
                 _panel.QueuePanelManager = queuePanelManager;

@@ -296,7 +296,7 @@ namespace ElteLor.PopupForm
                         if (participants.Contains(pp))
                         {
                             int index = participants.FindParticipantIndex(pp);
-                            if (index > 0)
+                            if (index >= 0)
                             {
                                 if (participants[index].Emails != null)
                                 {

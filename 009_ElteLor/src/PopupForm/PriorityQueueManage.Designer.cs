@@ -98,11 +98,11 @@ namespace ElteLor.PopupForm
                 this.btnAddQueue, this.btnAddMember, this.btnRenameQueue, this.btnDelete, this.btnMoveUp, this.btnMoveDown,
                 this.btnRefreshQueue, this.btnConfig, this.btnHelp });
             this.btnAddQueue.Text = "Add Queue";
-            this.btnAddQueue.Visible = false;
+            this.btnAddQueue.Click += new System.EventHandler(this.btnAddQueue_Click);
             this.btnAddMember.Text = "Add Member";
-            this.btnAddMember.Visible = false;
+            this.btnAddMember.Click += new System.EventHandler(this.btnAddMember_Click);
             this.btnRenameQueue.Text = "Rename";
-            this.btnRenameQueue.Visible = false;
+            this.btnRenameQueue.Click += new System.EventHandler(this.btnRenameQueue_Click);
             this.btnConfig.Text = "Config";
             this.btnConfig.Visible = false;
             this.btnDelete.Text = "Delete";
@@ -138,13 +138,11 @@ namespace ElteLor.PopupForm
                 this.moveUpToolStripMenuItem, this.moveDownToolStripMenuItem, this.toolStripMenuItem4, this.refreshToolStripMenuItem,
                 this.toolStripMenuItem5, this.expandAllToolStripMenuItem, this.collapseAllToolStripMenuItem });
             this.addQueueToolStripMenuItem.Text = "Add Queue";
-            this.addQueueToolStripMenuItem.Visible = false;
+            this.addQueueToolStripMenuItem.Click += new System.EventHandler(this.btnAddQueue_Click);
             this.renameQueueToolStripMenuItem.Text = "Rename Queue";
-            this.renameQueueToolStripMenuItem.Visible = false;
-            this.toolStripMenuItem1.Visible = false;
+            this.renameQueueToolStripMenuItem.Click += new System.EventHandler(this.btnRenameQueue_Click);
             this.addQueueMemberToolStripMenuItem.Text = "Add Queue Member";
-            this.addQueueMemberToolStripMenuItem.Visible = false;
-            this.toolStripMenuItem2.Visible = false;
+            this.addQueueMemberToolStripMenuItem.Click += new System.EventHandler(this.btnAddMember_Click);
             this.deleteToolStripMenuItem.Text = "Delete";
             this.deleteToolStripMenuItem.Click += new System.EventHandler((s, e) => this.DeleteQueueOrMember());
             this.moveUpToolStripMenuItem.Text = "Move Up";

@@ -257,10 +257,9 @@ namespace ElteLor.PopupForm
                     foreach (Participant participant in searchedParticipants)
                     {
                         index = _realityParticipants.FindParticipantIndex(participant);
-                        // Only an index above zero counts as a match, so a stored contact matching
-                        // the first mailbox entry is added again as a separate clone rather than
-                        // merged.
-                        if (index > 0)
+                        // A stored contact that matches a mailbox entry is merged into it;
+                        // otherwise it is added as a clone.
+                        if (index >= 0)
                         {
                             if (_realityParticipants[index].Emails != null)
                             {
@@ -455,13 +454,11 @@ namespace ElteLor.PopupForm
                     int index = -1;
                     foreach (Participant participant in searchedParticipants)
                     {
-                        // A participant is merged only when the filtered list contains it; the
-                        // index test below then skips position 0 just as in loadAllParticipants,
-                        // so a match there is neither merged nor added.
+                        // A participant is merged only when the filtered list contains it.
                         if (filteredParticipants.Contains(participant))
                         {
                             index = filteredParticipants.FindParticipantIndex(participant);
-                            if (index > 0)
+                            if (index >= 0)
                             {
                                 if (filteredParticipants[index].Emails != null)
                                 {
