@@ -33,7 +33,10 @@ namespace MailboxStore
                 f.Controls.Add(tree);
                 f.Controls.Add(ok);
                 f.AcceptButton = ok;
-                return f.ShowDialog() == DialogResult.OK && tree.SelectedNode != null ? (MailFolder)tree.SelectedNode.Tag : null;
+                // Read while the window closes: Mono's tree forgets its selection once the window is hidden.
+                MailFolder chosen = null;
+                f.FormClosing += (s, e) => chosen = tree.SelectedNode?.Tag as MailFolder;
+                return f.ShowDialog() == DialogResult.OK ? chosen : null;
             }
         }
 

@@ -41,12 +41,19 @@ namespace Tests
         public readonly UserControl Panel;
         public readonly string Ask, Answer, Agree, Old, Lunch;
         private readonly List<string> unexpected = new List<string>();
+        private readonly string oldWorking = RegisterUtils.GetWorkingFolder(true);
+        private readonly bool oldFirstRun = RegisterUtils.GetFirstRunStatus();
+
+        /// <summary>What the windows log as errors (Errors.Show shows a message only within a message loop).</summary>
+        public readonly log4net.Appender.MemoryAppender Log = new log4net.Appender.MemoryAppender { Threshold = log4net.Core.Level.Error };
 
         public ElteLorPanel()
         {
+            log4net.Config.BasicConfigurator.Configure(Log);
             Work = Path.Combine(Box.Dir, "work") + "/";
             Directory.CreateDirectory(Work);
             RegisterUtils.SetWorkingFolder(Work);
+            RegisterUtils.SetFirstRunStatus(false);
             File.WriteAllText(Path.Combine(Box.Dir, "accounts.txt"), "Me <me@vendor.example>\n");
             Ask = Mail("Inbox", "ask", "Ann <ann@client.example>", "Me <me@vendor.example>", null, "Budget", null, "<p>Is the plan ready?</p>", 3, "plan.txt");
             Answer = Mail("Sent Items", "answer", "Me <me@vendor.example>", "Ann <ann@client.example>", "Bob <bob@client.example>", "RE: Budget", "ask",
@@ -122,6 +129,14 @@ namespace Tests
         /// <summary>Answers a message box (its text is kept in texts) with Yes, OK or Enter.</summary>
         public static Action<Form> Say(List<string> texts) => f => { texts.Add(ModalDialogs.MessageText(f)); f.DialogResult = DialogResult.Yes; f.Close(); };
 
+        /// <summary>Answers the folder picker (Redemption's PickFolder) with this folder of the mailbox.</summary>
+        public static Action<Form> Pick(string folder) => f =>
+        {
+            TreeView tree = f.Controls.OfType<TreeView>().Single();
+            tree.SelectedNode = tree.Nodes[0].Nodes.Cast<TreeNode>().Single(n => n.Text == folder);
+            f.DialogResult = DialogResult.OK;
+        };
+
         /// <summary>Lets the message loop run (background loads of the windows end in it).</summary>
         public static void Pump(int ms = 300)
         {
@@ -157,8 +172,11 @@ namespace Tests
             Elm.CloseDB();
             Content.CloseDB();
             SQLiteConnection.ClearAllPools();
+            RegisterUtils.SetWorkingFolder(oldWorking);
+            RegisterUtils.SetFirstRunStatus(oldFirstRun);
             Box.Dispose();
             Assert.Empty(unexpected);
+            Assert.Empty(Log.GetEvents().Select(e => e.RenderedMessage + " " + e.ExceptionObject));
         }
     }
 }
