@@ -370,7 +370,7 @@ namespace DevComponents.DotNetBar
             ItemClick?.Invoke(item, EventArgs.Empty);
         }
 
-        private void ItemsChanged()
+        internal void ItemsChanged()
         {
             foreach (BaseItem item in Items)
             {

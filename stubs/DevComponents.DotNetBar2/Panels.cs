@@ -215,7 +215,14 @@ namespace DevComponents.DotNetBar
     {
         public bool AllowItemResize { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
-        public Control Control { get; set; }
+        private Control control;
+
+        /// <summary>The hosted control; given after the item joined its bar, it joins the bar then.</summary>
+        public Control Control
+        {
+            get { return control; }
+            set { control = value; Owner?.ItemsChanged(); }
+        }
 
         internal override Control HostControl
         {

@@ -143,6 +143,17 @@ namespace Tests
             for (int i = 0; i < ms / 20; i++) { Application.DoEvents(); Thread.Sleep(20); }
         }
 
+        /// <summary>Lets the message loop run until the condition holds (background loads end in the loop).</summary>
+        public static void Until(Func<bool> done)
+        {
+            for (int i = 0; i < 500 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+            Assert.True(done());
+            Pump(100);
+        }
+
+        /// <summary>The panel's own managers and business objects, by their field names (the windows it opens get them).</summary>
+        public object[] PanelFields(params string[] names) => names.Select(n => Get<object>(Panel, n)).ToArray();
+
         public static Form Window(string title) => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text.StartsWith(title));
 
         public static T Get<T>(object o, string name)
