@@ -106,6 +106,7 @@ namespace Tests
             if (cc != null) message.Cc.Add(MailboxAddress.Parse(cc));
             foreach (string id in (refs ?? "").Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries)) message.References.Add(id + "@mail.example");
             if (refs != null) message.InReplyTo = message.References.Last();
+            if (folder == "Sent Items") message.Headers.Add("Status", "R");
             var body = new BodyBuilder { HtmlBody = "<html><body>" + html + "</body></html>" };
             foreach (string file in files) body.Attachments.Add(file, Encoding.UTF8.GetBytes("content of " + file));
             message.Body = body.ToMessageBody();
@@ -153,6 +154,9 @@ namespace Tests
 
         /// <summary>The panel's own managers and business objects, by their field names (the windows it opens get them).</summary>
         public object[] PanelFields(params string[] names) => names.Select(n => Get<object>(Panel, n)).ToArray();
+
+        /// <summary>The controls of this type in the control, at any depth.</summary>
+        public static IEnumerable<T> All<T>(Control c) => c.Controls.Cast<Control>().SelectMany(x => (x is T ? new[] { (T)(object)x } : new T[0]).Concat(All<T>(x)));
 
         public static Form Window(string title) => Application.OpenForms.Cast<Form>().LastOrDefault(f => f.Text.StartsWith(title));
 

@@ -108,5 +108,80 @@ namespace Tests
             Assert.Equal(1, Call(network, "moveEmails", new Dictionary<string, string> { { p.Old, p.Store } }, archive));
             Assert.Equal(new[] { "Old news" }, p.Subjects("Archive"));
         }
+
+        static string[] Nodes(DevComponents.AdvTree.NodeCollection nodes) => nodes.Cast<DevComponents.AdvTree.Node>().Select(n => n.Text).ToArray();
+
+        [Fact]
+        public void TheQueueWindowAddsRenamesAndDeletesQueuesAndMembersWithTheirCountsAndOpensAgain()
+        {
+            var shown = new List<string>();
+            p.Show(p.Agree);
+            // The panel's VIP button: refused without activation; its menu opens the window.
+            p.Run(() => Get<ButtonX>(p.Panel, "btnShowVipQueues").PerformClick(), Say(shown));
+            Assert.Equal(new[] { ResourceUtils.GetMessage("trailExpire") }, shown);
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuPriorityQueueManager").RaiseClick());
+            var manage = (PriorityQueueManage)Application.OpenForms["PriorityQueueManage"];
+            var tree = Get<DevComponents.AdvTree.AdvTree>(manage, "advTreeQueue");
+            var grid = Get<RelatedEmailAdvTreeGrid>(manage, "relatedEmailGrid");
+            Func<string[]> strip = () => All<GarneVo.ControlsLib.PriorityQueueBar>(Window("Queues")).Single().Items.Cast<BaseItem>().Select(i => i.Text).ToArray();
+            Func<string[]> queues = () => Nodes(tree.Nodes);
+            Assert.Equal(new[] { "Auto Queue" }, queues());
+            Assert.Equal(new[] { "ann@client.example (1)", "bob@client.example (1)", "bob@partner.example (1)" }, Nodes(tree.Nodes[0].Nodes));
+            string name = "Clients";
+            Action<Form> answer = f =>
+            {
+                if (f is PriorityQueueItemAdd)
+                {
+                    Get<DevComponents.DotNetBar.Controls.TextBoxX>(f, "txtInputMember").Text = "client.example";
+                    Get<ButtonX>(f, "btnOK").PerformClick();
+                }
+                else if (f.GetType().Name == "PriorityQueueAddRename")
+                {
+                    ModalDialogs.Find<TextBox>(f, "txtQueueName").Text = name;
+                    ModalDialogs.Find<Button>(f, "btnOK").PerformClick();
+                }
+                else Say(shown)(f);
+            };
+            Action<Action> act = a => { p.Run(a, answer); Until(() => Get<System.ComponentModel.BackgroundWorker>(manage, "bgWorker")?.IsBusy != true); };
+
+            // A new queue with a domain as its member: its unread mails counted, its mails (from it and sent to it) listed; the strip follows.
+            act(() => Get<ButtonItem>(manage, "btnAddQueue").RaiseClick());
+            act(() => Get<ButtonItem>(manage, "btnAddMember").RaiseClick());
+            Assert.Equal(new[] { "Auto Queue", "Clients (3)" }, queues());
+            Assert.Equal(new[] { "client.example (3)" }, Nodes(tree.Nodes[1].Nodes));
+            act(() => tree.SelectedNode = tree.Nodes[1]);
+            Assert.Equal(new[] { "client.example" }, Nodes(grid.Nodes));
+            Assert.Equal(new[] { "Budget", "Old news", "RE: Budget", "Re: Budget" }, Nodes(grid.Nodes[0].Nodes).OrderBy(x => x, StringComparer.Ordinal));
+            Assert.Equal(new[] { "Auto Queue (0/0)", "Clients (3/3)" }, strip());
+
+            // Its retention period: the last 30 days.
+            act(() => Get<DevComponents.DotNetBar.Controls.ComboBoxEx>(manage, "cboRetentionPeriod").SelectedIndex = 1);
+            Assert.Equal(new[] { "Auto Queue", "Clients (2)" }, queues());
+            Assert.Equal(new[] { "Budget", "RE: Budget", "Re: Budget" }, Nodes(grid.Nodes[0].Nodes).OrderBy(x => x, StringComparer.Ordinal));
+            Assert.Equal(new[] { "Auto Queue (0/0)", "Clients (2/2)" }, strip());
+
+            // Renamed; its member removed; the queue deleted.
+            name = "Key clients";
+            act(() => Get<ButtonItem>(manage, "btnRenameQueue").RaiseClick());
+            Assert.Equal(new[] { "Auto Queue", "Key clients (2)" }, queues());
+            Assert.Equal("Key clients (2/2)", strip()[1]);
+            act(() => tree.SelectedNode = tree.Nodes[1].Nodes[0]);
+            act(() => Get<ButtonItem>(manage, "btnDelete").RaiseClick());
+            Assert.Equal(new[] { "Auto Queue", "Key clients" }, queues());
+            Assert.Equal(0L, p.Elm.GetSingleValue("SELECT count(*) FROM CustomQueueMember"));
+            act(() => tree.SelectedNode = tree.Nodes[1]);
+            act(() => Get<ButtonItem>(manage, "btnDelete").RaiseClick());
+            Assert.Equal(new[] { "Auto Queue" }, queues());
+            Assert.Equal(new[] { "Auto Queue (0/0)" }, strip());
+
+            // Closed, the window opens again from the panel's menu; so does the strip.
+            p.Run(() => manage.Close());
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuPriorityQueueManager").RaiseClick());
+            Assert.NotSame(manage, Application.OpenForms["PriorityQueueManage"]);
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuDisplayQueuePanel").RaiseClick());
+            Assert.Null(Window("Queues"));
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuDisplayQueuePanel").RaiseClick());
+            Assert.Equal(new[] { "Auto Queue (0/0)" }, strip());
+        }
     }
 }

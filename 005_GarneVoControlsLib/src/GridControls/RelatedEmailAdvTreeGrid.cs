@@ -418,11 +418,32 @@ namespace GarneVo.ControlsLib.GridControls
             node.Cells[4].Text = mail.IsReplied ? "\u2713" : "";
         }
 
+        /// <summary>A group's Key is an address (or "*" pattern) or a domain: it takes the mails from it, and the sent mails to it.</summary>
         private static bool IsInGroup(RelatedEmail mail, RelatedEmailGridGroup group)
         {
-            string address = mail.SendEmailAddress ?? "";
-            return string.Equals(address, group.Key, StringComparison.OrdinalIgnoreCase)
-                || (!string.IsNullOrEmpty(group.Key) && group.Key.Contains("*") && ProjectUtils.IsMatchCustomModeCondition(address, group.Key));
+            if (IsKeyOf(mail.SendEmailAddress ?? "", group.Key))
+            {
+                return true;
+            }
+            if (mail.relatedEmailType != RelatedEmail.EmailStoreTypes.AccountSend || mail.Recipents == null)
+            {
+                return false;
+            }
+            foreach (Recipient recipient in mail.Recipents)
+            {
+                if (IsKeyOf(recipient.EmailAddress ?? "", group.Key))
+                {
+                    return true;
+                }
+            }
+            return false;
+        }
+
+        private static bool IsKeyOf(string address, string key)
+        {
+            return string.Equals(address, key, StringComparison.OrdinalIgnoreCase)
+                || string.Equals(ProjectUtils.GetEmailAddressDomain(address), key, StringComparison.OrdinalIgnoreCase)
+                || (!string.IsNullOrEmpty(key) && key.Contains("*") && ProjectUtils.IsMatchCustomModeCondition(address, key));
         }
 
         /// <summary>Shows the mail's row (named nodeName, or its EntryID when empty) read/unread and replied as given, and keeps that state in RealRelatedEmails.</summary>

@@ -143,7 +143,7 @@ namespace ElteLor.PanelContainer
                 if (_outlookWindow == IntPtr.Zero)
                 {
                     // No Outlook window to dock into (the Outlook stand-in): the strip shows in a window of its own.
-                    _ownWindow = new Form { Text = "VIP Queues", ClientSize = new Size(600, height) };
+                    _ownWindow = new Form { Text = "Queues", ClientSize = new Size(600, height) };
                     this.QueuePanelContainer.Dock = DockStyle.Fill;
                     _ownWindow.Controls.Add(this.QueuePanelContainer);
                     _ownWindow.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; HideQueuePanel(false); } };
