@@ -182,7 +182,8 @@ namespace Tests
 
         public void Dispose()
         {
-            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            Call(Manager, "Dispose");
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) { f.Close(); f.Dispose(); }
             Outlook.Quit();
             Elm.CloseDB();
             Content.CloseDB();

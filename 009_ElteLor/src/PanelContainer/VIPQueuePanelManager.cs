@@ -75,7 +75,8 @@ namespace ElteLor.PanelContainer
             // are torn down.
             _changingSize = true;
 
-            CloseQueuePanel();
+            // A strip hidden from the menu is closed already.
+            if (this.QueuePanelContainer != null) CloseQueuePanel();
 
             if (this.QueuePanelContainer != null)
             {
