@@ -370,7 +370,7 @@ namespace DevComponents.DotNetBar
             ItemClick?.Invoke(item, EventArgs.Empty);
         }
 
-        internal void ItemsChanged()
+        private void ItemsChanged()
         {
             foreach (BaseItem item in Items)
             {

@@ -215,14 +215,7 @@ namespace DevComponents.DotNetBar
     {
         public bool AllowItemResize { get; set; }
         public eMenuVisibility MenuVisibility { get; set; }
-        private Control control;
-
-        /// <summary>The hosted control; given after the item joined its bar, it joins the bar then.</summary>
-        public Control Control
-        {
-            get { return control; }
-            set { control = value; Owner?.ItemsChanged(); }
-        }
+        public Control Control { get; set; }
 
         internal override Control HostControl
         {

@@ -202,19 +202,6 @@ namespace DevComponents.DotNetBar
             UpdatePanels();
         }
 
-        /// <summary>The hidden panels keep the size of the shown one, as DotNetBar's do.</summary>
-        protected override void OnLayout(LayoutEventArgs levent)
-        {
-            base.OnLayout(levent);
-            foreach (TabItem tab in Tabs)
-            {
-                if (tab.AttachedControl != null && !tab.AttachedControl.Visible && tab.AttachedControl.Dock == DockStyle.Fill)
-                {
-                    tab.AttachedControl.Bounds = DisplayRectangle;
-                }
-            }
-        }
-
         internal void UpdatePanels()
         {
             for (int i = 0; i < Tabs.Count; i++)

@@ -358,7 +358,6 @@ namespace ElteLor.PopupForm
             this.splitContainer4.Panel1.Controls.Add(this.tabControl3);
             this.splitContainer4.Panel2.Controls.Add(this.tabControl1);
             this.splitContainer1.Dock = DockStyle.Fill;
-            this.splitContainer1.Size = new Size(1000, 624);
             this.splitContainer1.Panel1.Controls.Add(this.tabControl2);
             this.splitContainer1.Panel2.Controls.Add(this.splitContainer4);
             this.imageList1.ColorDepth = ColorDepth.Depth32Bit;
