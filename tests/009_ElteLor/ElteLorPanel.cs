@@ -62,8 +62,7 @@ namespace Tests
                 "<p>Agreed.</p><blockquote>Yes, attached.</blockquote>", 1);
             Old = Mail("Inbox", "old", "Ann <ann@client.example>", "Me <me@vendor.example>", null, "Old news", null, "<p>Long ago.</p>", 40);
             Lunch = Mail("Inbox", "lunch", "Bob <bob@partner.example>", "Me <me@vendor.example>", null, "Lunch", null, "<p>Lunch?</p>", 0);
-            var analyze = new EvveNex.AnalyzeService.Analyze(false);
-            foreach (string entryID in new[] { Ask, Answer, Agree, Old, Lunch }) analyze.OnlyOneAnalyzeEmail(entryID, Store);
+            foreach (string entryID in new[] { Ask, Answer, Agree, Old, Lunch }) Analysed(entryID);
 
             // As Connect's OnStartupComplete.
             Control invoker = new Control();
@@ -96,6 +95,14 @@ namespace Tests
         }
 
         public string Store { get { return Box.Mailbox.StoreID; } }
+
+        /// <summary>The mail analysed as the analysis service does (018's Analyze over the working databases); returns it.</summary>
+        public string Analysed(string entryID)
+        {
+            (analyze ?? (analyze = new EvveNex.AnalyzeService.Analyze(false))).OnlyOneAnalyzeEmail(entryID, Store);
+            return entryID;
+        }
+        private EvveNex.AnalyzeService.Analyze analyze;
 
         /// <summary>Writes folder/name.eml, days old; refs are the names of the mails it answers. Returns its EntryID.</summary>
         public string Mail(string folder, string name, string from, string to, string cc, string subject, string refs, string html, int days, params string[] files)

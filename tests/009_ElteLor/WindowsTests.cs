@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
 using DevComponents.DotNetBar;
+using DevComponents.DotNetBar.Controls;
 using ElteLor.PopupForm;
 using GarneVo.ControlsLib.GridControls;
 using GarneVo.Utils;
@@ -182,6 +183,54 @@ namespace Tests
             Assert.Null(Window("Queues"));
             p.Run(() => Get<ButtonItem>(p.Panel, "menuDisplayQueuePanel").RaiseClick());
             Assert.Equal(new[] { "Auto Queue (0/0)" }, strip());
+        }
+
+        string[] PanelMails() => Mails(Get<RelatedEmailAdvTreeGrid>(p.Panel, "advTreeGridRelatedEmail"));
+
+        [Fact]
+        public void ASubjectMaskSetFromThePanelRegroupsItsMailsAndIsEditedTriedAndDeleted()
+        {
+            p.Analysed(p.Mail("Inbox", "review", "Carol <carol@other.example>", "Me <me@vendor.example>", null, "Budget review", null, "<p>Numbers.</p>", 0));
+            p.Show(p.Agree);
+            string[] thread = { "Budget", "RE: Budget", "Re: Budget" }, budgets = { "Budget", "Budget review", "RE: Budget", "Re: Budget" };
+            Assert.Equal(thread, PanelMails());
+
+            // The mask of the mail shown: the panel gathers the mails whose subject fits it.
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuConversationSetMode").RaiseClick(), f =>
+            {
+                All<TextBox>(f).Single().Text = "Budget";
+                All<ButtonX>(f).Single(b => b.Text == "OK").PerformClick();
+            });
+            Assert.Equal("*Budget*", p.Elm.GetSingleValue("SELECT CemCondition FROM CemCustMode"));
+            Assert.Equal(budgets, PanelMails());
+
+            // The masks' window: edited (it must still fit its mail's subject), tried, deleted; the panel follows.
+            var shown = new List<string>();
+            var tried = new List<string>();
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuTomCustomModeManager").RaiseClick(), f =>
+            {
+                if (f is ElteLor.CEMModeManager.CustomRelatedModeManage)
+                {
+                    Get<ListView>(f, "listViewExCustomMode").Items[0].Selected = true;
+                    Get<TextBoxX>(f, "txtConditionString").Text = "Budget r";
+                    Get<ButtonX>(f, "btnSave").PerformClick();
+                    Get<TextBoxX>(f, "txtConditionString").Text = "Bud";
+                    Get<ButtonX>(f, "btnSave").PerformClick();
+                    Get<ButtonX>(f, "btnTryCondition").PerformClick();
+                    Get<ButtonX>(f, "btnDel").PerformClick();
+                    f.Close();
+                }
+                else if (f is ElteLor.CEMModeManager.CustomRelatedModeTry)
+                {
+                    tried.AddRange(All<ListView>(f).Single().Items.Cast<ListViewItem>().Select(i => i.Text));
+                    f.Close();
+                }
+                else Say(shown)(f);
+            });
+            Assert.Equal(new[] { ResourceUtils.GetMessage("message019"), ResourceUtils.GetMessage("message018") }, shown);
+            Assert.Equal(budgets, tried.OrderBy(x => x, StringComparer.Ordinal));
+            Assert.Equal(0L, p.Elm.GetSingleValue("SELECT count(*) FROM CemCustMode"));
+            Assert.Equal(thread, PanelMails());
         }
     }
 }
