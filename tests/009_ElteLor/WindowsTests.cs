@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using DevComponents.DotNetBar;
 using DevComponents.DotNetBar.Controls;
 using ElteLor.PopupForm;
+using GarneVo.Business;
 using GarneVo.ControlsLib.GridControls;
 using GarneVo.Utils;
 using GarneVo.DataSource;
@@ -58,7 +59,6 @@ namespace Tests
         [Fact]
         public void TheContactNetworkShowsAPersonsMailsFromAndToWithHistoryDateFilterAndDeletesThem()
         {
-            RegisterUtils.SetNetWorkRetentPeriod(30);
             p.Show(p.Agree);
             Participant ann = Get<ParticipantAdvTreeGrid>(p.Panel, "advTreeGridParticipant").RealParticipants.Cast<Participant>().Single(x => x.DisplayName == "Ann");
             // The panel's request: without activation (the trial is over) the expiry message, no window.
@@ -68,8 +68,7 @@ namespace Tests
             Assert.Null(ContactNetwork.Instance);
 
             // Behind the check: the window as the request makes it.
-            var network = (ContactNetwork)Activator.CreateInstance(typeof(ContactNetwork), p.PanelFields("_rdoMailComManager", "_CeMLibManager", "_outLookContactManager",
-                "_conversationBusines", "_participantBusines", "_searchEmailBusines", "_searchAttachmentBusiness"));
+            ContactNetwork network = ContactNetworkOf(p);
             var mails = Get<RelatedEmailAdvTreeGrid>(network, "relatedEmailGrid");
             Action<Action> act = a => { p.Run(a, Say(shown)); Until(() => !Get<System.ComponentModel.BackgroundWorker>(network, "_bgWorker").IsBusy); };
             act(() => network.ShowFromPerson(ann));
@@ -232,5 +231,42 @@ namespace Tests
             Assert.Equal(0L, p.Elm.GetSingleValue("SELECT count(*) FROM CemCustMode"));
             Assert.Equal(thread, PanelMails());
         }
+
+        [Fact]
+        public void SearchingAParticipantMergesTheContactBooksAndOpensTheMailsFromThem()
+        {
+            // Ann in Outlook's contacts with her home address; the engine's contact book has her work address.
+            var home = new ParticipantEmailAddressCollection();
+            home.AddSample(new ParticipantEmailAddress { Address = "ann@home.example" });
+            p.Cem.RdoContactItemManager.AddContactItem(p.Store, "Ann", home, new ParticipantTelCollection()).Save();
+            // The add-in's menu entry: refused without activation.
+            var shown = new List<string>();
+            p.Run(() => Call(new ElteLor.Connect(), "SearchParticipantEmails", SearchParticipant.SearchParticipantTypes.FromPerson), Say(shown));
+            Assert.Equal(new[] { ResourceUtils.GetMessage("trailExpire") }, shown);
+
+            // Behind the check: the search window as the entry opens it, its choice opening the contact network.
+            string[] addresses = null;
+            using (var search = new SearchParticipant(p.Cem, (SearchEmailBusiness)p.PanelFields("_searchEmailBusines")[0]) { SearchType = SearchParticipant.SearchParticipantTypes.FromPerson })
+            {
+                search.SearchComplated += (participant, type) => { search.Close(); ContactNetworkOf(p).ShowFromPerson(participant); };
+                p.Run(() => search.ShowDialog(), f =>
+                {
+                    if (!(f is SearchParticipant)) { Say(shown)(f); return; }
+                    Get<TextBoxX>(f, "txtSearchMember").Text = "Ann";
+                    Call(f, "txtSearchMember_ButtonCustomClick", null, EventArgs.Empty);
+                    var tree = Get<DevComponents.AdvTree.AdvTree>(f, "advTreeSearchResult");
+                    DevComponents.AdvTree.Node ann = tree.Nodes.Cast<DevComponents.AdvTree.Node>().Single(n => n.Text == "Ann");
+                    addresses = Nodes(ann.Nodes).OrderBy(x => x).ToArray();
+                    Call(f, "advTreeSearchResult_NodeDoubleClick", tree, new DevComponents.AdvTree.TreeNodeMouseEventArgs(ann, MouseButtons.Left, 2, 0, 0, 0));
+                    if (f.Visible) f.Close();
+                });
+            }
+            Assert.Equal(new[] { "ann@client.example", "ann@home.example" }, addresses);
+            Until(() => !Get<System.ComponentModel.BackgroundWorker>(ContactNetwork.Instance, "_bgWorker").IsBusy);
+            Assert.Equal(new[] { "Budget" }, Mails(Get<RelatedEmailAdvTreeGrid>(ContactNetwork.Instance, "relatedEmailGrid")));
+        }
+
+        static ContactNetwork ContactNetworkOf(ElteLorPanel p) => ContactNetwork.Instance ?? (ContactNetwork)Activator.CreateInstance(typeof(ContactNetwork), p.PanelFields("_rdoMailComManager",
+            "_CeMLibManager", "_outLookContactManager", "_conversationBusines", "_participantBusines", "_searchEmailBusines", "_searchAttachmentBusiness"));
     }
 }
