@@ -31,7 +31,8 @@ namespace Microsoft.Office.Interop.Outlook
         public virtual string Subject { get => Stored.Subject; set { Stored.Subject = value; Touch(); } }
         public string Body { get => Stored.Body; set { Stored.Body = value; Touch(); } }
         public string Categories { get => Stored.Categories; set { Stored.Categories = value; Touch(); } }
-        public bool UnRead { get => Stored.UnRead; set { Stored.UnRead = value; Touch(); } }
+        /// <summary>As in Outlook, the read state of a stored item changes at once (no Save needed).</summary>
+        public bool UnRead { get => Stored.UnRead; set { Stored.UnRead = value; if (Stored.FilePath == null) Touch(); else Stored.Save(); } }
         public OlImportance Importance { get => (OlImportance)Stored.Importance; set { Stored.Importance = (int)value; Touch(); } }
         public DateTime CreationTime => Stored.CreationTime;
         public DateTime LastModificationTime => Stored.LastModificationTime;

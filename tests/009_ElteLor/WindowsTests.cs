@@ -268,5 +268,56 @@ namespace Tests
 
         static ContactNetwork ContactNetworkOf(ElteLorPanel p) => ContactNetwork.Instance ?? (ContactNetwork)Activator.CreateInstance(typeof(ContactNetwork), p.PanelFields("_rdoMailComManager",
             "_CeMLibManager", "_outLookContactManager", "_conversationBusines", "_participantBusines", "_searchEmailBusines", "_searchAttachmentBusiness"));
+
+        [Fact]
+        public void ThePanelRepliesAndWorksOnTheMailsAndAttachmentsOfItsGrids()
+        {
+            p.Show(p.Ask);
+            // Quick reply, then reply all, to the mail the panel shows: sent through the mailbox.
+            Get<TextBoxX>(p.Panel, "textBoxQuickReplayContent").Text = "Thanks.";
+            p.Run(() => Get<ButtonX>(p.Panel, "btnSend").PerformClick());
+            Get<TextBoxX>(p.Panel, "textBoxQuickReplayContent").Text = "Thanks, all.";
+            p.Run(() => Get<ButtonItem>(p.Panel, "buttonItem_ReplyAll").RaiseClick());
+            var sent = p.Box.Mailbox.GetFolder("Sent Items").Items.Where(m => m.HTMLBody.Contains("Thanks")).OrderBy(m => m.HTMLBody.Length).ToArray();
+            Assert.Equal(new[] { "RE: Budget Ann Thanks.", "RE: Budget Ann; Me Thanks, all." }, sent.Select(m => m.Subject + " " + m.To + " " + (m.HTMLBody.Contains("all.") ? "Thanks, all." : "Thanks.")));
+
+            // The mail grid's requests: open, reply all, forward, forward as attachment (windows of new mails), mark read and unread.
+            p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestOpen", null, new RequestOpenRelatedEmailEventArgs(p.Ask, p.Store)));
+            p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestReply", null, new RequestReplyRelatedEmailEventArgs(p.Ask, p.Store) { IsReplyAll = true }));
+            p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestForward", null, new RequestForwardRelatedEmailEventArgs(p.Ask, p.Store)));
+            p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestForwardAsAttachment", null, new RequestForwardEmailAsAttachmentEventArgs(new Dictionary<string, string> { { p.Ask, p.Store } })));
+            Assert.Equal(new[] { "Budget - Message", "RE: Budget - Message", "FW: Budget - Message", "Untitled - Message" }, Opened());
+            var grid = Get<RelatedEmailAdvTreeGrid>(p.Panel, "advTreeGridRelatedEmail");
+            grid.SelectNode(new DevComponents.AdvTree.Node { Name = p.Ask }, false);
+            p.Run(() => Call(grid, "MarkSelectedRead"));
+            Assert.False(p.Box.Mailbox.ItemFromID(p.Ask, null).UnRead);
+            p.Run(() => Call(grid, "MarkSelectedUnRead"));
+            Assert.True(p.Box.Mailbox.ItemFromID(p.Ask, null).UnRead);
+
+            // The attachment grid's requests: open (saved to the attachments' working folder), save as, forward.
+            Attachment plan = Get<AttachmentAdvTreeGrid>(p.Panel, "advTreeGridAttachment").RealAttachments.Cast<Attachment>().Single();
+            p.Run(() => Call(p.Panel, "advTreeGridAttachment_RequestOpenAttachment", null, new RequestOpenAttachmentEventArgs(plan)));
+            Assert.Equal("content of plan.txt", System.IO.File.ReadAllText(RegisterUtils.GetAttachmentWorkingFolder() + plan.FileMD5 + "/plan.txt"));
+            string saved = System.IO.Path.Combine(p.Work, "saved.txt");
+            p.Run(() => Call(p.Panel, "advTreeGridAttachment_RequestSaveAsAttachment", null, new RequestSaveAsAttachmentEventArgs(new AttachmentCollection { plan })), f =>
+            {
+                All<ComboBox>(f).Single(c => c.DropDownStyle != ComboBoxStyle.DropDownList).Text = saved;
+                All<Button>(f).Single(b => b.Text.Replace("&", "") == "Save").PerformClick();
+            });
+            Assert.Equal("content of plan.txt", System.IO.File.ReadAllText(saved));
+            p.Run(() => Call(p.Panel, "advTreeGridAttachment_RequestForwardAttachment", null, new RequestForwardAttachmentEventArgs(new AttachmentCollection { plan })));
+            Assert.Equal(5, Opened().Length);
+
+            // Delete one mail, then all the conversation's mails (each asked first): to Deleted Items.
+            var shown = new List<string>();
+            p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestDel", null, new RequestDelRelatedEmailEventArgs(new Dictionary<string, string> { { p.Agree, p.Store } })), Say(shown));
+            Assert.Equal(new[] { "Re: Budget" }, p.Subjects("Deleted Items"));
+            p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestDelAll", null, new RequestDelAllRelatedEmailEventArgs()), Say(shown));
+            Assert.Equal(new[] { "Budget", "RE: Budget", "Re: Budget" }, p.Subjects("Deleted Items").OrderBy(x => x, StringComparer.Ordinal));
+            Assert.Equal(new[] { ResourceUtils.GetMessage("message020"), ResourceUtils.GetMessage("message021") }, shown);
+        }
+
+        /// <summary>The mail windows on screen.</summary>
+        static string[] Opened() => Application.OpenForms.Cast<Form>().Select(f => f.Text).Where(t => t.EndsWith(" - Message")).ToArray();
     }
 }

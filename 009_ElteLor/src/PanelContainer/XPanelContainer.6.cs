@@ -527,6 +527,28 @@ namespace ElteLor.PanelContainer
             fowardEmailAsAttachment(e.CurrentDictionary);
         }
 
+        private void advTreeGridRelatedEmail_RequestMarkRead(object sender, RequestMarkReadRelatedEmailEventArgs e)
+        {
+            markEmails(e.Nodes, false);
+        }
+
+        private void advTreeGridRelatedEmail_RequestMarkUnRead(object sender, RequestMarkUnReadRelatedEmailEventArgs e)
+        {
+            markEmails(e.Nodes, true);
+        }
+
+        /// <summary>
+        /// Marks the mails of the grid's rows read or unread in Outlook (the grid shows the rows so).
+        /// </summary>
+        private void markEmails(DevComponents.AdvTree.NodeCollection nodes, bool isUnRead)
+        {
+            foreach (DevComponents.AdvTree.Node node in nodes)
+            {
+                _rdoMailComManager.SetOutlookMailUnRead(node.Cells[advTreeGridRelatedEmail.advTreeColumnEntryIDIndex].Text,
+                    node.Cells[advTreeGridRelatedEmail.advTreeColumnStoreIDIndex].Text, isUnRead);
+            }
+        }
+
         private void advTreeGridRelatedEmail_RequestDel(object sender, RequestDelRelatedEmailEventArgs e)
         {
             deleteRelatedEmails(e.CurrentDictionary);

@@ -1376,6 +1376,8 @@ namespace ElteLor.PanelContainer
             this.advTreeGridRelatedEmail.RelatedEmailRowSingleClick += new GarneVo.ControlsLib.GridControls.EventRelatedEmailRowSingleClick(this.advTreeGridRelatedEmail_RelatedEmailRowSingleClick);
             this.advTreeGridRelatedEmail.RequestForward += new GarneVo.ControlsLib.GridControls.EventRequestForward(this.advTreeGridRelatedEmail_RequestForward);
             this.advTreeGridRelatedEmail.RequestForwardAsAttachment += new GarneVo.ControlsLib.GridControls.EventRequestForwardAsAttachment(this.advTreeGridRelatedEmail_RequestForwardAsAttachment);
+            this.advTreeGridRelatedEmail.RequestMarkRead += new GarneVo.ControlsLib.GridControls.EventRequestMarkRead(this.advTreeGridRelatedEmail_RequestMarkRead);
+            this.advTreeGridRelatedEmail.RequestMarkUnRead += new GarneVo.ControlsLib.GridControls.EventRequestMarkUnRead(this.advTreeGridRelatedEmail_RequestMarkUnRead);
             // 
             // RelatedEmailsPanelTitle
             // 
