@@ -319,5 +319,46 @@ namespace Tests
 
         /// <summary>The mail windows on screen.</summary>
         static string[] Opened() => Application.OpenForms.Cast<Form>().Select(f => f.Text).Where(t => t.EndsWith(" - Message")).ToArray();
+
+        [Fact]
+        public void ThePanelsMenusGroupItsMailsShowTextOrHtmlSortZoomAndCloseSections()
+        {
+            // Of the thread under another subject; of the subject in another thread.
+            p.Analysed(p.Mail("Inbox", "detail", "Ann <ann@client.example>", "Me <me@vendor.example>", null, "Plan details", "ask", "<p>Details.</p>", 0));
+            p.Analysed(p.Mail("Inbox", "other", "Carol <carol@other.example>", "Me <me@vendor.example>", null, "Budget", "z", "<p>Another budget.</p>", 0));
+            p.Show(p.Agree);
+            // Grouping: large (thread and subject), small (thread), medium (subject).
+            Assert.Equal(new[] { "Budget", "Budget", "Plan details", "RE: Budget", "Re: Budget" }, PanelMails());
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuTopConversationSmailMode").Checked = true);
+            Assert.Equal(new[] { "Budget", "Plan details", "RE: Budget", "Re: Budget" }, PanelMails());
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuTopConversationMediumMode").Checked = true);
+            Assert.Equal(new[] { "Budget", "Budget", "RE: Budget", "Re: Budget" }, PanelMails());
+            Assert.Equal(1, RegisterUtils.GetViewConversationWay());
+
+            // Text instead of HTML, and back.
+            Control top = Get<Control>(p.Panel, "TopContentPanelEx"), back = Get<Control>(p.Panel, "BackContentpanelEx");
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuTextMode").Checked = true);
+            Assert.True(top.Visible && !back.Visible && RegisterUtils.GetViewContainerModel());
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuHtmlMode").Checked = true);
+            Assert.True(!top.Visible && back.Visible && !RegisterUtils.GetViewContainerModel());
+
+            // Oldest first instead of newest first.
+            Func<string> text = () => All<RichTextBox>(Get<Control>(p.Panel, "conversationText")).Single().Text;
+            Assert.True(text().IndexOf("Agreed.") < text().IndexOf("Yes, attached."));
+            p.Run(() => Get<ButtonItem>(p.Panel, "menuAEMOrder").RaiseClick());
+            Assert.True(text().IndexOf("Is the plan ready?") < text().IndexOf("Yes, attached."));
+            Assert.Equal(0, RegisterUtils.GetAEMSortWay());
+
+            // A section zoomed to the whole panel and back; the participants closed and opened.
+            ButtonX zoom = Get<ButtonX>(p.Panel, "btnRelatedEmailZoom"), close = Get<ButtonX>(p.Panel, "btnParticipantClose");
+            p.Run(() => zoom.PerformClick());
+            Assert.Equal("RelatedEmailFullScreen", Get<object>(p.Panel, "XPanelDisplayWay").ToString());
+            p.Run(() => zoom.PerformClick());
+            Assert.Equal("Standard", Get<object>(p.Panel, "XPanelDisplayWay").ToString());
+            p.Run(() => close.PerformClick());
+            Assert.False(Get<Control>(p.Panel, "ParticipantPanelContainer").Visible || RegisterUtils.GetViewParticipants());
+            p.Run(() => close.PerformClick());
+            Assert.True(Get<Control>(p.Panel, "ParticipantPanelContainer").Visible && RegisterUtils.GetViewParticipants());
+        }
     }
 }
