@@ -272,7 +272,13 @@ namespace Tests
         [Fact]
         public void ThePanelRepliesAndWorksOnTheMailsAndAttachmentsOfItsGrids()
         {
+            // Ann's mail, answered (as the analysis logs a reply): the panel lists its attachment and the answer's, its own as the active one.
+            BusinessDb.Insert(p.Elm, "EmailReplyLog", "ReceivedEmailID", p.Conversations.EmailBusines.GetRelatedEmail(p.Ask).EmailID,
+                "RepliedEmailID", p.Conversations.EmailBusines.GetRelatedEmail(p.Answer).EmailID);
             p.Show(p.Ask);
+            var attachments = Get<AttachmentAdvTreeGrid>(p.Panel, "advTreeGridAttachment");
+            Assert.Equal(new[] { "plan-v2.txt", "plan.txt" }, attachments.RealAttachments.Cast<Attachment>().Select(a => a.FileName).OrderBy(n => n, StringComparer.Ordinal));
+            Assert.Equal("plan.txt", Get<AttachmentCollection>(attachments, "ActiveAttachments").Single().FileName);
             // Quick reply, then reply all, to the mail the panel shows: sent through the mailbox.
             Get<TextBoxX>(p.Panel, "textBoxQuickReplayContent").Text = "Thanks.";
             p.Run(() => Get<ButtonX>(p.Panel, "btnSend").PerformClick());
@@ -295,7 +301,7 @@ namespace Tests
             Assert.True(p.Box.Mailbox.ItemFromID(p.Ask, null).UnRead);
 
             // The attachment grid's requests: open (saved to the attachments' working folder), save as, forward.
-            Attachment plan = Get<AttachmentAdvTreeGrid>(p.Panel, "advTreeGridAttachment").RealAttachments.Cast<Attachment>().Single();
+            Attachment plan = attachments.RealAttachments.Cast<Attachment>().Single(a => a.FileName == "plan.txt");
             p.Run(() => Call(p.Panel, "advTreeGridAttachment_RequestOpenAttachment", null, new RequestOpenAttachmentEventArgs(plan)));
             Assert.Equal("content of plan.txt", System.IO.File.ReadAllText(RegisterUtils.GetAttachmentWorkingFolder() + plan.FileMD5 + "/plan.txt"));
             string saved = System.IO.Path.Combine(p.Work, "saved.txt");
