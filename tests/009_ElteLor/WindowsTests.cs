@@ -107,6 +107,20 @@ namespace Tests
             Redemption.RDOFolder archive = p.Session.Stores.DefaultStore.IPMRootFolder.Folders.Add("Archive");
             Assert.Equal(1, Call(network, "moveEmails", new Dictionary<string, string> { { p.Old, p.Store } }, archive));
             Assert.Equal(new[] { "Old news" }, p.Subjects("Archive"));
+
+            // Deleting by address: refused too; behind the check SelectItems picks which of a person's addresses.
+            shown.Clear();
+            act(() => Call(network, "relatedParticipantGrid_RequestDeleteEmailsWithAddress", null, new RequestDeleteEmailsWithAddressEventArgs(ann)));
+            Assert.Equal(new[] { ResourceUtils.GetMessage("trailExpire") }, shown);
+            var two = new Participant { Name = "Ann", Emails = new ParticipantEmailAddressCollection() };
+            foreach (string address in new[] { "ann@client.example", "ann@home.example" }) two.Emails.AddSample(new ParticipantEmailAddress { Address = address });
+            ParticipantEmailAddressCollection chosen = null;
+            p.Run(() => new SelectItems().ShowDialog(two, false, out chosen), f =>
+            {
+                Get<ListView>(f, "clvItems").Items.Cast<ListViewItem>().Single(i => i.Text == "ann@home.example").Checked = false;
+                Get<ButtonX>(f, "btnContinue").PerformClick();
+            });
+            Assert.Equal("ann@client.example", chosen.Cast<ParticipantEmailAddress>().Single().Address);
         }
 
         static string[] Nodes(DevComponents.AdvTree.NodeCollection nodes) => nodes.Cast<DevComponents.AdvTree.Node>().Select(n => n.Text).ToArray();
