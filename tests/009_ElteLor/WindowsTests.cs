@@ -196,6 +196,9 @@ namespace Tests
             Assert.Null(Window("Queues"));
             p.Run(() => Get<ButtonItem>(p.Panel, "menuDisplayQueuePanel").RaiseClick());
             Assert.Equal(new[] { "Auto Queue (0/0)" }, strip());
+            p.Run(() => Window("Queues").Close());
+            Assert.Null(Window("Queues"));
+            Assert.False(Get<ButtonItem>(p.Panel, "menuDisplayQueuePanel").Checked);
         }
 
         string[] PanelMails() => Mails(Get<RelatedEmailAdvTreeGrid>(p.Panel, "advTreeGridRelatedEmail"));
