@@ -70,7 +70,7 @@ namespace Tests
             // Behind the check: the window as the request makes it.
             ContactNetwork network = ContactNetworkOf(p);
             var mails = Get<RelatedEmailAdvTreeGrid>(network, "relatedEmailGrid");
-            Action<Action> act = a => { p.Run(a, Say(shown)); Until(() => !Get<System.ComponentModel.BackgroundWorker>(network, "_bgWorker").IsBusy); };
+            Action<Action> act = a => { p.Run(a, Say(shown)); Until(() => !Busy(network)); };
             act(() => network.ShowFromPerson(ann));
             Assert.Equal(new[] { "Budget" }, Mails(mails));
             Assert.Equal("plan.txt", Get<AttachmentAdvTreeGrid>(network, "relatedAttachmentGrid").RealAttachments.Single().FileName);
@@ -279,9 +279,12 @@ namespace Tests
                 });
             }
             Assert.Equal(new[] { "ann@client.example", "ann@home.example" }, addresses);
-            Until(() => !Get<System.ComponentModel.BackgroundWorker>(ContactNetwork.Instance, "_bgWorker").IsBusy);
+            Until(() => !Busy(ContactNetwork.Instance));
             Assert.Equal(new[] { "Budget" }, Mails(Get<RelatedEmailAdvTreeGrid>(ContactNetwork.Instance, "relatedEmailGrid")));
         }
+
+        /// <summary>The contact network's two loads (mails and people, attachments) are running.</summary>
+        static bool Busy(ContactNetwork network) => new[] { "_bgWorker", "_bgWorkerAttachment" }.Any(w => Get<System.ComponentModel.BackgroundWorker>(network, w)?.IsBusy == true);
 
         static ContactNetwork ContactNetworkOf(ElteLorPanel p) => ContactNetwork.Instance ?? (ContactNetwork)Activator.CreateInstance(typeof(ContactNetwork), p.PanelFields("_rdoMailComManager",
             "_CeMLibManager", "_outLookContactManager", "_conversationBusines", "_participantBusines", "_searchEmailBusines", "_searchAttachmentBusiness"));
