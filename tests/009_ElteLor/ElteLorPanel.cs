@@ -58,6 +58,7 @@ namespace Tests
             RegisterUtils.SetViewConversationWay(0);
             RegisterUtils.SetAEMSortWay(1);
             RegisterUtils.SetViewParticipants(true);
+            RegisterUtils.SetViewQueuePanel(true);
             File.WriteAllText(Path.Combine(Box.Dir, "accounts.txt"), "Me <me@vendor.example>\n");
             Ask = Mail("Inbox", "ask", "Ann <ann@client.example>", "Me <me@vendor.example>", null, "Budget", null, "<p>Is the plan ready?</p>", 3, "plan.txt");
             Answer = Mail("Sent Items", "answer", "Me <me@vendor.example>", "Ann <ann@client.example>", "Bob <bob@client.example>", "RE: Budget", "ask",
