@@ -21,15 +21,19 @@ namespace Tests
         [DllImport("libX11.so.6")] static extern int XSetInputFocus(IntPtr display, IntPtr window, int revertTo, IntPtr time);
         [DllImport("libX11.so.6")] static extern int XCloseDisplay(IntPtr display);
         [DllImport("libX11.so.6")] static extern int XQueryTree(IntPtr display, IntPtr w, out IntPtr root, out IntPtr parent, out IntPtr children, out int count);
+        [DllImport("libX11.so.6")] static extern IntPtr XInternAtom(IntPtr display, string name, bool onlyIfExists);
+        [DllImport("libX11.so.6")] static extern int XChangeProperty(IntPtr display, IntPtr w, IntPtr property, IntPtr type, int format, int mode, ref IntPtr data, int count);
 
         // Xvfb runs no window manager: give a window the keyboard focus as the window manager does
-        // when the user clicks on it (focus moves onto its frame, so Mono sees it activated).
+        // when the user clicks on it (focus moves onto its frame, so Mono sees it activated, and the
+        // root's _NET_ACTIVE_WINDOW names it: Mono's SendKeys types into the window named there).
         static void ClickInto(Form form)
         {
             IntPtr display = XOpenDisplay(IntPtr.Zero);
             XQueryTree(display, form.Handle, out IntPtr root, out IntPtr frame, out IntPtr children, out int count);
             XSetInputFocus(display, IntPtr.Zero, 2, IntPtr.Zero);
             XSetInputFocus(display, frame, 2, IntPtr.Zero);
+            XChangeProperty(display, root, XInternAtom(display, "_NET_ACTIVE_WINDOW", false), (IntPtr)33, 32, 0, ref frame, 1);
             XCloseDisplay(display);
         }
 
@@ -84,7 +88,8 @@ namespace Tests
             return shown;
         }
 
-        static Action<Form> Type(string keys) => w => SendKeys.Send(keys);
+        // The keys go to the box the wizard has active (Mono sends them to the control it last gave the focus).
+        static Action<Form> Type(string keys) => w => { w.ActiveControl?.Focus(); SendKeys.Send(keys); };
 
         // Mono's SendKeys gives Esc no key code here, so Cancel is clicked.
         static readonly Action<Form> ClickCancel = w => Find<Button>(w, "CancelFormButton").PerformClick();
