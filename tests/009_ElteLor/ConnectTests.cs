@@ -49,6 +49,7 @@ namespace Tests
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Close();
             ModalDialogs.Answer(() => host?.Stop(), Unexpected);
+            WaitFor(() => !ServiceRunning(), 30);
             Registry.CurrentUser.DeleteSubKeyTree(Root, false);
             Registry.CurrentUser.DeleteSubKeyTree(AddinKey, false);
             box.Dispose();
@@ -114,6 +115,13 @@ namespace Tests
                 Thread.Sleep(20);
             }
         }
+
+        /// <summary>An ELMService.exe that this process started still runs (it writes the registry until it ends).</summary>
+        static bool ServiceRunning() => Directory.GetDirectories("/proc").Any(d =>
+        {
+            try { return File.ReadAllText(d + "/cmdline").Contains("ELMService.exe") && File.ReadAllText(d + "/stat").Split(' ')[3] == Process.GetCurrentProcess().Id.ToString(); }
+            catch (IOException) { return false; }
+        });
 
         /// <summary>The add-in started ELMService.exe beside it: it listens on its pipe.</summary>
         static void WaitForService() => WaitFor(() => File.Exists(Path.Combine(TestClient.PipeDir, "pipe.AddInPipe")));
