@@ -88,8 +88,8 @@ namespace Tests
             return shown;
         }
 
-        // The keys go to the box the wizard has active (Mono sends them to the control it last gave the focus).
-        static Action<Form> Type(string keys) => w => { w.ActiveControl?.Focus(); SendKeys.Send(keys); };
+        // The keys go to the box the wizard has active, the wizard named active just before (as a click into it does).
+        static Action<Form> Type(string keys) => w => { ClickInto(w); w.ActiveControl?.Focus(); SendKeys.Send(keys); };
 
         // Mono's SendKeys gives Esc no key code here, so Cancel is clicked.
         static readonly Action<Form> ClickCancel = w => Find<Button>(w, "CancelFormButton").PerformClick();
