@@ -100,7 +100,7 @@ namespace Tests
 
         static string WaitFor(string file)
         {
-            for (int i = 0; i < 100 && !File.Exists(file); i++) Thread.Sleep(50);
+            for (int i = 0; i < 100 && (!File.Exists(file) || new FileInfo(file).Length == 0); i++) Thread.Sleep(50);
             return File.ReadAllText(file).Trim();
         }
 

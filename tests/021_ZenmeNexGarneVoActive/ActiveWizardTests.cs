@@ -6,10 +6,21 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using Microsoft.Win32;
 using Xunit;
+using Xunit.Abstractions;
 using ZenmeNex.GarneVo.Active;
+
+[assembly: TestCollectionOrderer("Tests.KeyboardTestsFirst", "Tests")]
 
 namespace Tests
 {
+    /// <summary>The wizard's typing runs before the other windows' tests: keys sent after them were now and
+    /// then lost in the X state they leave behind (no window manager tidies it under Xvfb).</summary>
+    public class KeyboardTestsFirst : ITestCollectionOrderer
+    {
+        public IEnumerable<ITestCollection> OrderTestCollections(IEnumerable<ITestCollection> collections) =>
+            collections.OrderBy(c => c.DisplayName.Contains(nameof(ActiveWizardTests)) ? 0 : 1);
+    }
+
     // The activation wizard as the add-ins open it, driven from the keyboard under Xvfb.
     public class ActiveWizardTests
     {

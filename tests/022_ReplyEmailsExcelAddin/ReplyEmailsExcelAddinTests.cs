@@ -192,7 +192,7 @@ namespace Tests
                     dialog.SelectedPath = dest;
                     ((Button)typeof(FolderBrowserDialog).GetField("okButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
                 });
-                for (int i = 0; i < 100 && !File.Exists(marker); i++) Thread.Sleep(50);
+                for (int i = 0; i < 100 && (!File.Exists(marker) || new FileInfo(marker).Length == 0); i++) Thread.Sleep(50);
             }
             finally
             {
@@ -216,7 +216,7 @@ namespace Tests
                 File.WriteAllText(help, "#!/bin/sh\necho \"$0\" > '" + marker + "'\n");
                 Process.Start("chmod", "+x '" + help + "'").WaitForExit();
                 StartExcel("11.0").Run("click=Help");
-                for (int i = 0; i < 100 && !File.Exists(marker); i++) Thread.Sleep(50);
+                for (int i = 0; i < 100 && (!File.Exists(marker) || new FileInfo(marker).Length == 0); i++) Thread.Sleep(50);
                 Assert.Equal(help, File.ReadAllText(marker).Trim());
             }
             finally
