@@ -15,7 +15,7 @@ namespace Tests
 {
     /// <summary>
     /// The reply add-in (022) as Excel loads it (ExcelHost), on the workbook that the exporter (019) writes in the
-    /// test from an Inbox of three mails; the replies are read back from the mailbox's Sent Items.
+    /// test from an Inbox of three mails, its save folder never set (the default one); the replies are read back from the mailbox's Sent Items.
     /// </summary>
     [Collection("Mailbox")]
     public class ReplyEmailsExcelAddinTests : IDisposable
@@ -31,10 +31,9 @@ namespace Tests
             for (int i = 1; i <= 3; i++)
                 File.WriteAllText(Path.Combine(box.Dir, "Inbox", "Mail " + i + ".eml"), "From: Sender " + i + " <s" + i + "@example.com>\r\n" +
                     "To: me@example.com, ann@example.com\r\nSubject: Mail " + i + "\r\nDate: Tue, 2 Jun 2026 09:3" + i + ":00 +0000\r\n\r\nText " + i + "\r\n");
-            saveDir = Path.Combine(box.Dir, "workbooks");
+            saveDir = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), "EasyMail Exporter Pro");
             workbook = Path.Combine(saveDir, "Inbox.xls");
             Registry.CurrentUser.DeleteSubKeyTree(EMEClassLibrary.Utils.RegKey, false);
-            EMEClassLibrary.Utils.SetRegValue(EMEClassLibrary.Utils.RegKey, "SaveExcelFolder", saveDir);
             EMEClassLibrary.Utils.outlookExit = false;
             var outlook = new OutlookHost.Host(Installed(typeof(EMEOLAddin.Connect)), "EMEOLAddin.Connect");
             outlook.Start();
@@ -61,6 +60,8 @@ namespace Tests
             excel?.Stop();
             Environment.SetEnvironmentVariable("EXCEL_VERSION", null);
             Registry.CurrentUser.DeleteSubKeyTree(EMEClassLibrary.Utils.RegKey, false);
+            File.Delete(workbook);
+            if (Directory.Exists(Path.Combine(saveDir, "Inbox"))) Directory.Delete(Path.Combine(saveDir, "Inbox"), true);
             box.Dispose();
         }
 

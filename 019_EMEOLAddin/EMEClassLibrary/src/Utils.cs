@@ -236,6 +236,7 @@ namespace EMEClassLibrary
             if (folder.Length == 0)
             {
                 folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.MyDocuments), GetApplicationSetting("productName"));
+                SetRegValue(RegKey, "SaveExcelFolder", folder);
             }
             return folder;
         }
