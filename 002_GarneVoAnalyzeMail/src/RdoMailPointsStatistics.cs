@@ -164,8 +164,6 @@ namespace GarneVo.AnalyzeMail
                 return;
             }
 
-            // Declared outside the loop below. When the reply is later than every band, the rule
-            // from the previous email (or this initial instance) is used again.
             PointRules rules = new PointRules();
             switch (relatedEmail.relatedEmailType)
             {
@@ -186,6 +184,7 @@ namespace GarneVo.AnalyzeMail
                             // loop go on with the next ID.
                             try
                             {
+                                rules = new PointRules();
                                 DateTime sendDateTime;
                                 _conversationBusines.EmailBusines.GetRelatedEmailSender(emailID, out sendDateTime);
                                 if (sendDateTime == DateTime.MinValue)
@@ -229,12 +228,9 @@ namespace GarneVo.AnalyzeMail
                                     rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_1HOURS);
                                 }
 
-                                // This return leaves the method, so the remaining IDs in
-                                // sendEmailIDs are not scored. The received branch uses break at
-                                // the same step.
                                 if (rules.RulesID == 0)
                                 {
-                                    return;
+                                    continue;
                                 }
 
                                 if (_elmEngine == null)

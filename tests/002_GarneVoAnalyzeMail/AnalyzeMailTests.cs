@@ -53,11 +53,11 @@ namespace Tests
             try { Directory.Delete(_work, true); } catch (IOException) { }
         }
 
-        private void Mail(string folder, string name, string from, string to, string subject, string time, string threadIndex)
+        private void Mail(string folder, string name, string from, string to, string subject, string time, string threadIndex, string day = "Mon, 1")
         {
             Directory.CreateDirectory(Path.Combine(_box.Dir, folder));
             File.WriteAllText(Path.Combine(_box.Dir, folder, name + ".eml"), "From: " + from + "\r\nTo: " + to + "\r\nSubject: " + subject +
-                "\r\nDate: Mon, 1 Jun 2026 " + time + ":00 +0000\r\nThread-Index: " + threadIndex + "\r\n\r\nText of " + name + ".\r\n");
+                "\r\nDate: " + day + " Jun 2026 " + time + ":00 +0000\r\nThread-Index: " + threadIndex + "\r\n\r\nText of " + name + ".\r\n");
         }
 
         /// <summary>Starts a run and keeps the message loop going until it has ended; dialogs go to answer.</summary>
@@ -211,6 +211,38 @@ namespace Tests
                 .Rows.Cast<DataRow>().Select(r => r[0]));
             Assert.Equal(7L, _elm.GetSingleValue("SELECT score FROM ContactEmail WHERE Email = 'alice@client.example'"));
             Assert.Equal(8L, _elm.GetSingleValue("SELECT score FROM ContactEmail WHERE Email = 'bob@partner.example'"));
+        }
+
+        [Fact]
+        public void LaterRepliesScoreAlikeWhetherTheyOrTheirMailAreAnalysedFirst()
+        {
+            // Helen's and Ivan's mails are each answered after 12 hours, 30 hours (in no band) and 2 hours.
+            foreach (string[] t in new[] { new[] { "Helen", "AwIDBAUGBwgJCgsMDQ4PEBESExQVF" }, new[] { "Ivan", "BAIDBAUGBwgJCgsMDQ4PEBESExQVF" } })
+            {
+                string from = t[0] + " <" + t[0].ToLower() + "@client.example>", me = "Me <me@home.example>";
+                Mail("Inbox", t[0], from, me, "Order", "09:00", t[1] + "g==");
+                Mail("Sent Items", t[0] + "12h", me, from, "RE: Order", "21:00", t[1] + "hcYGRob");
+                Mail("Sent Items", t[0] + "30h", me, from, "RE: Order", "15:00", t[1] + "icYGRob", "Tue, 2");
+                Mail("Sent Items", t[0] + "2h", me, from, "RE: Order", "11:00", t[1] + "jcYGRob");
+            }
+            var outlook = new Outlook.ApplicationClass();
+            try
+            {
+                // Helen's replies before her mail, Ivan's mail before its replies.
+                Outlook.Explorer explorer = outlook.ActiveExplorer();
+                foreach (string path in new[] { "Sent Items/Helen12h", "Sent Items/Helen30h", "Sent Items/Helen2h", "Inbox/Helen",
+                    "Inbox/Ivan", "Sent Items/Ivan12h", "Sent Items/Ivan30h", "Sent Items/Ivan2h" })
+                    explorer.AddToSelection(outlook.Session.GetItemFromID(MailboxStore.Mailbox.Hex(path + ".eml")));
+                Run(EnumAnalyzes.AnalyzeType.ProcessSelectedEmails, form => { });
+            }
+            finally
+            {
+                outlook.Quit();
+            }
+
+            // Each: three sent mails of rule 2 (3 points each), the 12-hour reply rule 5 (3), the 2-hour reply rule 3 (5).
+            Assert.Equal(17L, _elm.GetSingleValue("SELECT score FROM ContactEmail WHERE Email = 'helen@client.example'"));
+            Assert.Equal(17L, _elm.GetSingleValue("SELECT score FROM ContactEmail WHERE Email = 'ivan@client.example'"));
         }
     }
 }
