@@ -274,17 +274,16 @@ namespace DiagnosisEasyMailTool
 			{
 				result = "EasyExportMail";
 			}
-			else if (Settings.Default.Product == "ELM")
+			else if (!(Settings.Default.Product == "ELM"))
 			{
-				result = "GarneVo";
-			}
-			else if (Settings.Default.Product == "ELMPro")
-			{
-				result = "GarneVo Pro";
-			}
-			else if (Settings.Default.Product == "EMT")
-			{
-				result = "EasyMailTrimmer";
+				if (Settings.Default.Product == "ELMPro")
+				{
+					result = "GarneVo";
+				}
+				else if (Settings.Default.Product == "EMT")
+				{
+					result = "EasyMailTrimmer";
+				}
 			}
 			return result;
 		}
