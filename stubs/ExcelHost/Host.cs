@@ -54,8 +54,8 @@ namespace ExcelHost
             }
             Host host = new Host(args[0], args[1]);
             host.Start();
-            foreach (string command in args.Skip(2)) host.Run(command);
-            host.Stop();
+            try { foreach (string command in args.Skip(2)) host.Run(command); }
+            finally { host.Stop(); }
             return 0;
         }
 

@@ -4,6 +4,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -170,6 +171,8 @@ namespace Microsoft.Office.Interop.Outlook
             this.app = app;
             this.folder = folder;
             CommandBars = new Microsoft.Office.Core.CommandBars();
+            // As in Outlook, a mail deleted or moved out of the folder leaves the selection.
+            Mailbox.ItemRemoved += f => selection.RemoveAll(o => o is OutlookItem i && (i.Stored.FilePath == null || !File.Exists(i.Stored.FilePath) || !i.Stored.Folder.Same(this.folder.folder)));
         }
 
         public Application Application => app;
@@ -207,6 +210,8 @@ namespace Microsoft.Office.Interop.Outlook
             SelectionChange?.Invoke();
         }
         public void ClearSelection() { selection.Clear(); SelectionChange?.Invoke(); }
+        /// <summary>The user's click in the message list (for the host stand-in): the item alone is selected, one SelectionChange.</summary>
+        public void Click(object Item) { selection.Clear(); AddToSelection(Item); }
     }
 
     public interface _Inspector

@@ -52,8 +52,8 @@ namespace OutlookHost
             }
             Host host = new Host(args[0], args[1]);
             host.Start();
-            foreach (string command in args.Skip(2)) host.Run(command);
-            host.Stop();
+            try { foreach (string command in args.Skip(2)) host.Run(command); }
+            finally { host.Stop(); }
             return 0;
         }
 
@@ -102,7 +102,7 @@ namespace OutlookHost
             switch (name)
             {
                 case "folder": explorer.CurrentFolder = FindFolder(Outlook.Session.Folders, value); break;
-                case "select": explorer.AddToSelection(Item(explorer, value)); break;
+                case "select": ((ExplorerClass)explorer).Click(Item(explorer, value)); break;
                 case "open": ((MailItem)Item(explorer, value)).Display(false); break;
                 case "close": ((_Inspector)Outlook.ActiveInspector()).Close(OlInspectorClose.olDiscard); break;
                 case "add": AddMail(explorer.CurrentFolder, value); break;
