@@ -333,7 +333,10 @@ namespace MailboxStore
                 r.Message.To.AddRange(m.ReplyTo.Count > 0 ? m.ReplyTo : m.From);
                 if (all)
                 {
-                    r.Message.To.AddRange(m.To.Mailboxes.Where(x => !r.Message.To.Mailboxes.Any(y => y.Address == x.Address)));
+                    // As Outlook: the profile's own addresses (accounts.txt of the mailbox) stay out of To.
+                    string accounts = Path.Combine(Mailbox.Root, "accounts.txt"), own = File.Exists(accounts) ? File.ReadAllText(accounts) : "";
+                    r.Message.To.AddRange(m.To.Mailboxes.Where(x => !r.Message.To.Mailboxes.Any(y => y.Address == x.Address)
+                        && !Regex.IsMatch(own, @"(^|[\s<])" + Regex.Escape(x.Address) + @"($|[\s>])", RegexOptions.IgnoreCase | RegexOptions.Multiline)));
                     r.Message.Cc.AddRange(m.Cc);
                 }
                 if (m.MessageId != null) { r.Message.InReplyTo = m.MessageId; r.Message.References.Add(m.MessageId); }
