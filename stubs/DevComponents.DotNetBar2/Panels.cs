@@ -1,11 +1,13 @@
 // Stand-in for DevComponents.DotNetBar2: the panels and labels of the side panel (PanelEx, LabelX, ExpandableSplitter,
 // RibbonClientPanel, ControlContainerItem, LabelItem, shape descriptors) and the colour-scheme enums, over Windows Forms.
-// PanelEx paints its style's gradient and border; LabelX is a label; ExpandableSplitter is a splitter bar that
-// resizes the control docked before it and collapses it on click when Expandable.
+// PanelEx paints its style's gradient and border; LabelX is a label (its markup drawn without the tags, a click on
+// it is a click on its link); ExpandableSplitter is a splitter bar that resizes the control docked before it and
+// collapses it on click when Expandable.
 using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Drawing.Drawing2D;
+using System.Text.RegularExpressions;
 using System.Windows.Forms;
 
 namespace DevComponents.DotNetBar
@@ -102,13 +104,21 @@ namespace DevComponents.DotNetBar
         public StringAlignment TextLineAlignment { get; set; }
         public bool WordWrap { get; set; }
 
-        /// <summary>Raised when the label's text (which may hold a markup link) is clicked.</summary>
+        /// <summary>Raised when the label's markup link (&lt;a href="..."&gt;, here the whole label) is clicked.</summary>
         public event MarkupLinkClickEventHandler MarkupLinkClick;
 
         protected override void OnClick(EventArgs e)
         {
             base.OnClick(e);
-            MarkupLinkClick?.Invoke(this, new MarkupLinkClickEventArgs("", Text));
+            Match link = Regex.Match(Text, "<a\\s[^>]*href=\"([^\"]*)\"");
+            if (link.Success) MarkupLinkClick?.Invoke(this, new MarkupLinkClickEventArgs("", link.Groups[1].Value));
+        }
+
+        /// <summary>Text with markup is drawn without its tags.</summary>
+        protected override void OnPaint(PaintEventArgs e)
+        {
+            if (!Text.Contains("<")) { base.OnPaint(e); return; }
+            TextRenderer.DrawText(e.Graphics, Regex.Replace(Text, "<[^>]*>", ""), Font, new Rectangle(Padding.Left, Padding.Top, Width - Padding.Horizontal, Height - Padding.Vertical), ForeColor, TextFormatFlags.VerticalCenter);
         }
     }
 
