@@ -6,8 +6,9 @@ using log4net;
 namespace GarneVo.Utils
 {
     /// <summary>
-    /// Reports an exception: it is always logged, and shown in a message box when the calling
-    /// thread runs a window's message loop (never in the service, which has no windows).
+    /// Reports an exception: it is always logged, and shown in a message box, except in the
+    /// analysis service (ELMService.exe, which has no windows). An add-in runs in its host's
+    /// message loop, where Application.MessageLoop is false: that cannot tell them apart.
     /// </summary>
     public static class Errors
     {
@@ -16,7 +17,7 @@ namespace GarneVo.Utils
         public static void Show(Exception ex)
         {
             log.Error(ex.Message, ex);
-            if (Application.MessageLoop)
+            if (System.Reflection.Assembly.GetEntryAssembly()?.GetName().Name != "ELMService")
             {
                 MessageBoxEx.Show(ex.Message, ResourceUtils.GetMessage("warning"), MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
