@@ -335,12 +335,9 @@ namespace ElteLor
         /// <summary>The panel shows the conversation of the (first) selected mail.</summary>
         private void olExplorer_SelectionChange()
         {
-            // The panel pauses Outlook's selection while it marks the mail it shows read: one change is skipped.
+            // The panel pauses Outlook's selection while it marks the mail it shows read.
             if (StopOutlookSelect)
-            {
-                StopOutlookSelect = false;
                 return;
-            }
             try
             {
                 string storeID = olExplorer.CurrentFolder.StoreID;
@@ -362,8 +359,6 @@ namespace ElteLor
 
         private void items_ItemChange(object item)
         {
-            // The panel's own mark-read has arrived: Outlook's selection counts again.
-            StopOutlookSelect = false;
             Outlook.MailItem mail = item as Outlook.MailItem;
             if (mail == null || OnOutlookEmailModified == null)
                 return;

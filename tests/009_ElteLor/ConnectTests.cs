@@ -25,7 +25,7 @@ namespace Tests
         const string Root = @"Software\ZenmeNex\GarneVo", AddinKey = @"SOFTWARE\Microsoft\Office\Outlook\Addins\ElteLor.Connect";
         readonly TestMailbox box = new TestMailbox();
         readonly string work = Path.Combine(Path.GetTempPath(), "elteLor-" + Guid.NewGuid().ToString("N")) + "/";
-        readonly string a1, s1, a3;
+        readonly string a1, s1, a3, a2;
         /// <summary>Windows that nobody expected: closed, and shown here.</summary>
         readonly List<string> unexpected = new List<string>();
         Host host;
@@ -41,7 +41,7 @@ namespace Tests
             a1 = Mail("Inbox", "a1", "Alice <alice@client.example>", "Budget plan", "09:00", null);
             s1 = Mail("Sent Items", "s1", "Me <me@home.example>", "RE: Budget plan", "10:00", "a1");
             a3 = Mail("Inbox", "a3", "Alice <alice@client.example>", "RE: Budget plan", "12:00", "s1");
-            Mail("Inbox", "a2", "Bob <bob@partner.example>", "Meeting Friday", "11:00", null);
+            a2 = Mail("Inbox", "a2", "Bob <bob@partner.example>", "Meeting Friday", "11:00", null);
             File.WriteAllText(Path.Combine(box.Dir, "accounts.txt"), "Me <me@home.example>\n");
         }
 
@@ -182,6 +182,42 @@ namespace Tests
             Assert.True(status.Visible);
             Run("select=Budget plan");
             Assert.Equal(new[] { a1, a3, s1 }.OrderBy(e => e), Related());
+        }
+
+        [Fact]
+        public void AfterAMailOfAnotherFolderIsClickedInThePanelOutlooksNextSelectionShows()
+        {
+            Analyse();
+            Start();
+            Run("select=Budget plan");
+            var grid = (RelatedEmailAdvTreeGrid)Field(Panel, "advTreeGridRelatedEmail");
+            ModalDialogs.Answer(() => grid.SelectNode(new DevComponents.AdvTree.Node { Name = s1 }, true), Unexpected);
+
+            Run("select=Meeting Friday");
+            Assert.Equal(new[] { a2 }, Related());
+        }
+
+        [Fact]
+        public void TheQueuesMenuTogglesTheOneQueuesWindowWhichShowsTheStrip()
+        {
+            Start();
+            Func<Form[]> windows = () => Application.OpenForms.Cast<Form>().Where(f => f.Text == "Queues").ToArray();
+            Assert.Contains("Auto Queue (0/0)", All(windows().Single()).Where(c => c.Visible).Select(c => c.Text));
+            Run("click=Queues");
+            Assert.Empty(windows());
+            Run("click=Queues");
+            Assert.True(windows().Single().Visible);
+            Run("unload");
+            Assert.Empty(windows());
+        }
+
+        [Fact]
+        public void AMenusErrorShowsEachTime()
+        {
+            Start();
+            var shown = new List<string>();
+            for (int i = 0; i < 2; i++) Run("click=Help", f => { shown.Add(ModalDialogs.MessageText(f)); f.Close(); });
+            Assert.Equal(2, shown.Count);
         }
 
         [Fact]

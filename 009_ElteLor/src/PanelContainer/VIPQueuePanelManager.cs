@@ -146,6 +146,7 @@ namespace ElteLor.PanelContainer
                     // No Outlook window to dock into (the Outlook stand-in): the strip shows in a window of its own.
                     _ownWindow = new Form { Text = "Queues", ClientSize = new Size(600, height) };
                     this.QueuePanelContainer.Dock = DockStyle.Fill;
+                    this.QueuePanelContainer.Visible = true;
                     _ownWindow.Controls.Add(this.QueuePanelContainer);
                     _ownWindow.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; HideQueuePanel(false); } };
                     _ownWindow.Show();

@@ -667,10 +667,11 @@ namespace ElteLor.PanelContainer
 				this._conversationWay = ViewConversationRelatedEmailWay.NormalEmail;
 				this._conversationControl.RequestLoadReplyEmail(entryID, storeID);
 
-				// Outlook selection handling is paused while the mail is marked read. The catch
-				// below turns it back on if any step fails.
+				// Outlook selection handling is paused while the mail is marked read. It is on
+				// again once that is over, and the catch below turns it back on if any step fails.
 				Connect.StopOutlookSelect = true;
 				this._rdoMailComManager.SetOutlookMailUnRead(entryID, storeID, false);
+				Connect.StopOutlookSelect = false;
 			}
 			catch (Exception ex)
 			{

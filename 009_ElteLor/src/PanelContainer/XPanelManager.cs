@@ -141,10 +141,15 @@ namespace ElteLor.PanelContainer
                 _panel.RefreshConversation(XPanelContainer.RefreshConversationTypes.SwitchOutlookEmailType, entryID, storeID);
         }
 
-        /// <summary>The queue strip above the message list (VIPQueuePanelManager), made as the panel's own menu makes it.</summary>
+        /// <summary>The queue strip above the message list (VIPQueuePanelManager), made as the panel's own menu makes it; hidden when shown already.</summary>
         public void ShowQueuePanel()
         {
             VIPQueuePanelManager queuePanelManager = _panel.QueuePanelManager;
+            if (queuePanelManager != null && queuePanelManager.QueuePanelContainer != null)
+            {
+                queuePanelManager.HideQueuePanel(false);
+                return;
+            }
             if (queuePanelManager == null)
             {
                 IntPtr navigation = SafeNativeMethods.FindWindowEx(_parentWindow, IntPtr.Zero, "AfxWndW", "");
