@@ -305,7 +305,7 @@ namespace Tests
             Get<TextBoxX>(p.Panel, "textBoxQuickReplayContent").Text = "Thanks, all.";
             p.Run(() => Get<ButtonItem>(p.Panel, "buttonItem_ReplyAll").RaiseClick());
             var sent = p.Box.Mailbox.GetFolder("Sent Items").Items.Where(m => m.HTMLBody.Contains("Thanks")).OrderBy(m => m.HTMLBody.Length).ToArray();
-            Assert.Equal(new[] { "RE: Budget Ann Thanks.", "RE: Budget Ann; Me Thanks, all." }, sent.Select(m => m.Subject + " " + m.To + " " + (m.HTMLBody.Contains("all.") ? "Thanks, all." : "Thanks.")));
+            Assert.Equal(new[] { "RE: Budget Ann Thanks.", "RE: Budget Ann Thanks, all." }, sent.Select(m => m.Subject + " " + m.To + " " + (m.HTMLBody.Contains("all.") ? "Thanks, all." : "Thanks.")));
 
             // The mail grid's requests: open, reply all, forward, forward as attachment (windows of new mails), mark read and unread.
             p.Run(() => Call(p.Panel, "advTreeGridRelatedEmail_RequestOpen", null, new RequestOpenRelatedEmailEventArgs(p.Ask, p.Store)));
