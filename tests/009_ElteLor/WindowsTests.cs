@@ -123,6 +123,25 @@ namespace Tests
             Assert.Equal("ann@client.example", chosen.Cast<ParticipantEmailAddress>().Single().Address);
         }
 
+        [Fact]
+        public void TheContactNetworksDeleteDropsTheMailsRowAndRecordBeforeOutlookTellsOfIt()
+        {
+            p.Show(p.Agree);
+            Participant ann = Get<ParticipantAdvTreeGrid>(p.Panel, "advTreeGridParticipant").RealParticipants.Cast<Participant>().Single(x => x.DisplayName == "Ann");
+            ContactNetwork network = ContactNetworkOf(p);
+            var shown = new List<string>();
+            Action<Action> act = a => { p.Run(a, Say(shown)); Until(() => !Busy(network)); };
+            act(() => network.ShowFromPerson(ann));
+            // Outlook's ItemRemove as Connect passes it on (OnOutlookEmailDeleteComplated): the window selects its current row.
+            Action<MailboxStore.MailFolder> removed = folder => Call(network, "Connect_OutlookEmailDeleteCompleted");
+            MailboxStore.Mailbox.ItemRemoved += removed;
+            try { act(() => Call(network, "relatedEmailGrid_RequestDel", null, new RequestDelRelatedEmailEventArgs(new Dictionary<string, string> { { p.Ask, p.Store } }))); }
+            finally { MailboxStore.Mailbox.ItemRemoved -= removed; }
+            Assert.Equal(new[] { ResourceUtils.GetMessage("message020"), string.Format(ResourceUtils.GetMessage("Message_Delete_Emails_Success"), 1) }, shown);
+            Assert.Empty(Mails(Get<RelatedEmailAdvTreeGrid>(network, "relatedEmailGrid")));
+            Assert.Equal(0, p.Conversations.EmailBusines.GetRelatedEmail(p.Ask).EmailID);
+        }
+
         static string[] Nodes(DevComponents.AdvTree.NodeCollection nodes) => nodes.Cast<DevComponents.AdvTree.Node>().Select(n => n.Text).ToArray();
 
         [Fact]

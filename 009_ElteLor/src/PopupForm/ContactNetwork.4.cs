@@ -343,7 +343,12 @@ namespace ElteLor.PopupForm
                             return count;
                         }
 
+                        // The row goes first: Outlook's ItemRemove may come while the mail is
+                        // deleted, and this window then selects its current row.
+                        RelatedEmail deleted = _conversationBusines.EmailBusines.GetRelatedEmail(entryID);
+                        relatedEmailGrid.DeleteRelatedEmail("", deleted);
                         _rdoMailManager.DeleteMail(entryID, emails[entryID]);
+                        _conversationBusines.EmailBusines.DeleteRelatedEmail(deleted.EntryID);
                         count++;
                         // Pumps messages between deletions so the progress window's cancel button
                         // can set isCancelMove while this loop runs on the UI thread.
