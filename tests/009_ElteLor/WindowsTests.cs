@@ -269,6 +269,21 @@ namespace Tests
         }
 
         [Fact]
+        public void ASubjectMaskSetOnTheMailShownAfterAMaskedOneIsStoredWithThatMail()
+        {
+            Action<string> mask = text => p.Run(() => Get<ButtonItem>(p.Panel, "menuConversationSetMode").RaiseClick(), f =>
+            {
+                All<TextBox>(f).Single().Text = text;
+                All<ButtonX>(f).Single(b => b.Text == "OK").PerformClick();
+            });
+            p.Show(p.Agree);
+            mask("Budget");
+            p.Show(p.Lunch);
+            mask("Lunch");
+            Assert.Equal((long)p.Conversations.EmailBusines.GetRelatedEmail(p.Lunch).EmailID, p.Elm.GetSingleValue("SELECT EmailID FROM CemCustMode WHERE CemCondition = '*Lunch*'"));
+        }
+
+        [Fact]
         public void SearchingAParticipantMergesTheContactBooksAndOpensTheMailsFromThem()
         {
             // Ann in Outlook's contacts with her home address; the engine's contact book has her work address.

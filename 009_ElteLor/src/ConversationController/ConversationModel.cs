@@ -734,9 +734,9 @@ namespace ElteLor.ConversationController
                     string body_text_3, body_html_3;
                     body_text_3 = string.Empty;
                     body_html_3 = string.Empty;
-                    // This read replaces the lookup result from the line above, so the active
-                    // email always comes from the store. Its bodies feed the HTML below.
-                    _currentConversation.ActivitesRelatedEmail = this._rdoMailManager.ReadRdoMailToRelatedEmail(activeEntryID, activeStoreID, out body_text_3, out body_html_3);
+                    RelatedEmail activeEmail = this._rdoMailManager.ReadRdoMailToRelatedEmail(activeEntryID, activeStoreID, out body_text_3, out body_html_3);
+                    activeEmail.EmailID = _currentConversation.ActivitesRelatedEmail.EmailID;
+                    _currentConversation.ActivitesRelatedEmail = activeEmail;
                     this._currentConversation.ActivitesParticipants = new ParticipantCollection();
                     Conversation.AEMSortWay sortWay = Conversation.AEMSortWay.latestLast;
                     if (this._conversationView != null)
