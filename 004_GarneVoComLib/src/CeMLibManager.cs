@@ -920,10 +920,12 @@ namespace GarneVo.ComLib
         /// <summary>
         /// Looks up Outlook contacts by name or emails and merges their phones and addresses into
         /// participant, changing it in place. The type becomes Outlook on a match and Engine
-        /// otherwise.
+        /// otherwise. A participant read from mails gets its ID in the engine's contact book.
         /// </summary>
         private Participant verifyParticipantWithOutlook(Participant participant)
         {
+            if (string.IsNullOrEmpty(participant.ID))
+                participant.ID = FindEngineContactBook(participant.Name, participant.Emails).ID;
             Participant searchParticipant = participant;
             List<Redemption.RDOContactItem> contactItems  = _rdoContactItemManager.GetContactItemsWithEmailsOrName(searchParticipant.Name, searchParticipant.Emails);
 
