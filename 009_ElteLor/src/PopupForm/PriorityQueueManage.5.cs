@@ -189,7 +189,9 @@ namespace ElteLor.PopupForm
         {
             Node node = advTreeQueue.SelectedNode;
             if (node == null || !btnDelete.Enabled) return;
-            if (MessageBoxEx.Show(ResourceUtils.GetMessage("question"), ResourceUtils.GetMessage("prompt"),
+            string question = node.Level == 0 ? string.Format(ResourceUtils.GetMessage("PriorityQueueManage_DeleteQueue"), node.Name)
+                : string.Format(ResourceUtils.GetMessage("PriorityQueueManage_DeleteMember"), node.Name, node.Parent.Name);
+            if (MessageBoxEx.Show(question, ResourceUtils.GetMessage("question"),
                 MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
             {
                 return;
