@@ -50,6 +50,7 @@ namespace GarneVo.AnalyzeMail.Form
                 olApplication = new Microsoft.Office.Interop.Outlook.Application();
                 DialogResult = DialogResult.Cancel;
                 this.checkDefaultInbox = checkDefaultInbox;
+                this.analyzeMailOptions = analyzeMailOptions;
                 rdoSession = new RDOSession();
                 // The session must be logged on before the dialog is shown, because Shown reads
                 // its stores straight away.
@@ -552,7 +553,11 @@ namespace GarneVo.AnalyzeMail.Form
                     }
                     else
                     {
-                        ret = ret + ";" + GetCheckedTreeNodes(node.Nodes);
+                        string subString = GetCheckedTreeNodes(node.Nodes);
+                        if (!string.IsNullOrEmpty(subString))
+                        {
+                            ret = ret.Length == 0 ? subString : ret + ";" + subString;
+                        }
                     }
                 }
 
