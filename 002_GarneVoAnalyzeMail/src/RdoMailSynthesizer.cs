@@ -116,11 +116,14 @@ namespace GarneVo.AnalyzeMail
             // The list is static, so an item being analysed by any instance is skipped here, not
             // queued. Entries are keyed by EntryID and added only after the null checks above
             // pass.
-            if (AnalyzingEmailEntrys.Contains(rdoMail.EntryID))
+            lock (AnalyzingEmailEntrys)
             {
-                return;
+                if (AnalyzingEmailEntrys.Contains(rdoMail.EntryID))
+                {
+                    return;
+                }
+                AnalyzingEmailEntrys.Add(rdoMail.EntryID);
             }
-            AnalyzingEmailEntrys.Add(rdoMail.EntryID);
             try
             {
                 _stopwatch.Reset();
@@ -288,7 +291,10 @@ namespace GarneVo.AnalyzeMail
                 // Removing the entry here also covers the early return and both catch paths;
                 // without it the item would be skipped as "already analysing" for the rest of the
                 // process.
-                AnalyzingEmailEntrys.Remove(rdoMail.EntryID);
+                lock (AnalyzingEmailEntrys)
+                {
+                    AnalyzingEmailEntrys.Remove(rdoMail.EntryID);
+                }
             }
         }
 
