@@ -53,7 +53,7 @@ namespace GarneVo.Business.ELMDataSource
                     foreach (Attachment attach in attachs)
                     {
                         Attachment newAttachment = (Attachment)attach.Clone();
-                        fuzzyMatchAttachments.Add(attach);
+                        fuzzyMatchAttachments.Add(newAttachment);
                     }
                 }
             }
