@@ -54,7 +54,7 @@ namespace GarneVo.Business.ELMDataSource
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.FileMD5 == null ? 0 : this.FileMD5.GetHashCode();
         }
         #region IComparable<Attachment> 成员
         /// <summary>
@@ -106,7 +106,7 @@ namespace GarneVo.Business.ELMDataSource
                 return false;
             }
             // Embedded images match only by ImageMD5. Name, key and owning e-mail are ignored.
-            if (obj is EmbedImage && this.ImageMD5.Equals(((EmbedImage)obj).ImageMD5))
+            if (obj is EmbedImage && this.ImageMD5 != null && this.ImageMD5.Equals(((EmbedImage)obj).ImageMD5))
             {
                 return true;
             }
@@ -376,7 +376,7 @@ namespace GarneVo.Business.ELMDataSource
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return this.Key == null ? 0 : this.Key.Trim().ToLower().GetHashCode();
         }
         public string Key;
         /// <summary>
@@ -467,7 +467,7 @@ namespace GarneVo.Business.ELMDataSource
         /// </summary>
         public static bool operator ==(Participant xParticipant, Participant yParticipant)
         {
-            if (xParticipant.ID.Equals(yParticipant.ID))
+            if (string.Equals(xParticipant.ID, yParticipant.ID))
             {
                 return true;
             }
@@ -475,7 +475,7 @@ namespace GarneVo.Business.ELMDataSource
         }
         public static bool operator !=(Participant xParticipant, Participant yParticipant)
         {
-            if (xParticipant.ID.Equals(yParticipant.ID))
+            if (string.Equals(xParticipant.ID, yParticipant.ID))
             {
                 return false;
             }
@@ -500,7 +500,7 @@ namespace GarneVo.Business.ELMDataSource
                     return true;
                 }
                 //如果不同，接着判断 显示名称
-                if (this.DisplayName.Trim().ToLower().Equals(((Participant)obj).DisplayName.Trim().ToLower()))
+                if (this.DisplayName != null && ((Participant)obj).DisplayName != null && this.DisplayName.Trim().ToLower().Equals(((Participant)obj).DisplayName.Trim().ToLower()))
                 {
                     return true;
                 }
@@ -540,7 +540,9 @@ namespace GarneVo.Business.ELMDataSource
         }
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            // Equals can match by ID, display name or any shared address, so only a constant
+            // hash stays consistent with it.
+            return 0;
         }
         public enum ParticipantTypes
         {
@@ -592,6 +594,10 @@ namespace GarneVo.Business.ELMDataSource
             if (this.Emails != null)
             {
                 participant.Emails = (ParticipantEmailAddressCollection)this.Emails.Clone();
+            }
+            if (this.ElmEngineEmails != null)
+            {
+                participant.ElmEngineEmails = (ParticipantEmailAddressCollection)this.ElmEngineEmails.Clone();
             }
             participant.ParticipantType = this.ParticipantType;
             return participant;
