@@ -241,9 +241,9 @@ namespace GarneVo.Business
             {
                 while (dataReader.Read())
                 {
-                    // GetString reads column 0 as text; the IsNullOrEmpty check below skips empty
-                    // values.
-                    string email = dataReader.GetString(0);
+                    // Column 0 is read as text, NULL as empty; the IsNullOrEmpty check below skips
+                    // empty values.
+                    string email = dataReader.IsDBNull(0) ? string.Empty : dataReader.GetString(0);
                     if (!string.IsNullOrEmpty(email))
                     {
                         GarneVo.DataSource.ParticipantEmailAddress address = new ParticipantEmailAddress();
@@ -270,7 +270,7 @@ namespace GarneVo.Business
             {
                 while (dataReader.Read())
                 {
-                    string tel = dataReader.GetString(0);
+                    string tel = dataReader.IsDBNull(0) ? string.Empty : dataReader.GetString(0);
                     if (!string.IsNullOrEmpty(tel))
                     {
                         ParticipantTel participantTel = new ParticipantTel();
