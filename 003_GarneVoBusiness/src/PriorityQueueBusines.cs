@@ -176,7 +176,7 @@ namespace GarneVo.Business
                          " FROM Email WHERE  EmailID IN " +
                          " (SELECT EmailID FROM Recipient WHERE EmailAddress IN " +
                          " (SELECT email FROM ContactEmail  Where email not in(" + addrs + ")  ORDER BY Score DESC Limit 0, 10) ) " +
-                         " AND ReceivedDateTime >= " + startDate + "  And EmailType = 1 ";
+                         " AND SentDateTime >= " + startDate + "  And EmailType = 1 ";
             return getRelatedEmails(sql, sqlParas.ToArray());
         }
 
@@ -206,7 +206,7 @@ namespace GarneVo.Business
                 " FROM Email WHERE  EmailID IN " +
                 " (SELECT EmailID FROM Recipient WHERE EmailAddress IN " +
                 " (SELECT email FROM ContactEmail  Where email not in(" + addrs + ")  ORDER BY Score DESC Limit 0, 10) ) " +
-                " AND ReceivedDateTime >= " + startDate + " AND isUnRead = " + isUnRead.ToString() + "  And EmailType = 1 ";
+                " AND SentDateTime >= " + startDate + " AND isUnRead = " + isUnRead.ToString() + "  And EmailType = 1 ";
             return getRelatedEmails(sql, sqlParas.ToArray());
         }
 
