@@ -193,16 +193,12 @@ namespace GarneVo.Business
             try
             {
                 string sql = string.Empty;
-                if (isAll)//所有
-                {
-                    string conditionStr = MakeConditions(conditions, false);
-                    // emailType = 1 limits the query to received mail, and the subquery matches
-                    // the contact among the recipients. The condition string supplies its own
-                    // leading " and " and trailing space before "Limit 1".
-                    sql = "Select 0 From email where EmailID in (Select EmailID From Recipient WHERE EmailAddress in ({0}))   And emailType =1" + conditionStr + "Limit 1"; //  And emailType =1表示该邮件为收件邮件
-                }
-                // Format runs even when isAll is false. In that case sql is empty and the query
-                // text is empty.
+                // Recent mode (isAll false) checks without the conditions, as the recent searches do.
+                string conditionStr = MakeConditions(isAll ? conditions : null, false);
+                // emailType = 1 limits the query to received mail, and the subquery matches
+                // the contact among the recipients. The condition string supplies its own
+                // leading " and " and trailing space before "Limit 1".
+                sql = "Select 0 From email where EmailID in (Select EmailID From Recipient WHERE EmailAddress in ({0}))   And emailType =1" + conditionStr + "Limit 1"; //  And emailType =1表示该邮件为收件邮件
                 sql = string.Format(sql, participantEmailWhereIn);
                 reader = (SQLiteDataReader)_iELMDBOperator.GetDataReader(sql);
                 result = reader.HasRows;
@@ -236,13 +232,11 @@ namespace GarneVo.Business
             try
             {
                 string sql = string.Empty;
-                if (isAll)//所有 //  发往联系人的邮件
-                {
-                    string conditionStr = MakeConditions(conditions, false);
-                    // Same shape as the recipient-address check, but it matches on the recipient's
-                    // Domain column, so any colleague at the contact's company counts.
-                    sql = "Select 0 From email where EmailID in (Select EmailID From Recipient WHERE Domain in ({0}))   And emailType =1" + conditionStr + "Limit 1";
-                }
+                // Recent mode (isAll false) checks without the conditions, as the recent searches do.
+                string conditionStr = MakeConditions(isAll ? conditions : null, false);
+                // Same shape as the recipient-address check, but it matches on the recipient's
+                // Domain column, so any colleague at the contact's company counts.
+                sql = "Select 0 From email where EmailID in (Select EmailID From Recipient WHERE Domain in ({0}))   And emailType =1" + conditionStr + "Limit 1";
                 sql = string.Format(sql, participantEmailWhereIn);
                 reader = (SQLiteDataReader)_iELMDBOperator.GetDataReader(sql);
                 result = reader.HasRows;
@@ -274,13 +268,11 @@ namespace GarneVo.Business
             try
             {
                 string sql = string.Empty;
-                if (isAll)//所有
-                {
-                    string conditionStr = MakeConditions(conditions, false);
-                    // Matches messages sent by the contact. Unlike the recipient checks, this one
-                    // does not restrict emailType.
-                    sql = "Select 0 From email where FromAddress in ({0})" + conditionStr + "Limit 1";
-                }
+                // Recent mode (isAll false) checks without the conditions, as the recent searches do.
+                string conditionStr = MakeConditions(isAll ? conditions : null, false);
+                // Matches messages sent by the contact. Unlike the recipient checks, this one
+                // does not restrict emailType.
+                sql = "Select 0 From email where FromAddress in ({0})" + conditionStr + "Limit 1";
                 sql = string.Format(sql, participantEmailWhereIn);
                 reader = (SQLiteDataReader)_iELMDBOperator.GetDataReader(sql);
                 result = reader.HasRows;
@@ -313,12 +305,10 @@ namespace GarneVo.Business
             try
             {
                 string sql = string.Empty;
-                if (isAll)//所有
-                {
-                    string conditionStr = MakeConditions(conditions, false);
-                    // Matches the sender's domain column against the contact's company domains.
-                    sql = "Select 0 From email where domain in ({0})" + conditionStr + "Limit 1";
-                }
+                // Recent mode (isAll false) checks without the conditions, as the recent searches do.
+                string conditionStr = MakeConditions(isAll ? conditions : null, false);
+                // Matches the sender's domain column against the contact's company domains.
+                sql = "Select 0 From email where domain in ({0})" + conditionStr + "Limit 1";
                 sql = string.Format(sql, participantEmailWhereIn);
                 reader = (SQLiteDataReader)_iELMDBOperator.GetDataReader(sql);
                 result = reader.HasRows;
