@@ -72,7 +72,7 @@ namespace GarneVo.ComLib
             // replace all invalid char in the phone number
             formattingTelNumber = regexExceptDigital.Replace(formattingTelNumber, string.Empty);
             // exclude char '0'
-            if (formattingTelNumber.Trim().Substring(0, 1) == "0")
+            if (formattingTelNumber.StartsWith("0"))
             {
                 formattingTelNumber = formattingTelNumber.Substring(1, formattingTelNumber.Length - 1);
             }
@@ -88,7 +88,7 @@ namespace GarneVo.ComLib
                         string currentTelephone = regexExceptNationNumber.Replace(telephone, string.Empty);
                         currentTelephone = regexExceptDigital.Replace(currentTelephone, string.Empty);
                         // exclude char '0'
-                        if (currentTelephone.Trim().Substring(0, 1) == "0")
+                        if (currentTelephone.StartsWith("0"))
                         {
                             currentTelephone = currentTelephone.Substring(1, currentTelephone.Length - 1);
                         }
@@ -111,7 +111,7 @@ namespace GarneVo.ComLib
                         string currentFaxNumber = regexExceptNationNumber.Replace(faxNumber, string.Empty);
                         currentFaxNumber = regexExceptDigital.Replace(currentFaxNumber, string.Empty);
                         // exclude char '0'
-                        if (currentFaxNumber.Trim().Substring(0, 1) == "0")
+                        if (currentFaxNumber.StartsWith("0"))
                         {
                             currentFaxNumber = currentFaxNumber.Substring(1, currentFaxNumber.Length - 1);
                         }
@@ -134,7 +134,7 @@ namespace GarneVo.ComLib
                         string currentTelephone = regexExceptNationNumber.Replace(telephone, string.Empty);
                         currentTelephone = regexExceptDigital.Replace(currentTelephone, string.Empty);
                         // exclude char '0'
-                        if (currentTelephone.Trim().Substring(0, 1) == "0")
+                        if (currentTelephone.StartsWith("0"))
                         {
                             currentTelephone = currentTelephone.Substring(1, currentTelephone.Length - 1);
                         }
@@ -157,7 +157,7 @@ namespace GarneVo.ComLib
                         string currentTelephone = regexExceptNationNumber.Replace(mobileTelephone, string.Empty);
                         currentTelephone = regexExceptDigital.Replace(currentTelephone, string.Empty);
                         // exclude char '0'
-                        if (currentTelephone.Trim().Substring(0, 1) == "0")
+                        if (currentTelephone.StartsWith("0"))
                         {
                             currentTelephone = currentTelephone.Substring(1, currentTelephone.Length - 1);
                         }
@@ -492,6 +492,7 @@ namespace GarneVo.ComLib
                 int contactTelCounts = 0;
                 string remarkName = ResourceUtils.GetMessage("otherPhones");
                 bool keepOnFlag = true;
+                List<ParticipantTel> remarkTels = new List<ParticipantTel>();
                 // Numbers already on the contact count as placed. New numbers fill the first empty
                 // field in the order Business, Home, Business fax, Mobile. Empty or
                 // whitespace-only numbers are skipped and not counted.
@@ -507,14 +508,16 @@ namespace GarneVo.ComLib
                         {
                             if (!keepOnFlag)
                             {
-                                break;
+                                remarkTels.Add(participantTel);
+                                continue;
                             }
 
                             // At most four numbers are counted as on the contact. Once four are
-                            // reached, or no field is free, the loop stops.
+                            // reached, or no field is free, further new numbers are kept for the body.
                             if (contactTelCounts >= 4)
                             {
-                                break;
+                                remarkTels.Add(participantTel);
+                                continue;
                             }
 
                             if (string.IsNullOrEmpty(contactItem.BusinessTelephoneNumber))
@@ -551,24 +554,25 @@ namespace GarneVo.ComLib
                                 continue;
                             }
 
-                            // Every field is full. The next new number stops the loop, and the
-                            // remaining numbers go to the body.
+                            // Every field is full. This number and any later new numbers go to
+                            // the body.
+                            remarkTels.Add(participantTel);
                             keepOnFlag = false;     // Enough, the follow Tels will be added to remark.
                         }
                     }
                 }
 
-                // Numbers from position contactTelCounts onward are appended to the existing body
-                // after the localized "otherPhones" label. For example, with 6 numbers of which 4
-                // were counted, items 4 and 5 are added as "a ; b ". Removing from the last ';'
+                // New numbers that were not placed in a field are appended to the existing body
+                // after the localized "otherPhones" label. For example, with 6 new numbers of which 4
+                // were placed, the other 2 are added as "a ; b ". Removing from the last ';'
                 // drops only the final separator.
                 if (participant.Telephones.Count >= contactTelCounts)
                 {
                     string telInRemark = string.Empty;
-                    for (int i = contactTelCounts; i < participant.Telephones.Count; i++)
+                    for (int i = 0; i < remarkTels.Count; i++)
                     {
-                        telInRemark += participant.Telephones[i].TelNumber.Replace("\r", "").Replace("\n", "").Trim() + " ; ";
-                        updatedTels.Add(participant.Telephones[i].TelNumber.Replace("\r", "").Replace("\n", "").Trim());
+                        telInRemark += remarkTels[i].TelNumber.Replace("\r", "").Replace("\n", "").Trim() + " ; ";
+                        updatedTels.Add(remarkTels[i].TelNumber.Replace("\r", "").Replace("\n", "").Trim());
                     }
 
                     if (!string.IsNullOrEmpty(telInRemark))
@@ -878,7 +882,7 @@ namespace GarneVo.ComLib
             // replace all invalid char in the phone number
             formattingTelNumber = regexExceptDigital.Replace(formattingTelNumber, string.Empty);
             // exclude char '0'
-            if (formattingTelNumber.Trim().Substring(0, 1) == "0")
+            if (formattingTelNumber.StartsWith("0"))
             {
                 formattingTelNumber = formattingTelNumber.Substring(1, formattingTelNumber.Length - 1);
             }
@@ -893,7 +897,7 @@ namespace GarneVo.ComLib
                         string currentTelephone = regexExceptNationNumber.Replace(telephone, string.Empty);
                         currentTelephone = regexExceptDigital.Replace(currentTelephone, string.Empty);
                         // exclude char '0'
-                        if (currentTelephone.Trim().Substring(0, 1) == "0")
+                        if (currentTelephone.StartsWith("0"))
                         {
                             currentTelephone = currentTelephone.Substring(1, currentTelephone.Length - 1);
                         }
@@ -916,7 +920,7 @@ namespace GarneVo.ComLib
                         string currentFaxNumber = regexExceptNationNumber.Replace(faxNumber, string.Empty);
                         currentFaxNumber = regexExceptDigital.Replace(currentFaxNumber, string.Empty);
                         // exclude char '0'
-                        if (currentFaxNumber.Trim().Substring(0, 1) == "0")
+                        if (currentFaxNumber.StartsWith("0"))
                         {
                             currentFaxNumber = currentFaxNumber.Substring(1, currentFaxNumber.Length - 1);
                         }
@@ -939,7 +943,7 @@ namespace GarneVo.ComLib
                         string currentTelephone = regexExceptNationNumber.Replace(telephone, string.Empty);
                         currentTelephone = regexExceptDigital.Replace(currentTelephone, string.Empty);
                         // exclude char '0'
-                        if (currentTelephone.Trim().Substring(0, 1) == "0")
+                        if (currentTelephone.StartsWith("0"))
                         {
                             currentTelephone = currentTelephone.Substring(1, currentTelephone.Length - 1);
                         }
@@ -962,7 +966,7 @@ namespace GarneVo.ComLib
                         string currentTelephone = regexExceptNationNumber.Replace(mobileTelephone, string.Empty);
                         currentTelephone = regexExceptDigital.Replace(currentTelephone, string.Empty);
                         // exclude char '0'
-                        if (currentTelephone.Trim().Substring(0, 1) == "0")
+                        if (currentTelephone.StartsWith("0"))
                         {
                             currentTelephone = currentTelephone.Substring(1, currentTelephone.Length - 1);
                         }
