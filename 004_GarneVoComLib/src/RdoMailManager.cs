@@ -1057,7 +1057,7 @@ namespace GarneVo.ComLib
             }
             else
             {
-                regexBody = new Regex(@"(<table [ \t]+[^>]+>)||(<p [ \t]+[^>]+>)||(<center [ \t]+[^>]+>)", RegexOptions.IgnoreCase);
+                regexBody = new Regex(@"(<table [ \t]+[^>]+>)|(<p [ \t]+[^>]+>)|(<center [ \t]+[^>]+>)", RegexOptions.IgnoreCase);
                 if (regexBody.IsMatch(htmlText, 1))
                 {
                     match = regexBody.Match(htmlText, 1);
