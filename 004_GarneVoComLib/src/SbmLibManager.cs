@@ -72,6 +72,7 @@ namespace GarneVo.ComLib
         public SbmLibOutParaments ReadAEMsAndParticipants(string entryID, string condition, int type, bool readAllAEM,
             AEMSortWay readAemSortWay, bool isAnalyParticipants)
         {
+            bool retrieving = false;
             try
             {
                 int aemIndex;
@@ -84,8 +85,9 @@ namespace GarneVo.ComLib
                 string aemInfo;
                 SbmLibOutParaments ret = null;
                 // The engine must be released with SbmApi_EndRetrive after StartRetrive. If
-                // reading throws, the catch block returns null and EndRetrive is not called.
+                // reading throws, the catch block calls EndRetrive and returns null.
                 _elmEngine.SbmApi_StartRetrive(entryID, condition, type, out sCC, out aemEmailAddress, out aemEmailName, out aemIndexList, out aemInfo, out aemIndex, out AEM_count, out emailID);
+                retrieving = true;
                 // If the conversation has no messages, the result is null rather than an empty
                 // result.
                 if (AEM_count > 0)
@@ -93,11 +95,16 @@ namespace GarneVo.ComLib
                     ret = ReadSbmLibOutParaments(AEM_count, emailID, readAllAEM, readAemSortWay, isAnalyParticipants);
                 }
 
+                retrieving = false;
                 _elmEngine.SbmApi_EndRetrive();
                 return ret;
             }
             catch (Exception e)
             {
+                if (retrieving)
+                {
+                    _elmEngine.SbmApi_EndRetrive();
+                }
                 Errors.Show(e);
                 return null;
             }
@@ -763,7 +770,7 @@ namespace GarneVo.ComLib
 
         /// <summary>
         /// This changes the participant passed in and returns the same object. When Outlook
-        /// contacts match, telephones are replaced completely by the Outlook ones, and the type
+        /// contacts match, the Outlook telephones are merged into the participant's own, and the type
         /// becomes Both.
         /// </summary>
         private Participant verifyParticipantWithOutlook(Participant participant)
@@ -773,10 +780,9 @@ namespace GarneVo.ComLib
             string displayName = string.Empty;
             if (outlookPcs != null && outlookPcs.Count > 0)
             {
-                // The telephone list starts empty, so any telephones the participant already had
-                // are dropped here. In this loop only telephone entries seen before in another
-                // matched contact can move from System to Both.
-                ParticipantTelCollection teleCollection = new ParticipantTelCollection();
+                // The telephone list starts with the participant's own telephones. A telephone
+                // found on both sides moves from System to Both.
+                ParticipantTelCollection teleCollection = participant.Telephones ?? new ParticipantTelCollection();
                 // This is the participant's own list, not a copy, so added and promoted addresses
                 // change the participant directly. An address found on both sides moves from
                 // System to Both.
