@@ -982,6 +982,7 @@ namespace GarneVo.ControlsLib.GridControls
                         participants.Remove(participant);
                     }
                     //先列出活动的联系人
+                    if (this._activeParticipants != null)
                     foreach (Participant participant in this._activeParticipants)
                     {
                         // Active participants are taken out so they are not listed twice. The list
@@ -991,10 +992,12 @@ namespace GarneVo.ControlsLib.GridControls
 
                     // This sorts the _activeParticipants field itself, so the set kept by
                     // MarkActiveParticipants changes order as a side effect.
+                    if (this._activeParticipants != null)
                     this._activeParticipants.Sort();
                     // Rows here come from _activeParticipants, not from e.Participants. An active
                     // participant missing from the passed list still gets a row, placed between
                     // the synopsis rows and the sorted inactive ones.
+                    if (this._activeParticipants != null)
                     foreach (Participant participant in this._activeParticipants)
                     {
                         if (!participantsWithSynopsis.Contains(participant))
