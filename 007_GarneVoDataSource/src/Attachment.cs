@@ -28,7 +28,7 @@ namespace GarneVo.DataSource {
             return false;
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            return FileMD5 == null ? 0 : FileMD5.GetHashCode();
         }
         /// <summary>
         /// Sorts by FileName; a null FileName on this side throws.
