@@ -134,7 +134,7 @@ namespace GarneVo.DataSource
             // 字符串预处理扩展摆脱正则的限制
 
             // 较为特殊字符的预处理
-            string tempRtn = expression.Replace(".", "\\u002E");
+            string tempRtn = expression.Replace("\\", "\\u005C").Replace(".", "\\u002E");
             tempRtn = tempRtn.Replace("$", "\\u0024");
             tempRtn = tempRtn.Replace("^", "\\u005E");
             tempRtn = tempRtn.Replace("{", "\\u007B");
