@@ -86,7 +86,7 @@ namespace GarneVo.DataSource
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            return Key == null ? 0 : Key.Trim().ToLower().GetHashCode();
         }
         /// <summary>
         /// The struct has only value and string fields, so a member-wise copy gives an independent
