@@ -126,8 +126,8 @@ namespace GarneVo.Utils.Form
         {
             try
             {
-                // Both checks return before anything is saved. The caller's Close on OK still runs
-                // afterwards, so the warning appears and the dialog then closes.
+                // Both checks return before anything is saved. The callers then see the folder is
+                // still invalid and keep the dialog open with its edits pending.
                 if (this.txtWorkingFolder.Text.Trim().Length == 0)
                 {
                     MessageBoxEx.Show(ResourceUtils.GetMessage("optionMessage001"), ResourceUtils.GetMessage("warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -317,6 +317,7 @@ namespace GarneVo.Utils.Form
                 if (this.ApplyButton.Enabled)
                 {
                     SaveOption();
+                    if (!Directory.Exists(this.txtWorkingFolder.Text)) return;
                     SaveLanguage(false);
                 }
                 this.Close();
@@ -335,6 +336,7 @@ namespace GarneVo.Utils.Form
                 // the language as changed and enables Apply, so Apply is disabled only after the
                 // reload.
                 SaveOption();
+                if (!Directory.Exists(this.txtWorkingFolder.Text)) return;
                 SaveLanguage(true);
                 SetApplyButtonStatus(false);
             }
