@@ -57,8 +57,8 @@ namespace GarneVo.Utils.Helper
             if (node != null)
             {
                 // Expects the layout <setting name="k"><value>text</value></setting>; an empty
-                // value element has no text child, which throws here.
-                return node.ChildNodes[0].ChildNodes[0].Value;
+                // value element yields an empty string.
+                return node.ChildNodes[0].InnerText;
             }
             // A missing key returns an empty string rather than null.
             return "";
@@ -104,7 +104,7 @@ namespace GarneVo.Utils.Helper
             node = nodelist.Item(0).SelectSingleNode("//*[@name=\"" + astrKey + "\"]");
             if (node != null)
             {
-                node.ChildNodes[0].ChildNodes[0].Value = astrValue;
+                node.ChildNodes[0].InnerText = astrValue;
                 // The file is saved only when the key was found.
                 xmldoc.Save(configpath);
             }
