@@ -469,8 +469,8 @@ namespace ElteLor.AnalyzeServiceManager
         {
             // The handler is attached each time DoWork runs. The IsBusy check in
             // StartAnalyzeService stops a second worker while one is running. After a stop and
-            // restart, though, the handler is added again and each command would be handled once
-            // per subscription.
+            // restart, the earlier subscription is removed first so each command is handled once.
+            _commondListener.CommandReceived -= new ClientCommandListener.EventCommandReceived(commondListener_CommandReceived);
             _commondListener.CommandReceived += new ClientCommandListener.EventCommandReceived(commondListener_CommandReceived);
             _commondListener.StartListener();
         }
