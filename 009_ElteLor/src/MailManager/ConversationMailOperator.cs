@@ -107,6 +107,8 @@ namespace ElteLor.MailManager
             if (ProjectUtils.InvokeMethod == null)
             {
                 ProjectUtils.InvokeMethod = new Control();
+                // Reading Handle creates the window handle on this thread so Invoke can marshal to it.
+                IntPtr invokeHandle = ProjectUtils.InvokeMethod.Handle;
             }
             
             bgWorker = new BackgroundWorker();
