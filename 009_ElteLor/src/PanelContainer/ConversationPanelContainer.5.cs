@@ -734,9 +734,11 @@ namespace ElteLor.PanelContainer
                     try
                     {
                         // Cancelling returns the count deleted so far. On this path isCancelMove
-                        // is not reset below.
+                        // and the cursor are reset here, as the code below is skipped.
                         if (isCancelMove)
                         {
+                            System.Windows.Forms.Cursor.Current = System.Windows.Forms.Cursors.Default;
+                            this.isCancelMove = false;
                             return num;
                         }
                         _rdoMailComManager.DeleteMail(entryID, storeID);
@@ -788,6 +790,7 @@ namespace ElteLor.PanelContainer
                     {
                         if (isCancelMove)
                         {
+                            this.isCancelMove = false;
                             return;
                         }
                         // Keys are entry IDs and values are store IDs. The conversation is
