@@ -867,7 +867,7 @@ namespace ElteLor.PanelContainer
                     {
                         this.AttachmentsPanelEx.Height = viewAttachmentsPanelHeight;
                     }
-                    this.AttachmentsPanelEx.Show();
+                    this.AttachmentsPanelContainer.Show();
                 }
                 else
                 {
