@@ -40,8 +40,8 @@ namespace ElteLor.PopupForm
                     this.labelSendOnTime.Text = relatedEmail.SendOnTime.ToString();
                     this.labelSenderAddress.Text = relatedEmail.SendName + (string.IsNullOrEmpty(relatedEmail.SendEmailAddress.Trim()) ? string.Empty : "[" + relatedEmail.SendEmailAddress + "]");
                     fillConversationAttachments(relatedEmail.Attachments);
-                    // A message with only a plain body leaves the browser showing whatever was
-                    // last loaded; only the HTML path navigates.
+                    // A message with no HTML body clears the browser so that nothing from the
+                    // previously loaded message remains.
                     if (!string.IsNullOrEmpty(htmlBody))
                     {
                         string dir = RegisterUtils.GetWorkingFolder(false);
@@ -64,6 +64,10 @@ namespace ElteLor.PopupForm
                         {
                             webBrowserEmailPreview.Navigate("about:blank");
                         }
+                    }
+                    else
+                    {
+                        webBrowserEmailPreview.Navigate("about:blank");
                     }
 
                     // Marking as read has its own try block so that a failure here is only logged
