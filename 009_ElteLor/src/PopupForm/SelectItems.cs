@@ -91,7 +91,8 @@ namespace ElteLor.PopupForm
             bool isExist = false;
             foreach (ListViewItem item in clvItems.CheckedItems)
             {
-                if (emailAddress.Address.IndexOf("@" + item.Text, System.StringComparison.CurrentCultureIgnoreCase) >= 0
+                int at = emailAddress.Address.LastIndexOf('@');
+                if ((at >= 0 && emailAddress.Address.Substring(at + 1).Trim().Equals(item.Text, System.StringComparison.CurrentCultureIgnoreCase))
                     || emailAddress.Address.Equals(item.Text, System.StringComparison.CurrentCultureIgnoreCase))
                 {
                     isExist = true;
