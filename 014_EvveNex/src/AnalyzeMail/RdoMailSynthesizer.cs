@@ -334,10 +334,18 @@ namespace EvveNex.AnalyzeMail
             catch (COMException ComExceptionBuild)
             {
                 // A COM exception raises the building-error event only when its Source is
-                // "Interop.CeMLib". Any other COM exception ends the call with no event.
+                // "Interop.CeMLib". Any other COM exception is logged and raises the analyzing-error event.
                 if (ElmEngineBuildingError != null && ComExceptionBuild.Source.Equals("Interop.CeMLib"))
                 {
                     ElmEngineBuildingError(rdoMail.Subject, rdoMail.EntryID, ComExceptionBuild);
+                }
+                else
+                {
+                    _log.Error("AnalyzeBuild COM exception", ComExceptionBuild);
+                    if (ElmEngineAnalyzingError != null)
+                    {
+                        ElmEngineAnalyzingError(ComExceptionBuild);
+                    }
                 }
             }
             catch (Exception exAnalyze)//重建的时候引擎分析异常
