@@ -123,6 +123,7 @@ namespace EvveNex.AnalyzeMail
 
             foreach (int repliedmmsEmailID in repliedmmsEmailIDList)
             {
+                pointRules = new PointRules();
                 DateTime repliedEmailSendOn = _relatedEmailBusiness.GetRelatedEmailSendOn(repliedmmsEmailID);
                 if (repliedEmailSendOn.Equals(DateTime.MinValue))
                 {
@@ -167,7 +168,7 @@ namespace EvveNex.AnalyzeMail
                 }
 
                 if (pointRules.RulesID == 0)
-                    return;
+                    continue;
 
                 _scoringStatisticianBusiness.DoExtraPointsOfReplyOrFowarEmail(relatedEmail.SendEmailAddress,
                     relatedEmail.EmailID,
