@@ -30,10 +30,10 @@ namespace EvveNex.ServiceCommand
         }
 
         /// <summary>
-        /// Despite the name, the loop runs while this is true; TurnOffListener sets it false. It is
-        /// not volatile, and the loop only rechecks it after a client connection completes.
+        /// Despite the name, the loop runs while this is true; TurnOffListener sets it false and
+        /// connects once so a loop waiting for a client wakes and rechecks it.
         /// </summary>
-        private bool isExitListener = true;
+        private volatile bool isExitListener = true;
 
         /// <summary>
         /// ReadFile: 消息未读完
@@ -121,6 +121,11 @@ namespace EvveNex.ServiceCommand
         public void TurnOffListener()
         {
             this.isExitListener = false;
+            // A loop waiting for a client wakes on this connection and rechecks the flag.
+            IntPtr wakeHandle = NamedPipeNative.CreateFile(this.AddInPipeName,
+                                                           NamedPipeNative.GENERIC_READ | NamedPipeNative.GENERIC_WRITE, 0, null,
+                                                           NamedPipeNative.OPEN_EXISTING, 0, 0);
+            NamedPipeNative.CloseHandle(wakeHandle);
         }
 
         //---------------------以下为私有方法----------------------//

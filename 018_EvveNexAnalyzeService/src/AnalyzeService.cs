@@ -210,8 +210,7 @@ namespace EvveNex.AnalyzeService
             //销毁监听命令对象
             _autoReceivedAnalyzeTimerCallBack -= new TimerCallback(AutoAnalyze);
             // The timer callback is removed from the delegate field, but the Timer object keeps
-            // its own reference, and the listener waits for one more connection: the process
-            // ends itself.
+            // its own reference: the process ends itself.
             _commandListener.TurnOffListener();
             killOneself();
         }
