@@ -46,7 +46,7 @@ namespace ELMCombineProOLAddin.Office2007
 			get;
 		}
 		[SpecialName]
-		void _VtblGap_1();
+		void _VtblGap2_2();
 		[DispId(6)]
 		int Width
 		{
@@ -56,8 +56,6 @@ namespace ELMCombineProOLAddin.Office2007
 			[param: In]
 			set;
 		}
-		[SpecialName]
-		void _VtblGap7_3();
 		[DispId(7)]
 		MsoCTPDockPosition DockPosition
 		{
