@@ -55,13 +55,10 @@ namespace EMEOLAddin.Office2007
 		object ContentControl { [DispId(4), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] [return: MarshalAs(UnmanagedType.IDispatch)] get; }
 
 		[SpecialName]
-		void _VtblGap_1();
+		void _VtblGap2_2();
 
 		[DispId(6)]
 		int Width { [DispId(6), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(6), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
-
-		[SpecialName]
-		void _VtblGap7_3();
 
 		[DispId(7)]
 		MsoCTPDockPosition DockPosition { [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] get; [DispId(7), MethodImpl(MethodImplOptions.InternalCall, MethodCodeType=MethodCodeType.Runtime)] set; }
