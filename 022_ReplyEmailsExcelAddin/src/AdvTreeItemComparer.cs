@@ -34,13 +34,11 @@ namespace ReplyEmailsExcelAddin
                 DateTime dateTime2 = GetDate(String2);
                 if (sort_b)
                 {
-                    if (dateTime1 >= dateTime2) return 1;
-                    else return -1;
+                    return DateTime.Compare(dateTime1, dateTime2);
                 }
                 else
                 {
-                    if (dateTime2 >= dateTime1) return 1;
-                    else return -1;
+                    return DateTime.Compare(dateTime2, dateTime1);
                 }
             }
             else
