@@ -272,11 +272,11 @@ namespace ReplyEmailsExcelAddin
 
                                 // Raised before the attributes change, so the handler still sees
                                 // the old values on the element and the new ones in the args.
-                                UpdateExcelEventArgs args = new UpdateExcelEventArgs(element, node.Cells[2].Text
+                                UpdateExcelEventArgs args = new UpdateExcelEventArgs(element, node.Cells[2].TagString
                                         , node.Cells[3].Text, false);
                                 OnRaiseUpdateExcel(args);
 
-                                element.Attributes["Address"].Value = node.Cells[2].Text;
+                                element.Attributes["Address"].Value = node.Cells[2].TagString;
                                 element.Attributes["NewAlias"].Value = node.Cells[3].Text;
                                 element.Attributes["Status"].Value = node.Checked ? "1" : "0";
                             }
