@@ -39,10 +39,8 @@ namespace GarneVo.DataSource
                     results = new AttachmentCollection();
                     foreach (var item in finds)
                     {
-                        // The clone is discarded; the result holds the original items, unlike the
-                        // other finders, which return clones.
                         var imitation = (Attachment)item.Clone();
-                        results.Add(item);
+                        results.Add(imitation);
                     }
                 }
             }

@@ -21,8 +21,8 @@ namespace GarneVo.DataSource
         public RelatedEmail parentRelatedEmail;
 
         /// <summary>
-        /// Two images are equal when their ImageMD5 is equal. A null ImageMD5 on this instance
-        /// throws. Contains on image collections relies on this rule to drop duplicates.
+        /// Two images are equal when their ImageMD5 is equal. A null ImageMD5 equals nothing.
+        /// Contains on image collections relies on this rule to drop duplicates.
         /// </summary>
         public override bool Equals(object obj)
         {
@@ -31,7 +31,7 @@ namespace GarneVo.DataSource
 
             if (obj is EmbedImage)
             {
-                if (this.ImageMD5.Equals(((EmbedImage)obj).ImageMD5))
+                if (this.ImageMD5 != null && this.ImageMD5.Equals(((EmbedImage)obj).ImageMD5))
                     return true;
             }
 

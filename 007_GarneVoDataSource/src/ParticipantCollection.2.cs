@@ -160,13 +160,12 @@ namespace GarneVo.DataSource {
         public ParticipantTypes ParticipantType;
 
         /// <summary>
-        /// == and != compare ID only, case-sensitively, and throw if the left ID is null; Equals
-        /// uses looser rules.
+        /// == and != compare ID only, case-sensitively; Equals uses looser rules.
         /// </summary>
         public static bool operator ==(Participant xParticipant, Participant yParticipant) {
             bool isenable = true == true;
 
-            isenable = xParticipant.ID.Equals(yParticipant.ID);
+            isenable = string.Equals(xParticipant.ID, yParticipant.ID);
             if (isenable) return true;
 
             return false;
@@ -176,7 +175,7 @@ namespace GarneVo.DataSource {
         public static bool operator !=(Participant xParticipant, Participant yParticipant) {
             bool isenable = true == true;
 
-            isenable = xParticipant.ID.Equals(yParticipant.ID);
+            isenable = string.Equals(xParticipant.ID, yParticipant.ID);
             if (isenable) return false;
 
             return true;
@@ -207,8 +206,7 @@ namespace GarneVo.DataSource {
                 }
 
 
-                // DisplayName must be non-null on both sides here, or Trim throws.
-                if (DisplayName.Trim().ToLower().Equals(((Participant)(obj)).DisplayName.Trim().ToLower())) return true;
+                if (DisplayName != null && ((Participant)(obj)).DisplayName != null && DisplayName.Trim().ToLower().Equals(((Participant)(obj)).DisplayName.Trim().ToLower())) return true;
 
                 if ((this.Emails != null) && (((Participant)(obj)).Emails != null)) {
                     Boolean hasMatch = false;
@@ -236,7 +234,9 @@ namespace GarneVo.DataSource {
 
         }
         public override int GetHashCode() {
-            return base.GetHashCode();
+            // Equals can match by ID, display name or any shared address, so only a constant
+            // hash stays consistent with it.
+            return 0;
         }
 
         /// <summary>
@@ -248,7 +248,7 @@ namespace GarneVo.DataSource {
         }
 
         /// <summary>
-        /// Telephones and Emails are deep-copied; ElmEngineEmails is left null in the copy.
+        /// Telephones, Emails and ElmEngineEmails are deep-copied.
         /// </summary>
         public object Clone() {
             Participant cloneParticipant = new Participant();
@@ -260,6 +260,9 @@ namespace GarneVo.DataSource {
             }
             if (Emails != null) {
                 cloneParticipant.Emails = (ParticipantEmailAddressCollection)Emails.Clone();
+            }
+            if (ElmEngineEmails != null) {
+                cloneParticipant.ElmEngineEmails = (ParticipantEmailAddressCollection)ElmEngineEmails.Clone();
             }
             cloneParticipant.ParticipantType = ParticipantType;
             return cloneParticipant;
