@@ -94,6 +94,9 @@ namespace Tests
                 Assert.Equal("vip@acme.example", Assert.Single(top.Rows.Cast<DataRow>())["email"]);
                 var mails = new PriorityQueueBusines(db.Elm, db.Content).GetRelatedEmailsWithPowerQueue(BusinessDb.Seconds(7));
                 Assert.Equal(new[] { "s1", "v1" }, mails.Select(e => e.EntryID).OrderBy(s => s));
+                db.Elm.ExecuteSql("UPDATE Email SET ReceivedDateTime = 0 WHERE EntryID = 's1'");
+                Assert.Equal(new[] { "s1", "v1" }, new PriorityQueueBusines(db.Elm, db.Content).GetRelatedEmailsWithPowerQueue(BusinessDb.Seconds(7)).Select(e => e.EntryID).OrderBy(s => s));
+                Assert.Equal(new[] { "s1", "v1" }, new PriorityQueueBusines(db.Elm, db.Content).GetRelatedEmailsWithPowerQueue(0, BusinessDb.Seconds(7)).Select(e => e.EntryID).OrderBy(s => s));
             }
         }
 
@@ -175,12 +178,19 @@ namespace Tests
                 Assert.Single(search.SearchRelatedEmailsWithToParticipantCompany(ann, true, out done));
                 Assert.True(search.IsExistRelatedEmailsWithParticipant(ann, true));
                 Assert.False(search.IsExistRelatedEmailsWithParticipant(Person("Nobody", "no@none.example"), true));
+                Assert.True(search.IsExistRelatedEmailsWithParticipant(ann, false));
+                Assert.False(search.IsExistRelatedEmailsWithParticipant(Person("Nobody", "no@none.example"), false));
                 Assert.Equal(4, search.SearchAllRelatedEmails().Count);
 
                 var attachments = new SearchAttachmentBusiness(db.Elm, db.Content);
                 Assert.Equal(new[] { "plan.pdf" }, attachments.SearchAttachmentsWithParticipant(ann, true, null, out done).Select(a => a.FileName));
                 Assert.Equal(new[] { "notes.txt", "plan.pdf" }, attachments.SearchAllAttachments(null).Select(a => a.FileName).OrderBy(s => s));
 
+                db.Insert("ContactEmail", "personId", person, "isshow", 1);
+                db.Insert("ContactTel", "personid", person);
+                db.Insert("ContactTel", "personid", person, "phoneNum", "555-0100");
+                Participant byId = new ParticipantBusiness(db.Elm).GetParticipantWithPersonID(person);
+                Assert.Equal(new object[] { 1, 1 }, new object[] { byId.Emails.Count, byId.Telephones.Count });
                 var participants = new SearchParticipantBusines(db.Elm);
                 Participant found = Assert.Single(participants.SearchAllParticipants());
                 Assert.Equal(new object[] { "Ann Smith", "ann@acme.example" }, new object[] { found.Name, ((ParticipantEmailAddress)found.Emails[0]).Address });
@@ -293,6 +303,7 @@ namespace Tests
         [InlineData("Price (USD) $5?", "price (usd) $5?", true)]
         [InlineData("Price (USD) $5?", "price usd 5", false)]
         [InlineData("a.b", "axb", false)]
+        [InlineData(@"*C:\temp*", @"Saved to C:\temp", true)]
         public void SubjectMask_MatchesWildcardsLiteralsAndIgnoresReplyPrefixes(string mask, string subject, bool match)
         {
             Assert.Equal(match, ProjectUtils.IsMatchCustomModeCondition(subject, mask));

@@ -22,6 +22,15 @@ namespace Tests
         }
 
         [Fact]
+        public void AParticipantWithoutADisplayNameIsFoundByItsAddress()
+        {
+            var people = new ParticipantCollection { Person("1", "Ann", "ann@a.com"), Person("2", null, "bob@b.com") };
+
+            Assert.Equal(0, people.FindParticipantIndex(Person("", null, "ANN@a.com")));
+            Assert.Equal(1, people.FindParticipantIndex(Person("", "Bob", "bob@b.com")));
+        }
+
+        [Fact]
         public void FindingAMailByEntryIdGivesAnEmptyMailWhenNoneMatches()
         {
             var mails = new RelatedEmailCollection { new RelatedEmail { EmailID = 5, EntryID = "AbC" } };
