@@ -163,6 +163,31 @@ namespace Tests
         }
 
         [Fact]
+        public void ARejectedAddressIsNotWrittenWhenItsRowChangesOtherwise()
+        {
+            StartExcel();
+            List<string> messages = Reply("ribbon=tlbRibbonReplyAll", f => { ModalDialogs.Find<Button>(f, "btnRecipients").PerformClick(); f.Close(); }, f =>
+            {
+                var tree = ModalDialogs.Find<AdvTree>(f, "atRecipients");
+                while (tree.Nodes.Count == 0) Application.DoEvents();
+                Node row = tree.Nodes.Cast<Node>().Single(n => n.Cells[2].Text == "s1@example.com");
+                Edit(row, 2, "not an address");
+                TextBox editor = row.TreeControl.Controls.OfType<TextBox>().Single();
+                typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(editor, new object[] { new KeyEventArgs(Keys.Escape) });
+                row.Checked = false;
+                row.Checked = true;
+                ModalDialogs.Find<Button>(f, "btnSend").PerformClick();
+                f.Close();
+            });
+
+            Assert.Contains("This is not a valid e-mail address.", messages);
+            Assert.Equal(new[] { "s1@example.com" }, SentItems()["RE: Mail 1"].Item1);
+            string xml = File.ReadAllText(Path.Combine(saveDir, "Inbox", "Participants.xml"));
+            Assert.Contains("Address=\"s1@example.com\"", xml);
+            Assert.DoesNotContain("not an address", xml);
+        }
+
+        [Fact]
         public void OnlyTheExportersWorkbooksAreRepliedTo()
         {
             File.WriteAllLines(workbook, File.ReadAllLines(workbook).Where(l => !l.StartsWith("#Comments")));
