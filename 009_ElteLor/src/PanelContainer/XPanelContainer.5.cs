@@ -121,10 +121,9 @@ namespace ElteLor.PanelContainer
                 {
                     try
                     {
-                        // A cancel here returns without reaching the reset below, so isCancelMove
-                        // stays true after this method.
+                        // A cancel leaves the loop, so the reset below clears isCancelMove.
                         if (isCancelMove)
-                            return;
+                            break;
 
                         _rdoMailComManager.DeleteMail(entryid, emails[entryid]);
                         Application.DoEvents();
