@@ -823,8 +823,8 @@ namespace ElteLor.PopupForm
                 // from the item read from the store.
                 reCollections.Add(this._conversationBusines.EmailBusines.GetRelatedEmail(entryID));
                 this.relatedParticipantGrid.MarkActiveParticipants(this._CeMLibManager.SearchParticipantsByEmails(reCollections));
-                // When the email has no HTML body, the preview pane is left as it was. The
-                // subject, sender and attachment fields above are still updated.
+                // When the email has no HTML body, the preview pane is cleared so that it does
+                // not keep showing the previous email.
                 if (!string.IsNullOrEmpty(hmtlBodyText))
                 {
                     string folderPath = RegisterUtils.GetWorkingFolder(false);
@@ -846,6 +846,10 @@ namespace ElteLor.PopupForm
                     {
                         this.webBrowserEmailPreview.Navigate("about:blank");
                     }
+                }
+                else
+                {
+                    this.webBrowserEmailPreview.Navigate("about:blank");
                 }
                 // The email is marked read only after its preview has loaded. If reading the item
                 // throws, it keeps its unread state.
