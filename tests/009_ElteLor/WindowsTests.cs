@@ -121,6 +121,16 @@ namespace Tests
                 Get<ButtonX>(f, "btnContinue").PerformClick();
             });
             Assert.Equal("ann@client.example", chosen.Cast<ParticipantEmailAddress>().Single().Address);
+
+            // By domain: unticking a longer domain that begins with the ticked one leaves its addresses out.
+            two.Emails = new ParticipantEmailAddressCollection();
+            foreach (string address in new[] { "ann@client.example", "ann@client.example.org" }) two.Emails.AddSample(new ParticipantEmailAddress { Address = address });
+            p.Run(() => new SelectItems().ShowDialog(two, true, out chosen), f =>
+            {
+                Get<ListView>(f, "clvItems").Items.Cast<ListViewItem>().Single(i => i.Text == "client.example.org").Checked = false;
+                Get<ButtonX>(f, "btnContinue").PerformClick();
+            });
+            Assert.Equal("ann@client.example", chosen.Cast<ParticipantEmailAddress>().Single().Address);
         }
 
         [Fact]
