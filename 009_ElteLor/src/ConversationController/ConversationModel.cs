@@ -1161,7 +1161,7 @@ namespace ElteLor.ConversationController
             }
             else
             {
-                regex = new Regex("(<table [ \t]+[^>]+>)||(<p [ \t]+[^>]+>)||(<center [ \t]+[^>]+>)", RegexOptions.IgnoreCase);
+                regex = new Regex("(<table [ \t]+[^>]+>)|(<p [ \t]+[^>]+>)|(<center [ \t]+[^>]+>)", RegexOptions.IgnoreCase);
                 if (regex.IsMatch(htmlText, 1))
                     m = regex.Match(htmlText, 1);
             }
