@@ -933,10 +933,9 @@ namespace GarneVo.ComLib
             {
                 string displayName = string.Empty;
 
-                // Phones start empty, so existing phones of the participant are replaced by those
-                // of the Outlook contacts. The My_Office upgrade therefore only affects repeats
-                // among the contacts.
-                ParticipantTelCollection tels = new ParticipantTelCollection();
+                // Phones start with the participant's own, so a phone also found in Outlook moves
+                // from My_Office to My_Office_Outlook.
+                ParticipantTelCollection tels = participant.Telephones ?? new ParticipantTelCollection();
                 // Emails is the participant's own collection, so the additions below change it in
                 // place.
                 ParticipantEmailAddressCollection emails = participant.Emails;
