@@ -225,5 +225,20 @@ namespace Tests
             new OutlookContactsManager(_outlook, _session).OpenCurrentStoreContactItem("Bob", all[1].Emails, all[1].Telephones);
             Assert.Equal("Bob", ((Outlook.ContactItem)_outlook.ActiveInspector().CurrentItem).FullName);
         }
+
+        [Fact]
+        public void AnEngineParticipantKeepsItsOwnPhonesBesideTheOutlookContactsPhones()
+        {
+            foreach (string entryID in Thread()) Analyze(entryID);
+            _elm.ExecuteSql("INSERT INTO ContactTel (personid, phoneNum) SELECT personId, '+1 555 0199' FROM ContactEmail WHERE email = 'ann@client.example'");
+            var tels = new ParticipantTelCollection();
+            tels.AddSample(new ParticipantTel { TelNumber = "+1 555 0100" });
+            var emails = new ParticipantEmailAddressCollection();
+            emails.AddSample(new ParticipantEmailAddress { Address = "ann@client.example" });
+            _manager.RdoContactItemManager.AddContactItem(Store, "Ann Lee", emails, tels).Save();
+
+            Participant ann = _manager.FindContactByNameEmail("ann").Single();
+            Assert.Equal(new[] { "+1 555 0100", "+1 555 0199" }, ann.Telephones.Cast<ParticipantTel>().Select(t => t.TelNumber).OrderBy(t => t));
+        }
     }
 }

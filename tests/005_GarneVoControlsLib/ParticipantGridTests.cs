@@ -68,6 +68,21 @@ namespace Tests
         }
 
         [Fact]
+        public void WithoutAnActiveSetTheSynopsisRowComesFirstAndTheOthersFollow()
+        {
+            var grid = new ParticipantAdvTreeGrid();
+            using (Form form = GridHelper.Show(grid))
+            {
+                grid.RealParticipants = new ParticipantCollection { Person("1", "Alice Able", "alice@a.com"), Person("2", "Bob Baker", "bob@b.com"), Person("3", "Carl Cook", "carl@c.com") };
+                grid.RealAems = new AEMCollection { new AEM { sendName = "Bob Baker", sendEmailAddress = "bob@b.com", ContentSynopsis = "Hi", AemIndex = 2, RelatedEmailEntryID = "E2", sendEmailDate = "2024-01-02 10:00" } };
+                var shown = new System.Collections.Generic.List<string>();
+                ModalDialogs.Answer(() => { grid.LoadParticipants(); GridHelper.Pump(); }, f => { shown.Add(f.Text); f.Close(); });
+                Assert.Empty(shown);
+                Assert.Equal(new[] { "Bob Baker", "Alice Able", "Carl Cook" }, grid.Nodes.Cast<Node>().Select(n => n.Text));
+            }
+        }
+
+        [Fact]
         public void SearchFiltersAndClearingShowsAllAgain()
         {
             ParticipantAdvTreeGrid grid = Loaded(out Form form);

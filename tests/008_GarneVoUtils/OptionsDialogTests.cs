@@ -103,6 +103,20 @@ namespace Tests
             Assert.False(form.Visible);
             Assert.Equal(1, Value("QuickReplyEnabled"));
             Assert.Equal(second + "\\", Value("WorkingFolder"));
+
+            // OK with a missing folder warns and keeps the dialog and its edits until the folder is mended.
+            form = Open();
+            Find<CheckBox>(form, "EnableQuickReplyCheckbox").Checked = false;
+            Find<TextBox>(form, "txtWorkingFolder").Text = Path.Combine(temp, "missing");
+            var shown = new System.Collections.Generic.List<string>();
+            ModalDialogs.Answer(() => { Find<Button>(form, "OKButton").PerformClick(); Application.DoEvents(); }, f => { shown.Add(ModalDialogs.MessageText(f)); f.Close(); });
+            Assert.Equal(new[] { ResourceUtils.GetMessage("optionMessage002") }, shown);
+            Assert.True(form.Visible);
+            Find<TextBox>(form, "txtWorkingFolder").Text = first;
+            Find<Button>(form, "OKButton").PerformClick();
+            Application.DoEvents();
+            Assert.False(form.Visible);
+            Assert.Equal(0, Value("QuickReplyEnabled"));
         }
     }
 }

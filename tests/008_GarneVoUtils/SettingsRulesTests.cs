@@ -55,6 +55,25 @@ namespace Tests
         }
 
         [Fact]
+        public void AnEmptySettingIsWrittenAndReadBack()
+        {
+            string help = ConfigHelper.GetApplicationSetting("helpAddress");
+            string file = System.IO.Path.Combine(ConfigHelper.GetApplicationPath(), GarneVo.Utils.Properties.Settings.Default.mainconfigname);
+            string shipped = System.IO.File.ReadAllText(file);
+            try
+            {
+                ConfigHelper.SetApplicationSetting("helpAddress", "");
+                Assert.Equal("", ConfigHelper.GetApplicationSetting("helpAddress"));
+                ConfigHelper.SetApplicationSetting("helpAddress", help);
+                Assert.Equal(help, ConfigHelper.GetApplicationSetting("helpAddress"));
+            }
+            finally
+            {
+                System.IO.File.WriteAllText(file, shipped);
+            }
+        }
+
+        [Fact]
         public void TheLicenceCheckPassesNothingWithoutTheActivationCode()
         {
             int days;
