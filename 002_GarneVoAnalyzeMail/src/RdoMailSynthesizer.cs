@@ -270,11 +270,15 @@ namespace GarneVo.AnalyzeMail
             }
             catch (System.Runtime.InteropServices.COMException cx)
             {
-                // COM errors whose Source is anything else are swallowed with no event, because
+                // COM errors whose Source is anything else raise the analyzing-error event, because
                 // the general catch below never sees an exception that this clause already caught.
                 if (this._buildingError != null && cx.Source.Equals("Interop.SbmLib"))
                 {
                     this._buildingError(rdoMail.Subject, rdoMail.EntryID, cx);
+                }
+                else if (this._analyzingError != null)
+                {
+                    this._analyzingError(cx);
                 }
             }
             catch (System.Exception ex)
