@@ -110,15 +110,17 @@ namespace EvveNex.AnalyzeMail
             }
 
             // A second request for a mail still in progress exits without raising any event.
-            if (AnalyzingEmailEntrys.Contains(rdoMail.EntryID))
-            {
-                _log.Info("如果邮件正在分析的话，将被强行退出 exit AnalyzeBuild");
-                return;
-            }
-
             // The add must stay directly before the try block, so the finally block removes the
             // entry on every later path, including the early return on a missing StoreID.
-            AnalyzingEmailEntrys.Add(rdoMail.EntryID);//每次出发开始加入  然后在finally移除
+            lock (AnalyzingEmailEntrys)
+            {
+                if (AnalyzingEmailEntrys.Contains(rdoMail.EntryID))
+                {
+                    _log.Info("如果邮件正在分析的话，将被强行退出 exit AnalyzeBuild");
+                    return;
+                }
+                AnalyzingEmailEntrys.Add(rdoMail.EntryID);//每次出发开始加入  然后在finally移除
+            }
             if (_log.IsDebugEnabled)
             {
                 _stopwatch.Stop();
@@ -363,7 +365,10 @@ namespace EvveNex.AnalyzeMail
             {
                 // The entry is removed by rdoMail.EntryID, the same key that was added, not by
                 // relatedEmail.EntryID.
-                AnalyzingEmailEntrys.Remove(rdoMail.EntryID);
+                lock (AnalyzingEmailEntrys)
+                {
+                    AnalyzingEmailEntrys.Remove(rdoMail.EntryID);
+                }
                 if (_log.IsDebugEnabled)
                 {
                     _stopwatchEngine.Stop();
