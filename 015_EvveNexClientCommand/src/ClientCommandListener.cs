@@ -65,6 +65,8 @@ namespace EvveNex.ClientCommand {
         /// </summary>
         public void StartListener() {
             UInt32 dwError = 0;
+            // A restart after TurnOffListener listens again.
+            isExitListener = true;
             // Message-mode pipe with up to 255 instances and 1024-byte buffers. This thread serves
             // one client at a time on this single handle.
             IntPtr hPipe = NamedPipeNative.CreateNamedPipe(this.AddInPipeName,
@@ -78,8 +80,8 @@ namespace EvveNex.ClientCommand {
                 return; //创建时错返回
             }
             _log.Info(string.Format("Server Named pipe [{0}] Start Success.", AddInPipeName));
-            // The flag is checked only between connections. ConnectNamedPipe blocks, so the loop
-            // exits only after one more client connects.
+            // The flag is checked between connections; TurnOffListener connects once to wake a
+            // blocked ConnectNamedPipe.
             while (isExitListener) {
                 if (_log.IsDebugEnabled) {
                     _log.Debug("Server Named pipe is waiting and listening......");
@@ -115,6 +117,11 @@ namespace EvveNex.ClientCommand {
         /// </summary>
         public void TurnOffListener() {
             isExitListener = false;
+            // A loop waiting for a client wakes on this connection and rechecks the flag.
+            IntPtr wakeHandle = NamedPipeNative.CreateFile(AddInPipeName,
+                                                           NamedPipeNative.GENERIC_READ | NamedPipeNative.GENERIC_WRITE, 0, null,
+                                                           NamedPipeNative.OPEN_EXISTING, 0, 0);
+            NamedPipeNative.CloseHandle(wakeHandle);
         }
         #endregion
 
