@@ -35,6 +35,8 @@ namespace Tests
                 Assert.Equal(new[] { "entry", "store" }, rq.CommondParas);
                 listener.TurnOffListener();
                 client.Send("RQ09");
+                // A turned-off listener takes no more requests.
+                Assert.False(requests.TryTake(out rq, 2000));
             }
         }
     }

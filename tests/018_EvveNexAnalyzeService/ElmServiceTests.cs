@@ -190,5 +190,25 @@ namespace Tests
                     Assert.Equal(0L, Convert.ToInt64(run.Query("SELECT isReplied FROM Email WHERE EmailType = 0").Single()));
                 }
         }
+
+        [Fact]
+        public void EachLaterReplyIsScoredByItsOwnDelay()
+        {
+            // Replies sent after 12 hours, 30 hours (in no band) and 2 hours, analysed before their mail.
+            foreach (string[] order in new[] { new[] { "d12", "d30", "d2" }, new[] { "d30", "d12", "d2" } })
+                using (var run = new ServiceRun())
+                {
+                    string me = "Me <me@home.example>", dan = "Dan <dan@client.example>";
+                    string received = run.Mail("Inbox", "d1", dan, me, "Order", "Wed, 3 Jun 2026 08:00:00 +0000", "BAIDBAUGBwgJCgsMDQ4PEBESExQVFg==");
+                    var replies = new System.Collections.Generic.Dictionary<string, string> {
+                        { "d12", run.Mail("Sent Items", "d12", me, dan, "RE: Order", "Wed, 3 Jun 2026 20:00:00 +0000", "BAIDBAUGBwgJCgsMDQ4PEBESExQVFhcYGRob") },
+                        { "d30", run.Mail("Sent Items", "d30", me, dan, "RE: Order", "Thu, 4 Jun 2026 14:00:00 +0000", "BAIDBAUGBwgJCgsMDQ4PEBESExQVFicYGRob") },
+                        { "d2", run.Mail("Sent Items", "d2", me, dan, "RE: Order", "Wed, 3 Jun 2026 10:00:00 +0000", "BAIDBAUGBwgJCgsMDQ4PEBESExQVFjcYGRob") } };
+                    foreach (string entry in order.Select(r => replies[r]).Concat(new[] { received }))
+                        Assert.True(run.Start("/O /EID:" + entry + " /SID:" + run.Box.Mailbox.StoreID).WaitForExit(60000));
+                    // Rule 2 for each sent mail, rule 5 for the 12-hour reply, rule 3 for the 2-hour one.
+                    Assert.Equal(new long[] { 2, 2, 2, 3, 5 }, run.Query("SELECT EventID FROM EmailAddrPoint ORDER BY EventID").Select(Convert.ToInt64));
+                }
+        }
     }
 }
