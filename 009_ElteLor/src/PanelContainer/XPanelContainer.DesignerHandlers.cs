@@ -9,7 +9,7 @@ using ElteLor.ConversationController;
 namespace ElteLor.PanelContainer
 {
     /// <summary>
-    /// The handlers the panel's designer wires that only the older copy (ConversationPanelContainer.3/.4) held:
+    /// The handlers the panel's designer wires that only the older copy (ConversationPanelContainer.Refresh/.DesignerHandlers) held:
     /// section collapse and sizes, quick reply, content and grouping-mode menus, custom modes, ResetXPanel.
     /// </summary>
     internal partial class XPanelContainer
