@@ -345,8 +345,8 @@ namespace ElteLor.PanelContainer
         {
             try
             {
-                IntPtr HWND_TOP = new IntPtr(-1);
-                IntPtr HWND_NOTOPMOST = new IntPtr(0);
+                IntPtr HWND_TOPMOST = new IntPtr(-1);
+                IntPtr HWND_TOP = new IntPtr(0);
                 // Mouse capture goes to the host window so that its subclassed MouseMove and
                 // MouseUp receive the whole drag. The splitter itself will not receive them.
                 SafeNativeMethods.SetCapture((int)_outlookWindow);
@@ -367,7 +367,7 @@ namespace ElteLor.PanelContainer
 
                 // Flags 0x0001 and 0x0002 keep the bar's size and position. The bar is raised to
                 // the top so it is drawn over the host's child windows while dragging.
-                SafeNativeMethods.SetWindowPos(_splitter.Handle, HWND_TOP, 0, 0, 0, 0, 0x0001 | 0x0002 | 0x0100 | 0x0400);
+                SafeNativeMethods.SetWindowPos(_splitter.Handle, HWND_TOPMOST, 0, 0, 0, 0, 0x0001 | 0x0002 | 0x0100 | 0x0400);
 
             }
             catch (Exception)
@@ -418,7 +418,7 @@ namespace ElteLor.PanelContainer
                     int remaintop = e.Y;
 
                     IntPtr HWND_TOPMOST = new IntPtr(-1);
-                    IntPtr HWND_NOTOPMOST = new IntPtr(0);
+                    IntPtr HWND_TOP = new IntPtr(0);
 
                     XPanelManager.IsMouseUping = true;
                     bool result = SafeNativeMethods.SetWindowPos(_middleParentPanelWindow, IntPtr.Zero, remainwidth,
@@ -436,7 +436,7 @@ namespace ElteLor.PanelContainer
                     _expandableSplitter.Height = 5;
                     _expandableSplitter.Width = MiddleParentPanelRect.Width;
 
-                    SafeNativeMethods.SetWindowPos(_expandableSplitter.Handle, HWND_NOTOPMOST, 0, 0, 0, 0, 0x0001 | 0x0002 | 0x0100 | 0x0400);
+                    SafeNativeMethods.SetWindowPos(_expandableSplitter.Handle, HWND_TOP, 0, 0, 0, 0, 0x0001 | 0x0002 | 0x0100 | 0x0400);
 
                     _expandableSplitter.Update();
 
@@ -476,7 +476,7 @@ namespace ElteLor.PanelContainer
                         Rectangle MiddleParentPanelRect = SafeNativeMethods.GetWindowRectange(_middleParentPanelWindow);
                         Rectangle OutlookWindowRect = SafeNativeMethods.GetWindowRectange(_outlookWindow);
                         Rectangle NavagationRect = SafeNativeMethods.GetWindowRectange(_navagationWindow);
-                        IntPtr HWND_NOTOPMOST = new IntPtr(0);
+                        IntPtr HWND_TOP = new IntPtr(0);
                         int left = _splitter.Location.X;
 
                         // Inside the queue panel, the preview is centred above the pointer.
@@ -485,14 +485,14 @@ namespace ElteLor.PanelContainer
                         if (e.Y <= QueuePanelContainer.Top + QueuePanelContainer.Height && e.Y >= QueuePanelContainer.Top)
                         {
                             int top = e.Y - _splitter.Height / 2;
-                            SafeNativeMethods.SetWindowPos(_splitter.Handle, HWND_NOTOPMOST, left, top, 0, 0, 0x0001 | 0x0100 | 0x0400);
+                            SafeNativeMethods.SetWindowPos(_splitter.Handle, HWND_TOP, left, top, 0, 0, 0x0001 | 0x0100 | 0x0400);
                         }
                         else if (e.Y >= MiddleParentPanelRect.Top - 32 && e.Y <= MiddleParentPanelRect.Height)
                         {
 
                             int top = e.Y + _splitter.Height / 2;
 
-                            SafeNativeMethods.SetWindowPos(_splitter.Handle, HWND_NOTOPMOST, left, top, 0, 0, 0x0001 | 0x0100 | 0x0400);
+                            SafeNativeMethods.SetWindowPos(_splitter.Handle, HWND_TOP, left, top, 0, 0, 0x0001 | 0x0100 | 0x0400);
                         }
                     }
                 }
