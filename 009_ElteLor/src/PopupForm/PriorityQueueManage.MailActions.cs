@@ -569,10 +569,10 @@ namespace ElteLor.PopupForm
             // 1,048,576 shows "1024KB" because the test is strictly greater, and 500 bytes shows
             // "0KB".
             string size = attachmentSample.FileSize > 1024 * 1024 ? (attachmentSample.FileSize / 1024 / 1024).ToString() + "MB" : (attachmentSample.FileSize / 1024).ToString() + "KB";
-            string hasSaveFileName = attachmentSample.FileMD5;
+            string md5 = attachmentSample.FileMD5;
             node.Cells.Add(new Cell(attachmentSample.parentRelatedEmail.ReceivedTime.ToString()));
             node.Cells.Add(new Cell(size));
-            node.Cells.Add(new Cell(hasSaveFileName));
+            node.Cells.Add(new Cell(md5));
             node.Cells.Add(new Cell(attachmentSample.FileName));
             node.Cells.Add(new Cell(attachmentSample.FileSize.ToString()));
             node.Cells.Add(new Cell(attachmentSample.parentRelatedEmail.EntryID));
