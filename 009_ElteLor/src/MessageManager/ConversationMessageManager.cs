@@ -217,15 +217,14 @@ namespace ElteLor.MessageManager
             int index2 = 2;
             foreach (Attachment attach in attachments)
             {
-                Attachment _attach = attach;
                 try
                 {
-                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(_attach.parentRelatedEmail.EntryID, _attach.parentRelatedEmail.StoreID, _attach.FileMD5);
-                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, _attach.FileName);
+                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(attach.parentRelatedEmail.EntryID, attach.parentRelatedEmail.StoreID, attach.FileMD5);
+                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, attach.FileName);
                     mailAttach.Hidden = rdoAttach.Hidden;
                     // The FileMD5 is stored on the copy in the same field number used by the other
                     // copy loops, which store ImageMD5 or ConversationIndex there.
-                    mailAttach.set_Fields(923926558, _attach.FileMD5);
+                    mailAttach.set_Fields(923926558, attach.FileMD5);
                     mailAttach.Save();
                 }
                 catch
@@ -237,14 +236,12 @@ namespace ElteLor.MessageManager
 
             foreach (EmbedImage image in images)
             {
-                EmbedImage image2 = image;
-
                 try
                 {
-                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(image2.parentRelatedEmail.EntryID, image2.parentRelatedEmail.StoreID, image2.ImageMD5);
-                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, image2.ImageName);
+                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(image.parentRelatedEmail.EntryID, image.parentRelatedEmail.StoreID, image.ImageMD5);
+                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, image.ImageName);
                     mailAttach.Hidden = rdoAttach.Hidden;
-                    mailAttach.set_Fields(923926558, image2.ImageMD5);
+                    mailAttach.set_Fields(923926558, image.ImageMD5);
                     mailAttach.Save();
                 }
                 catch
@@ -396,13 +393,12 @@ namespace ElteLor.MessageManager
             int index2 = 2;
             foreach (Attachment attach in attachments)
             {
-                Attachment _attach = attach;
                 try
                 {
-                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(_attach.parentRelatedEmail.EntryID, _attach.parentRelatedEmail.StoreID, _attach.FileMD5);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, _attach.FileName);
+                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(attach.parentRelatedEmail.EntryID, attach.parentRelatedEmail.StoreID, attach.FileMD5);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, attach.FileName);
                     mailAttach.Hidden = rdoAttach.Hidden;
-                    mailAttach.set_Fields(923926558, _attach.FileMD5);
+                    mailAttach.set_Fields(923926558, attach.FileMD5);
                     mailAttach.Save();
                 }
                 catch
@@ -416,16 +412,14 @@ namespace ElteLor.MessageManager
             // images, all sharing one position counter.
             foreach (RelatedEmail rEmail in relatedEmails)
             {
-                RelatedEmail _aem = rEmail;
-
                 try
                 {
-                    Redemption.RDOMail rdoAttach = _rdoMailManager.ReadRdoMail(_aem.EntryID, _aem.StoreID);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, Redemption.rdoAttachmentType.olEmbeddeditem, index2, _aem.Subject);
+                    Redemption.RDOMail rdoAttach = _rdoMailManager.ReadRdoMail(rEmail.EntryID, rEmail.StoreID);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, Redemption.rdoAttachmentType.olEmbeddeditem, index2, rEmail.Subject);
                     mailAttach.Hidden = false;
                     // The ConversationIndex goes into the same field that holds the MD5 for file
                     // and image attachments.
-                    mailAttach.set_Fields(923926558, _aem.ConversationIndex);
+                    mailAttach.set_Fields(923926558, rEmail.ConversationIndex);
                     mailAttach.Save();
                 }
                 catch
@@ -437,14 +431,12 @@ namespace ElteLor.MessageManager
 
             foreach (EmbedImage image in images)
             {
-                EmbedImage image2 = image;
-
                 try
                 {
-                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(image2.parentRelatedEmail.EntryID, image2.parentRelatedEmail.StoreID, image2.ImageMD5);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, image2.ImageName);
+                    Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(image.parentRelatedEmail.EntryID, image.parentRelatedEmail.StoreID, image.ImageMD5);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, image.ImageName);
                     mailAttach.Hidden = rdoAttach.Hidden;
-                    mailAttach.set_Fields(923926558, image2.ImageMD5);
+                    mailAttach.set_Fields(923926558, image.ImageMD5);
                     mailAttach.Save();
                 }
                 catch
