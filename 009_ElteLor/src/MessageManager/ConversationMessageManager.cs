@@ -414,8 +414,8 @@ namespace ElteLor.MessageManager
             {
                 try
                 {
-                    Redemption.RDOMail rdoAttach = _rdoMailManager.ReadRdoMail(rEmail.EntryID, rEmail.StoreID);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, Redemption.rdoAttachmentType.olEmbeddeditem, index2, rEmail.Subject);
+                    Redemption.RDOMail relatedRdoMail = _rdoMailManager.ReadRdoMail(rEmail.EntryID, rEmail.StoreID);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(relatedRdoMail, Redemption.rdoAttachmentType.olEmbeddeditem, index2, rEmail.Subject);
                     mailAttach.Hidden = false;
                     // The ConversationIndex goes into the same field that holds the MD5 for file
                     // and image attachments.
