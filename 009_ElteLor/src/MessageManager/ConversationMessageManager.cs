@@ -214,13 +214,13 @@ namespace ElteLor.MessageManager
 
             // Attachment positions start at 2 and only advance after a successful copy, so a
             // failed item leaves no gap in the numbering.
-            int index2 = 2;
+            int attachmentPosition = 2;
             foreach (Attachment attach in attachments)
             {
                 try
                 {
                     Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(attach.parentRelatedEmail.EntryID, attach.parentRelatedEmail.StoreID, attach.FileMD5);
-                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, attach.FileName);
+                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, attachmentPosition, attach.FileName);
                     mailAttach.Hidden = rdoAttach.Hidden;
                     // The FileMD5 is stored on the copy in the same field number used by the other
                     // copy loops, which store ImageMD5 or ConversationIndex there.
@@ -231,7 +231,7 @@ namespace ElteLor.MessageManager
                 {
                     continue;
                 }
-                index2 += 1;
+                attachmentPosition += 1;
             }
 
             foreach (EmbedImage image in images)
@@ -239,7 +239,7 @@ namespace ElteLor.MessageManager
                 try
                 {
                     Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(image.parentRelatedEmail.EntryID, image.parentRelatedEmail.StoreID, image.ImageMD5);
-                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, image.ImageName);
+                    Redemption.RDOAttachment mailAttach = rdoMail.Attachments.Add(rdoAttach, rdoAttach.Type, attachmentPosition, image.ImageName);
                     mailAttach.Hidden = rdoAttach.Hidden;
                     mailAttach.set_Fields(923926558, image.ImageMD5);
                     mailAttach.Save();
@@ -248,7 +248,7 @@ namespace ElteLor.MessageManager
                 {
                     continue;
                 }
-                index2 += 1;
+                attachmentPosition += 1;
             }
 
             string fowaredEmailAddress = GetFowaredOrSendEmailAddress(participants, conversation);
@@ -390,13 +390,13 @@ namespace ElteLor.MessageManager
 
             #region attachment in option of Save As
 
-            int index2 = 2;
+            int attachmentPosition = 2;
             foreach (Attachment attach in attachments)
             {
                 try
                 {
                     Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(attach.parentRelatedEmail.EntryID, attach.parentRelatedEmail.StoreID, attach.FileMD5);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, attach.FileName);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, attachmentPosition, attach.FileName);
                     mailAttach.Hidden = rdoAttach.Hidden;
                     mailAttach.set_Fields(923926558, attach.FileMD5);
                     mailAttach.Save();
@@ -405,7 +405,7 @@ namespace ElteLor.MessageManager
                 {
                     continue;
                 }
-                index2 += 1;
+                attachmentPosition += 1;
             }
 
             // Each related email is attached as an embedded message after the files and before the
@@ -415,7 +415,7 @@ namespace ElteLor.MessageManager
                 try
                 {
                     Redemption.RDOMail relatedRdoMail = _rdoMailManager.ReadRdoMail(rEmail.EntryID, rEmail.StoreID);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(relatedRdoMail, Redemption.rdoAttachmentType.olEmbeddeditem, index2, rEmail.Subject);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(relatedRdoMail, Redemption.rdoAttachmentType.olEmbeddeditem, attachmentPosition, rEmail.Subject);
                     mailAttach.Hidden = false;
                     // The ConversationIndex goes into the same field that holds the MD5 for file
                     // and image attachments.
@@ -426,7 +426,7 @@ namespace ElteLor.MessageManager
                 {
                     continue;
                 }
-                index2 += 1;
+                attachmentPosition += 1;
             }
 
             foreach (EmbedImage image in images)
@@ -434,7 +434,7 @@ namespace ElteLor.MessageManager
                 try
                 {
                     Redemption.RDOAttachment rdoAttach = _rdoMailManager.ReadRdoAttachment(image.parentRelatedEmail.EntryID, image.parentRelatedEmail.StoreID, image.ImageMD5);
-                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, index2, image.ImageName);
+                    Redemption.RDOAttachment mailAttach = mail.Attachments.Add(rdoAttach, rdoAttach.Type, attachmentPosition, image.ImageName);
                     mailAttach.Hidden = rdoAttach.Hidden;
                     mailAttach.set_Fields(923926558, image.ImageMD5);
                     mailAttach.Save();
@@ -443,7 +443,7 @@ namespace ElteLor.MessageManager
                 {
                     continue;
                 }
-                index2 += 1;
+                attachmentPosition += 1;
             }
 
             #endregion
