@@ -8,7 +8,7 @@ namespace ReplyEmailsExcelAddin
 {
     class AdvTreeItemComparer : IComparer
     {
-        public bool sort_b;
+        public bool ascending;
 
         private Utils.ColumnType type;
         int col;
@@ -20,7 +20,7 @@ namespace ReplyEmailsExcelAddin
         public AdvTreeItemComparer(int column, bool sort, Utils.ColumnType columnType)
         {
             col = column;
-            sort_b = sort;
+            ascending = sort;
             type = columnType;
         }
         public int Compare(object x, object y)
@@ -32,7 +32,7 @@ namespace ReplyEmailsExcelAddin
             {
                 DateTime dateTime1 = GetDate(String1);
                 DateTime dateTime2 = GetDate(String2);
-                if (sort_b)
+                if (ascending)
                 {
                     return DateTime.Compare(dateTime1, dateTime2);
                 }
@@ -43,7 +43,7 @@ namespace ReplyEmailsExcelAddin
             }
             else
             {
-                if (sort_b)
+                if (ascending)
                     return string.Compare(String1, String2, true);
                 else
                     return string.Compare(String2, String1, true);
