@@ -13,7 +13,7 @@ namespace ReplyEmailsExcelAddin
         /// </summary>
         private void CreateToolbar()
         {
-            replyEmailsBar = elApplication.CommandBars.Add(Utils.GetMessage("tlbRibbonReply"), Office.MsoBarPosition.msoBarTop, Temporary: true);
+            replyEmailsBar = excelApplication.CommandBars.Add(Utils.GetMessage("tlbRibbonReply"), Office.MsoBarPosition.msoBarTop, Temporary: true);
             tlbReplyEmails = (Office.CommandBarPopup)replyEmailsBar.Controls.Add(Office.MsoControlType.msoControlPopup, Temporary: true);
             tlbReplyEmails.Caption = Utils.GetMessage("tlbRibbonReply");
             tlbReplyEmailsReplyAll = AddButton(tlbReplyEmails.Controls, "tlbRibbonReplyAll", tlbReplyEmailsReplyAll_Click);

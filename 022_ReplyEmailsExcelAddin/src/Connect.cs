@@ -33,7 +33,7 @@ namespace ReplyEmailsExcelAddin
         private Microsoft.Office.Core.CommandBarButton tlbReplyEmailsReplyAll = null;
         private Microsoft.Office.Core.CommandBarButton tlbReplyEmailsReplySelected = null;
         private Microsoft.Office.Core.CommandBarButton tlbSendTo = null;
-        private Excel.Application elApplication;
+        private Excel.Application excelApplication;
         private Microsoft.Office.Core.COMAddIn addInInstance;        
         System.Runtime.Remoting.Channels.Ipc.IpcChannel channel;
 
@@ -50,8 +50,8 @@ namespace ReplyEmailsExcelAddin
                 if (addInInstance != null)
                 {
                     // Spreadsheet Handling
-                    elApplication = application as Excel.Application;
-                    if (elApplication != null)
+                    excelApplication = application as Excel.Application;
+                    if (excelApplication != null)
                     {
                         if (connectMode == ext_ConnectMode.ext_cm_AfterStartup)
                         {
@@ -123,7 +123,7 @@ namespace ReplyEmailsExcelAddin
             {
                 // 2 letters version of current language            
                 Utils.currentCulture = Utils.GetCurrentCulture(Settings.Default.DefaultCulture);
-                if (GetExcelMajorVersion(elApplication.Version) < 12)
+                if (GetExcelMajorVersion(excelApplication.Version) < 12)
                     CreateToolbar();
                 // Ribbon initialization occurs in GetCustomUI method
             }
@@ -170,7 +170,7 @@ namespace ReplyEmailsExcelAddin
                     if (string.IsNullOrEmpty(strDestinationFolder)==false)
                     {
                         Cursor.Current = Cursors.WaitCursor;
-                        Excel.Workbook currentWorkbook = elApplication.ActiveWorkbook;
+                        Excel.Workbook currentWorkbook = excelApplication.ActiveWorkbook;
                         string strOutputFolder = GetExcelAndAttachmentsFolderName(currentWorkbook.Name, strDestinationFolder);
                         string strAttachmentsSourceFolder = GetAttachmentsSourceFolderFullName(currentWorkbook.FullName, currentWorkbook.Keywords);  
                         string strAttachmentsDestinationFolder = GetAttachmentsDestinationFolderFullName(strOutputFolder, currentWorkbook.Keywords);
@@ -374,7 +374,7 @@ namespace ReplyEmailsExcelAddin
                             // attachmentsFolder does not contain "\"
                             string strFolder = GetApplicationPath() + GetKeywords() + "\\";
                             frmReply frmCreateReply = new frmReply();
-                            frmCreateReply.Show(elApplication, strFolder, Utils.ReplyType.Selected);
+                            frmCreateReply.Show(excelApplication, strFolder, Utils.ReplyType.Selected);
                         }
                         else
                         {
@@ -408,7 +408,7 @@ namespace ReplyEmailsExcelAddin
                         // attachmentsFolder does not contain "\"
                         string strFolder = GetApplicationPath() + GetKeywords() + "\\";
                         frmReply frmCreateReply = new frmReply();
-                        frmCreateReply.Show(elApplication, strFolder, Utils.ReplyType.All);
+                        frmCreateReply.Show(excelApplication, strFolder, Utils.ReplyType.All);
                     }
                     else
                     {
@@ -452,9 +452,9 @@ namespace ReplyEmailsExcelAddin
 
             try
             {
-                if ((elApplication != null) && (elApplication.ActiveWorkbook != null))
+                if ((excelApplication != null) && (excelApplication.ActiveWorkbook != null))
                 {
-                    Excel.Worksheet activeSheet = elApplication.ActiveWorkbook.ActiveSheet as Excel.Worksheet;
+                    Excel.Worksheet activeSheet = excelApplication.ActiveWorkbook.ActiveSheet as Excel.Worksheet;
                     ((Excel.Range)activeSheet.Rows[activeSheet.Rows.Count, System.Type.Missing]).Insert(System.Type.Missing, System.Type.Missing);
                 }
             }
@@ -471,14 +471,14 @@ namespace ReplyEmailsExcelAddin
             try
             {
                 Boolean RetVal = true;
-                if ((elApplication != null) && (elApplication.ActiveWorkbook != null))
+                if ((excelApplication != null) && (excelApplication.ActiveWorkbook != null))
                 {
-                    Excel.Worksheet activeSheet = elApplication.ActiveWorkbook.ActiveSheet as Excel.Worksheet;
+                    Excel.Worksheet activeSheet = excelApplication.ActiveWorkbook.ActiveSheet as Excel.Worksheet;
 
                     // used row is a range contains valid rows (created from foundemails.xml)
                     int usedRows = activeSheet.UsedRange.Rows.Count;
 
-                    Excel.Range selection = elApplication.Selection as Excel.Range;
+                    Excel.Range selection = excelApplication.Selection as Excel.Range;
 
 
                     if (selection != null)
@@ -515,9 +515,9 @@ namespace ReplyEmailsExcelAddin
             {
                 bool bRetVal = false;
                 // file format comes from version 1.0.0.4
-                if ((elApplication != null) && (elApplication.ActiveWorkbook != null))
+                if ((excelApplication != null) && (excelApplication.ActiveWorkbook != null))
                 {
-                    string strComment = elApplication.ActiveWorkbook.Comments;
+                    string strComment = excelApplication.ActiveWorkbook.Comments;
                     
                     if (strComment != null)
                     {                        
@@ -542,9 +542,9 @@ namespace ReplyEmailsExcelAddin
                 // folder name comes from version 1.0.0.4
                 // file format comes from version 1.0.0.2
                 string strRetVal = string.Empty;
-                if ((elApplication != null) && (elApplication.ActiveWorkbook != null))
+                if ((excelApplication != null) && (excelApplication.ActiveWorkbook != null))
                 {
-                    strRetVal = elApplication.ActiveWorkbook.Keywords;
+                    strRetVal = excelApplication.ActiveWorkbook.Keywords;
                 }
                 return strRetVal;
             }
@@ -615,7 +615,7 @@ namespace ReplyEmailsExcelAddin
                 
                 try
                 {                    
-                    DisposeObject(elApplication);
+                    DisposeObject(excelApplication);
                     DisposeObject(addInInstance);
                 }
                 catch { }
