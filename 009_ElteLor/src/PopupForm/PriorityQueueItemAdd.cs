@@ -236,8 +236,8 @@ namespace ElteLor.PopupForm
 
         public bool IsEmail(string strEmail)
         {
-            Match Gematch = Regex.Match(strEmail, @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
-            return Gematch.Success;
+            Match emailMatch = Regex.Match(strEmail, @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*", RegexOptions.IgnoreCase | RegexOptions.ExplicitCapture);
+            return emailMatch.Success;
         }
 
         private void txtInputMember_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
