@@ -42,8 +42,8 @@ namespace ElteLor.MailManager
         }
         void displyProgress()
         {
-            string cationString = ResourceUtils.GetMessage("Message_Progressbar_Text_Copy");
-            frmProgressbar = new frmPrepareDataProgressbar(cationString);
+            string progressCaption = ResourceUtils.GetMessage("Message_Progressbar_Text_Copy");
+            frmProgressbar = new frmPrepareDataProgressbar(progressCaption);
             frmProgressbar.Show();
         }
         void closeProgress()
@@ -63,17 +63,17 @@ namespace ElteLor.MailManager
             RDOFolder targetFolder = null;
             try
             {
-                string cationStr = "";
+                string folderCaption = "";
                 if (isCopy)
                 {
-                    cationStr = ResourceUtils.GetMessage("Message_SelectFolder_Caption_Copy");
+                    folderCaption = ResourceUtils.GetMessage("Message_SelectFolder_Caption_Copy");
                 }
                 else
                 {
-                    cationStr = ResourceUtils.GetMessage("Message_SelectFolder_Caption_Move");
+                    folderCaption = ResourceUtils.GetMessage("Message_SelectFolder_Caption_Move");
                 }
                 // Only folders that hold mail items are offered.
-                targetFolder = _rdoMailManager.RdoSession.PickFolder(null, cationStr, null, 8, rdoItemType.olMailItem);
+                targetFolder = _rdoMailManager.RdoSession.PickFolder(null, folderCaption, null, 8, rdoItemType.olMailItem);
             }
             catch (System.Exception exception)
             {
