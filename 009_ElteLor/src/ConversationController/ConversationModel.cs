@@ -837,7 +837,7 @@ namespace ElteLor.ConversationController
                         type = Conversation.ConversationContentTypes.N;
                         break;
                     case RelatedEmail.EmailStatus.Replied:
-                        bool isIncloudTag0 = false;
+                        bool includesTag0 = false;
                         for (int i = 0; i < relatedEmails.Count; i++)
                         {
                             // This makes one business call per email until the first tag 0 is
@@ -846,11 +846,11 @@ namespace ElteLor.ConversationController
                             if (tag == 0)
                             {
                                 result = i;
-                                isIncloudTag0 = true;
+                                includesTag0 = true;
                                 break;
                             }
                         }
-                        if (isIncloudTag0)
+                        if (includesTag0)
                         {
                             type = Conversation.ConversationContentTypes.E;
                         }
