@@ -178,18 +178,18 @@ namespace ElteLor.PanelContainer
 
 
             //read conversationWay （Large or Medium or Small）
-            int iWay = RegisterUtils.GetViewConversationWay();
+            int conversationWay = RegisterUtils.GetViewConversationWay();
             // Only 0, 1 and 2 are mapped. Any other stored value leaves _conversationWay at its
             // previous value.
-            if (iWay == 0)
+            if (conversationWay == 0)
             {
                 _conversationWay = ViewConversationRelatedEmailWay.Largel;
             }
-            else if (iWay == 1)
+            else if (conversationWay == 1)
             {
                 _conversationWay = ViewConversationRelatedEmailWay.Medium;
             }
-            else if (iWay == 2)
+            else if (conversationWay == 2)
             {
                 _conversationWay = ViewConversationRelatedEmailWay.Small;
             }
