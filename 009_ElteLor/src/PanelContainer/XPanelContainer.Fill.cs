@@ -569,11 +569,11 @@ namespace ElteLor.PanelContainer
 
 					if (email.Recipients != null && email.Recipients.Count > 0)
 					{
-						foreach (Recipient reci in email.Recipients)
+						foreach (Recipient recipient in email.Recipients)
 						{
-							if (string.IsNullOrEmpty(reci.EmailAddress)) continue;
+							if (string.IsNullOrEmpty(recipient.EmailAddress)) continue;
 
-							if (reci.EmailAddress.ToLower().Trim().Equals(emailAddress.ToLower().Trim()))
+							if (recipient.EmailAddress.ToLower().Trim().Equals(emailAddress.ToLower().Trim()))
 							{
 								isIn = true;
 								break;
