@@ -959,10 +959,10 @@ namespace ElteLor.PopupForm
                 if (bgWorker.CancellationPending || e.Cancel)
                     return;
 
-                QueryArgument agr = (QueryArgument)e.Argument;
-                RelatedEmailCollection emails = SearchRelatedEmails(agr.QueryType, agr.QueryParticipant, true);
+                QueryArgument queryArgument = (QueryArgument)e.Argument;
+                RelatedEmailCollection emails = SearchRelatedEmails(queryArgument.QueryType, queryArgument.QueryParticipant, true);
 
-                ParticipantCollection participants = SearchRelatedParticipants(agr.QueryType, emails);
+                ParticipantCollection participants = SearchRelatedParticipants(queryArgument.QueryType, emails);
 
                 // Cancellation is checked again after the slow searches. A cancelled run leaves
                 // e.Result null, which the completion handler has to allow for.
