@@ -836,19 +836,19 @@ namespace EasyMailTrimmerOLAddin {
 
             if (ribbonID == "Microsoft.Outlook.Mail.Read"
                 || ribbonID == "Microsoft.Outlook.Mail.Compose") {
-                string xx = "";
+                string ribbonXml = "";
                 // Ribbon markup is returned only for version 12 and later. Older hosts get an
                 // empty string and rely on the inspector toolbar.
                 if (Convert.ToInt32(olApplication.Version.Substring(0, 2)) >= 12) {
 
-                    xx = Properties.Resources.RibbonX;
+                    ribbonXml = Properties.Resources.RibbonX;
 
 
 
                     //--语言设定
-                    xx = xx.Replace("menuViewTrimmedEmailsInMail", Utils.GetMessage("menuViewTrimmedEmailsInMail")).Replace("&", "");
+                    ribbonXml = ribbonXml.Replace("menuViewTrimmedEmailsInMail", Utils.GetMessage("menuViewTrimmedEmailsInMail")).Replace("&", "");
                 }
-                return xx;
+                return ribbonXml;
             }
 
             return string.Empty;
