@@ -85,7 +85,7 @@ namespace Tests
             Assert.Equal(new DateTime(2026, 6, 2, 9, 30, 0, DateTimeKind.Utc).ToLocalTime().ToString("yyyy-MM-dd HH:mm:ss"), first[4]);
             Assert.Equal("Line one of 1\nline two", first[5].Replace("\r\n", "\n").TrimEnd());
             Assert.Contains("#Comments\tManual,1", File.ReadAllLines(Workbook("Inbox")));
-            Assert.False(Utils.ExortStarting);
+            Assert.False(Utils.ExportRunning);
 
             host.Run("click=Export to Excel");
             Assert.Equal(4, Rows(Workbook("Inbox (2)")).Length);

@@ -42,7 +42,7 @@ namespace EMEClassLibrary
         /// <summary>The given mails; saveFolder is the Outlook folder a new workbook is named after.</summary>
         public static void DoExport(ArrayList mails, Enums.ExportMode mode, Outlook.MAPIFolder saveFolder, string storeID)
         {
-            Utils.ExortStarting = true;
+            Utils.ExportRunning = true;
             try
             {
                 bool create = mode == Enums.ExportMode.Create;
@@ -88,7 +88,7 @@ namespace EMEClassLibrary
             }
             finally
             {
-                Utils.ExortStarting = false;
+                Utils.ExportRunning = false;
             }
         }
 

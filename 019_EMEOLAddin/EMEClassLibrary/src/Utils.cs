@@ -26,7 +26,7 @@ namespace EMEClassLibrary
         private const string OutlookAddinRegKey = @"Software\Microsoft\Office\Outlook\Addins\EMEOLAddin.Connect";
 
         /// <summary>True while an export runs; the menus ignore clicks meanwhile.</summary>
-        public static bool ExortStarting;
+        public static bool ExportRunning;
         /// <summary>Set when Outlook's explorer closes; a running export stops at the next mail.</summary>
         public static bool outlookExit;
 

@@ -728,7 +728,7 @@ namespace EMEOLAddin
                         EMEClassLibrary.Utils.SetCurrnetThreadCulture();
                     }
                     //if export is starting,not response exprot click event
-                    if (EMEClassLibrary.Utils.ExortStarting)
+                    if (EMEClassLibrary.Utils.ExportRunning)
                     {
                         return;
                     }
@@ -777,7 +777,7 @@ namespace EMEOLAddin
                         EMEClassLibrary.Utils.SetCurrnetThreadCulture();
                     }
                     //if export is starting,not response exprot click event
-                    if (EMEClassLibrary.Utils.ExortStarting)
+                    if (EMEClassLibrary.Utils.ExportRunning)
                     {
                         return;
                     }
