@@ -7,7 +7,7 @@ namespace ELMCombineProOLAddin.Office2007
 {
 	[Guid("000C033D-0000-0000-C000-000000000046")]
 	[ComImport]
-	[TypeLibType((short)4288)]
+	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
 	public interface ICTPFactory
 	{
 		/// <summary>

@@ -6,7 +6,7 @@ using System.Runtime.CompilerServices;
 namespace ELMCombineProOLAddin.Office2007
 {
 	[Guid("000C0395-0000-0000-C000-000000000046")]
-	[TypeLibType((short)4160)]
+	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
 	[ComImport]
 	public interface IRibbonControl
 	{

@@ -7,7 +7,7 @@ namespace ELMCombineProOLAddin.Office2007
 {
 	[Guid("000C0396-0000-0000-C000-000000000046")]
 	[ComImport]
-	[TypeLibType((short)4160)]
+	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]
 	public interface IRibbonExtensibility
 	{
 		/// <summary>

@@ -11,7 +11,7 @@ namespace ELMCombineProOLAddin.Office2007
 	/// by name or DispId.
 	/// </summary>
 	[Guid("000C033B-0000-0000-C000-000000000046")]
-	[TypeLibType((short)4288)]
+	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FNonExtensible | TypeLibTypeFlags.FDispatchable)]
 	[ComImport]
 	[DefaultMember("Title")]
 	public interface _CustomTaskPane
