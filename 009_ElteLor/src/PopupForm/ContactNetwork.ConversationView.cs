@@ -491,7 +491,7 @@ namespace ElteLor.PopupForm
         private void cboRetentionPeriod_KeyDown(object sender, KeyEventArgs e)
         {
             // Key value 13 is Enter; only Enter commits a typed period.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 int userInputDays = 0;
                 if (int.TryParse(cboRetentionPeriod.Text, out userInputDays))

@@ -243,7 +243,7 @@ namespace ElteLor.PopupForm
         private void txtInputMember_KeyDown(object sender, System.Windows.Forms.KeyEventArgs e)
         {
             // Enter submits the typed entry as OK would, with continueAdd false.
-            if (e.KeyValue == 13)       //Enter
+            if (e.KeyValue == (int)Keys.Enter)
                 DoInsert(false);
         }
 
@@ -437,7 +437,7 @@ namespace ElteLor.PopupForm
         {
             // Enter here always runs the email search. The domain search is only reached through
             // its button.
-            if (e.KeyValue == 13)       //Enter
+            if (e.KeyValue == (int)Keys.Enter)
                 DoSearchEmail();
         }
 

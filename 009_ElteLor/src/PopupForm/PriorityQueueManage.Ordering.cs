@@ -306,7 +306,7 @@ namespace ElteLor.PopupForm
         {
             int custom = 30;
             // Key value 13 is Enter.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 if (!int.TryParse(cboRetentionPeriod.Text, out custom))
                 {

@@ -349,7 +349,7 @@ namespace ElteLor.PopupForm {
 
         private void advTreeQueue_KeyDown(object sender, KeyEventArgs e) {
             // Key code 46 is the Delete key.
-            if (e.KeyValue == 46) { //Delete Queue or Member
+            if (e.KeyValue == (int)Keys.Delete) { //Delete Queue or Member
                 DeleteQueueOrMember();
             }
         }

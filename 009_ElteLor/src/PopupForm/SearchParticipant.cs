@@ -126,7 +126,7 @@ namespace ElteLor.PopupForm
         {
             // Key code 13 is Enter, so pressing Enter in the box runs the same search as the
             // search button.
-            if (e.KeyValue == 13)
+            if (e.KeyValue == (int)Keys.Enter)
             {
                 DoSearchEmail();
             }
