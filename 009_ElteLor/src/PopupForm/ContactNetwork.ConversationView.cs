@@ -124,7 +124,7 @@ namespace ElteLor.PopupForm
         public void UpdateConversation(IConversationModel parentModel)
         {
             // Without a current conversation the browser keeps whatever it last showed.
-            if ((object)_conversationModel.CurrentConversation != null)
+            if (_conversationModel.CurrentConversation != null)
             {
                 htmlBrowser.Load(_conversationModel.CurrentConversation.ConversationHtmlFilePath);
                 // The title is taken from the conversation's ActivitesRelatedEmail after the HTML
@@ -134,7 +134,7 @@ namespace ElteLor.PopupForm
         }
         public void UpdateConversationContainerText()
         {
-            if ((object)_conversationModel.CurrentConversation != null)
+            if (_conversationModel.CurrentConversation != null)
             {
                 htmlBrowser.Load(_conversationModel.CurrentConversation.ConversationHtmlFilePath);
             }
@@ -282,7 +282,7 @@ namespace ElteLor.PopupForm
         {
             // The model is checked, but CurrentConversation and the lookup result are used
             // unchecked. The MD5 is compared again before the attachment is opened.
-            if ((object)_conversationModel!=null)
+            if (_conversationModel!=null)
             {
                 Attachment downloadAttachment = _conversationModel.CurrentConversation.Attachments.FindAttachmentWithMd5(e.Md5);
                 if (downloadAttachment.FileMD5.Equals(e.Md5))
