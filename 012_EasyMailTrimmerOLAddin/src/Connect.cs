@@ -23,7 +23,7 @@ using Microsoft.Win32;
 
 
 
-using EasyMailTrimmerOLAddin.Office1;
+using EasyMailTrimmerOLAddin.Office2007;
 
 
 using ZenmeNex.GarneVo.Active;

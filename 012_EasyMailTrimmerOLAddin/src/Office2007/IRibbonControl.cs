@@ -3,7 +3,7 @@ using System.Runtime.InteropServices;
 using System.Runtime.InteropServices.Expando;
 using System.Runtime.CompilerServices;
 
-namespace EasyMailTrimmerOLAddin.Office1
+namespace EasyMailTrimmerOLAddin.Office2007
 {
 	[Guid("000C0395-0000-0000-C000-000000000046")]
 	[TypeLibType(TypeLibTypeFlags.FDual | TypeLibTypeFlags.FDispatchable)]

@@ -1,6 +1,6 @@
 using System.Runtime.InteropServices;
 
-namespace EasyMailTrimmerOLAddin.Office1
+namespace EasyMailTrimmerOLAddin.Office2007
 {
 	/// <summary>
 	/// The ribbon handed to the customUI's onLoad callback; Invalidate makes Office query the
