@@ -305,12 +305,12 @@ namespace GarneVo.ComLib
                 // The attachment is an embedded image only if one of these two fields is present
                 // and the attachment is hidden; the first field is tried first. With neither field
                 // present, it is always treated as a regular attachment.
-                object attachmentHiddenStr = att.Fields[923926558];
-                if (attachmentHiddenStr == null)
+                object contentID = att.Fields[923926558];
+                if (contentID == null)
                 {
-                    attachmentHiddenStr = att.Fields[923664414];
+                    contentID = att.Fields[923664414];
                 }
-                if (attachmentHiddenStr == null)
+                if (contentID == null)
                 {
                     //附件
                     Attachment attachment = new Attachment();
@@ -336,7 +336,7 @@ namespace GarneVo.ComLib
                         // ImageName and the part after it, if any, becomes ImageKey. For
                         // "img1@key5" that gives Name "img1" and Key "key5"; anything after a
                         // second '@' is ignored.
-                        string[] temp = attachmentHiddenStr.ToString().Split('@');
+                        string[] temp = contentID.ToString().Split('@');
                         if (temp != null && temp.Length > 0)
                         {
                             if (temp.Length == 1)
