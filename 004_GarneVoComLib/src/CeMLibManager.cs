@@ -213,7 +213,7 @@ namespace GarneVo.ComLib
         /// <param name="emailID">当前会话邮件的ID</param>
         /// <returns></returns>
         private CeMLibOutParaments ReadCeMLibOutParaments(int aemCount, int emailID, bool readAllAEM ,
-            AEMSortWay readAemSoftWay , bool isAnalyParticipants)
+            AEMSortWay readAemSortWay , bool isAnalyParticipants)
         {
             string retSenderName = null;
             string retSentDate = null;
@@ -252,7 +252,7 @@ namespace GarneVo.ComLib
 
             htmlBuilder.Append(conversationHead);
 
-            if (readAemSoftWay == AEMSortWay.BreathFirst)
+            if (readAemSortWay == AEMSortWay.BreathFirst)
             {
                 int i = 0;
                 int j = 0;

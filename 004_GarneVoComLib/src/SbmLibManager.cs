@@ -112,7 +112,7 @@ namespace GarneVo.ComLib
 
         #region  Private Methods
 
-        private SbmLibOutParaments ReadSbmLibOutParaments(int aemCount, int emailID, bool readAllAEM, AEMSortWay readAemSoftWay, bool isAnalyParticipants)
+        private SbmLibOutParaments ReadSbmLibOutParaments(int aemCount, int emailID, bool readAllAEM, AEMSortWay readAemSortWay, bool isAnalyParticipants)
         {
             int countReaded = 0;
             StringBuilder htmlContantSB = new StringBuilder();
@@ -141,7 +141,7 @@ namespace GarneVo.ComLib
             #endregion
 
             #region Read AEMs
-            if (readAemSoftWay == AEMSortWay.DESC)
+            if (readAemSortWay == AEMSortWay.DESC)
             {
                 #region DESC, Reverse Order
                 int readedAems = 0;
