@@ -29,7 +29,7 @@ namespace GarneVo.DataSource
             if (Count > 0)
             {
                 compareCondition = condition;
-                List<CEMCustomMode> cemCustomModeCollectiones = FindAll(MathCondition);
+                List<CEMCustomMode> cemCustomModeCollectiones = FindAll(MatchCondition);
                 if (cemCustomModeCollectiones == null)
                     return null;
                 CEMCustomModeCollection customModeCollection = new CEMCustomModeCollection();
@@ -48,7 +48,7 @@ namespace GarneVo.DataSource
             if (Count > 0)
             {
                 compareModeID = modeID;
-                findIndex = FindIndex(MathCustomModelID);
+                findIndex = FindIndex(MatchCustomModelID);
                 if (findIndex < 0)
                     return new CEMCustomMode();
                 return this[findIndex];
@@ -62,7 +62,7 @@ namespace GarneVo.DataSource
             if (Count > 0)
             {
                 compareEntryID = entryID;
-                findIndex = FindIndex(MathEntryID);
+                findIndex = FindIndex(MatchEntryID);
                 if (findIndex < 0)
                     return new CEMCustomMode();
                 return this[findIndex];
@@ -76,7 +76,7 @@ namespace GarneVo.DataSource
         /// </summary>
         /// <param name="otherCemCustomMode"></param>
         /// <returns></returns>
-        private Boolean MathEntryID(CEMCustomMode otherCemCustomMode)
+        private Boolean MatchEntryID(CEMCustomMode otherCemCustomMode)
         {
             // An empty search key matches nothing, so no template is found for a blank EntryID.
             if (string.IsNullOrEmpty(compareEntryID))
@@ -88,7 +88,7 @@ namespace GarneVo.DataSource
             return false;
         }
 
-        private Boolean MathCondition(CEMCustomMode otherCemCustomMode)
+        private Boolean MatchCondition(CEMCustomMode otherCemCustomMode)
         {
             if (string.IsNullOrEmpty(compareCondition)) {
                 return false;
@@ -171,7 +171,7 @@ namespace GarneVo.DataSource
 
         #endregion
 
-        private Boolean MathCustomModelID(CEMCustomMode otherCemCustomMode)
+        private Boolean MatchCustomModelID(CEMCustomMode otherCemCustomMode)
         {
             if (compareModeID.Equals(otherCemCustomMode.CustomModelID))
                 return true;

@@ -20,7 +20,7 @@ namespace GarneVo.DataSource
             if (this.Count > 0)
             {
                 compareParticipant = participant;
-                var index = this.FindIndex(this.MathParticipant);
+                var index = this.FindIndex(this.MatchParticipant);
                 return index;
             }
             return -1;
@@ -38,7 +38,7 @@ namespace GarneVo.DataSource
             {
                 compareName = name;
                 compareEmailAddress = address;
-                var index = this.FindIndex(this.MathNameOrAddress);
+                var index = this.FindIndex(this.MatchNameOrAddress);
                 if (index >= 0)
                 {
                     return this[index];
@@ -47,7 +47,7 @@ namespace GarneVo.DataSource
             return default(Participant);
         }
 
-        private bool MathParticipant(Participant otherParticipant)
+        private bool MatchParticipant(Participant otherParticipant)
         {
             if (compareParticipant.Equals(otherParticipant)) return true;
             return false;
@@ -57,7 +57,7 @@ namespace GarneVo.DataSource
         /// Name and DisplayName must be non-null when a name is given. Email addresses must be
         /// non-null when an address is given. Otherwise this throws.
         /// </summary>
-        private bool MathNameOrAddress(Participant otherParticipant)
+        private bool MatchNameOrAddress(Participant otherParticipant)
         {
             if (string.IsNullOrEmpty(compareName) && string.IsNullOrEmpty(compareEmailAddress)) return false;
             if (!string.IsNullOrEmpty(compareName))

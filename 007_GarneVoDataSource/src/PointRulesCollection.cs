@@ -16,13 +16,13 @@ namespace GarneVo.DataSource
             if (this.Count > 0)
             {
                 comparePointRulesType = pointRulesType;
-                PointRules results = this.FindLast(this.MathPointRulesType);
+                PointRules results = this.FindLast(this.MatchPointRulesType);
                 return results;
             }
             return default(PointRules);
         }
 
-        private bool MathPointRulesType(PointRules pointRules)
+        private bool MatchPointRulesType(PointRules pointRules)
         {
             return pointRules.PointRulesType == comparePointRulesType;
         }

@@ -25,11 +25,11 @@ namespace GarneVo.DataSource
             // when EntryIDs repeat.
             if (this.Count > 0)
             {
-                // Must be set before FindIndex, because MathEntryID reads this static field and
+                // Must be set before FindIndex, because MatchEntryID reads this static field and
                 // not a parameter.
                 compareEntryID = entryID;
 
-                int index = this.FindIndex(MathEntryID);
+                int index = this.FindIndex(MatchEntryID);
 
                 if (index < 0)
                     return default(RelatedEmail);
@@ -53,7 +53,7 @@ namespace GarneVo.DataSource
             {
                 compareEntryID = entryID;
 
-                int index = this.FindIndex(MathEntryID);
+                int index = this.FindIndex(MatchEntryID);
 
                 return index;
             }
@@ -73,7 +73,7 @@ namespace GarneVo.DataSource
         /// Matches EntryID ignoring case and surrounding white space, so " AbC " matches "abc". A
         /// null or empty key on either side never matches.
         /// </summary>
-        static bool MathEntryID(RelatedEmail otherRelatedEmail)
+        static bool MatchEntryID(RelatedEmail otherRelatedEmail)
         {
             if (string.IsNullOrEmpty(compareEntryID))
                 return false;
@@ -91,7 +91,7 @@ namespace GarneVo.DataSource
         /// Zero counts as "no ID" on both sides, so searching for EmailID 0 always fails, even if
         /// an item holds 0.
         /// </summary>
-        static bool MathEmailID(RelatedEmail otherRelatedEmail)
+        static bool MatchEmailID(RelatedEmail otherRelatedEmail)
         {
             if (compareEmailID == 0)
                 return false;
@@ -115,7 +115,7 @@ namespace GarneVo.DataSource
             {
                 compareEmailID = emailID;
 
-                int index = this.FindIndex(MathEmailID);
+                int index = this.FindIndex(MatchEmailID);
 
                 if (index < 0)
                     return default(RelatedEmail);
