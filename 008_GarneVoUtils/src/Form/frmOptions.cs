@@ -20,7 +20,7 @@ namespace GarneVo.Utils.Form
         /// </summary>
         private bool mChangedLanguage = false;
         private bool mProcessIncomingEmailChanged = false;
-        private bool mDownloadAttachmentChanged = false;
+        private bool mIncludeAttachmentsChanged = false;
         private bool mSetEmailStatusChanged = false;
         private bool mQuickReplyEnabledChanged = false;
         private bool mAEMSortWayChanged = false;
@@ -178,10 +178,10 @@ namespace GarneVo.Utils.Form
                     RegisterUtils.SetAutoAnalyzeMails(true);
                     mProcessIncomingEmailChanged = false;
                 }
-                if (mDownloadAttachmentChanged)
+                if (mIncludeAttachmentsChanged)
                 {
                     RegisterUtils.SetIncludeAttachment(this.ContainAttachmentsCheckBox.Checked);
-                    mDownloadAttachmentChanged = false;
+                    mIncludeAttachmentsChanged = false;
                 }
                 if (mQuickReplyEnabledChanged)
                 {
@@ -355,7 +355,7 @@ namespace GarneVo.Utils.Form
                     return;
                 }
                 SetApplyButtonStatus(true);
-                mDownloadAttachmentChanged = true;
+                mIncludeAttachmentsChanged = true;
             }
             catch (Exception ex)
             {
