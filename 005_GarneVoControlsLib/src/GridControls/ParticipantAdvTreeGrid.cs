@@ -708,7 +708,7 @@ namespace GarneVo.ControlsLib.GridControls
                             LoadingParticipantEventArgs e = new LoadingParticipantEventArgs(participants[i]);
 
                             //添加到列表节点，添加到联系人表格
-                            e.IsSpek = true;
+                            e.HasSynopsis = true;
                             e.Aem = aem;
                             OnLoadingParticipants(e);
                             if (e.Cancel == true)
@@ -768,7 +768,7 @@ namespace GarneVo.ControlsLib.GridControls
                         if (participantNode != null)
                         {
                             LoadingParticipantEventArgs e = new LoadingParticipantEventArgs(participant);
-                            e.IsSpek = false;
+                            e.HasSynopsis = false;
                             e.Aem = null;
                             OnLoadingParticipants(e);
                             if (e.Cancel == true)
@@ -958,12 +958,12 @@ namespace GarneVo.ControlsLib.GridControls
                                 LoadingParticipantEventArgs args = new LoadingParticipantEventArgs(participant);
 
                                 //添加到列表节点，添加到联系人表格
-                                args.IsSpek = true;
+                                args.HasSynopsis = true;
                                 args.Aem = aem;
                                 OnLoadingParticipants(args);
                                 // A cancelled synopsis row is not recorded in
                                 // participantsWithSynopsis. The same participant is therefore
-                                // offered again below as a plain row with IsSpek false.
+                                // offered again below as a plain row with HasSynopsis false.
                                 if (args.Cancel == true)
                                 {
                                     continue;
@@ -1007,7 +1007,7 @@ namespace GarneVo.ControlsLib.GridControls
                             if (participantNode != null)
                             {
                                 LoadingParticipantEventArgs args = new LoadingParticipantEventArgs(participant);
-                                args.IsSpek = false;
+                                args.HasSynopsis = false;
                                 args.Aem = null;
                                 OnLoadingParticipants(args);
 
@@ -1033,7 +1033,7 @@ namespace GarneVo.ControlsLib.GridControls
                         if (participantNode != null)
                         {
                             LoadingParticipantEventArgs args = new LoadingParticipantEventArgs(participant);
-                            args.IsSpek = false;
+                            args.HasSynopsis = false;
                             args.Aem = null;
                             OnLoadingParticipants(args);
                             if (args.Cancel == true)
@@ -1061,7 +1061,7 @@ namespace GarneVo.ControlsLib.GridControls
                         {
                             LoadingParticipantEventArgs args = new LoadingParticipantEventArgs(participant);
 
-                            args.IsSpek = false;
+                            args.HasSynopsis = false;
                             args.Aem = null;
                             OnLoadingParticipants(args);
                             if (args.Cancel == true)
@@ -1089,7 +1089,7 @@ namespace GarneVo.ControlsLib.GridControls
         /// <param name="e"></param>
         protected virtual void OnLoadingParticipants(LoadingParticipantEventArgs e)
         {
-            // Handlers can set Cancel to keep a participant out of the grid. IsSpek and Aem tell
+            // Handlers can set Cancel to keep a participant out of the grid. HasSynopsis and Aem tell
             // them whether the row carries a synopsis.
             if (ParticipantLoading != null)
             {

@@ -47,10 +47,10 @@ namespace GarneVo.ControlsLib.GridControls
         }
     }
 
-    /// <summary>Raised before a participant row is added: Cancel keeps it out; IsSpek and Aem tell whether it shows a synopsis.</summary>
+    /// <summary>Raised before a participant row is added: Cancel keeps it out; HasSynopsis and Aem tell whether it shows a synopsis.</summary>
     public class LoadingParticipantEventArgs : AdvTreeGridSingleParticipantEventArgs
     {
-        public bool IsSpek;
+        public bool HasSynopsis;
         public AEM? Aem;
         public bool Cancel;
 
