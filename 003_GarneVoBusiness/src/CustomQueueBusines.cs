@@ -45,20 +45,20 @@ namespace GarneVo.Business
 
          public DataTable GetPowerQueueItems()
          {
-             string PatemId = string.Empty;
+             string ownAddressList = string.Empty;
              foreach (string str in ProjectUtils.OEAccounts.Keys)
              {
                  // Each account key is single-quoted, with embedded quotes doubled, and joined by
                  // commas to build the NOT IN list. The trailing comma is trimmed below.
-                 PatemId = PatemId + "'" + str.Replace("'", "''") + "',";
+                 ownAddressList = ownAddressList + "'" + str.Replace("'", "''") + "',";
              }
-             if (!string.IsNullOrEmpty(PatemId))
+             if (!string.IsNullOrEmpty(ownAddressList))
              {
-                 PatemId = PatemId.Remove(PatemId.Length - 1);
+                 ownAddressList = ownAddressList.Remove(ownAddressList.Length - 1);
              }
              // Returns at most the 10 highest-scoring contact addresses and leaves out the user's
              // own account addresses. A null score sorts as 0.
-             string selectSql = "SELECT email, IFNull(score,0) As score FROM ContactEmail Where email not in(" + PatemId + ") ORDER BY score desc Limit 0,10";
+             string selectSql = "SELECT email, IFNull(score,0) As score FROM ContactEmail Where email not in(" + ownAddressList + ") ORDER BY score desc Limit 0,10";
              return this._iELMDBOperator.GetDataTable(selectSql);
          }
          /// <summary>
