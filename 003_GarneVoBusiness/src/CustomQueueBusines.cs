@@ -118,15 +118,15 @@ namespace GarneVo.Business
              // The queue being renamed is excluded by its ID, so keeping its own name does not
              // count as a clash. Pass an ID that matches no queue when checking a brand-new name.
              string strSql = "Select Count(*) from CustomQueue Where QueueID!=" + oldQueueID + " and QueueName='" + queueTextReplace + "'";
-             object queueor = this._iELMDBOperator.GetSingleValue(strSql);
+             object countResult = this._iELMDBOperator.GetSingleValue(strSql);
              // A null result is treated as "no duplicate" rather than being converted.
-             if (queueor == null)
+             if (countResult == null)
              {
                  return false;
              }
              else
              {
-                 int count = DataUtils.TransformDBValueToIntger(queueor);
+                 int count = DataUtils.TransformDBValueToIntger(countResult);
                  return count >0;
              }
          }
@@ -142,8 +142,8 @@ namespace GarneVo.Business
                  // A duplicate member text within the same queue returns -1 before anything is
                  // counted or inserted, so callers can tell a duplicate (-1) from a failure (0).
                  string strCheckSql = "Select Count(*) from CustomQueueMember  Where QueueID='" + queueID + "' and MemberText='" + queueTextReplace + "'";
-                 object queueor = this._iELMDBOperator.GetSingleValue(strCheckSql);
-                 int count = DataUtils.TransformDBValueToIntger(queueor);
+                 object countResult = this._iELMDBOperator.GetSingleValue(strCheckSql);
+                 int count = DataUtils.TransformDBValueToIntger(countResult);
                  if(count >0)
                      return -1;
                  // A member matches a message whether it is stored as a full sender address or as
@@ -199,8 +199,8 @@ namespace GarneVo.Business
          {
              string queueTextReplace = memberText.Replace("'","''");
              string strSql = "Select Count(*) from CustomQueueMember Where QueueID='" + queueID + "' and MemberText='" + queueTextReplace + "'";
-             object queueor = this._iELMDBOperator.GetSingleValue(strSql);
-             int count = DataUtils.TransformDBValueToIntger(queueor);
+             object countResult = this._iELMDBOperator.GetSingleValue(strSql);
+             int count = DataUtils.TransformDBValueToIntger(countResult);
              return count > 0;
          }
          /// <summary>
