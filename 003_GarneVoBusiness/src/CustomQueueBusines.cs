@@ -361,7 +361,7 @@ namespace GarneVo.Business
                     unrepliedCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue("Select count(*) from email Where EmailType=0 and IsReplied=1 and (fromaddress = '" + memberTextReplace + "' or domain = '" + memberTextReplace + "')"));
                     // Passing a cutoff of 0 disables the age filter for the unread count, which
                     // matches the unlimited branch above.
-                    unreadCount = GetQueueMemberUnReadCount(memberText, (long)0);
+                    unreadCount = GetQueueMemberUnReadCount(memberText, 0);
                   
                 }
                 else
