@@ -144,10 +144,10 @@ namespace GarneVo.Business
             SqlLiteDataOperator.MakeSQLiteParameter("@EntryID", DbType.String, entryID)
             };
             int aemxID=-1;
-            object ido = GetSingleValue(sql, parameters);
-            if (ido != null)
+            object aemIDValue = GetSingleValue(sql, parameters);
+            if (aemIDValue != null)
             {
-                aemxID=ido.TransformDBValueToIntger();
+                aemxID=aemIDValue.TransformDBValueToIntger();
             }
             return aemxID;
         }
