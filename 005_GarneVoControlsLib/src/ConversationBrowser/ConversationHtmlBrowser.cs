@@ -517,13 +517,13 @@ namespace GarneVo.ControlsLib.ConversationBrowser
                     {
                         if (splits[i] != "")
                         {
-                            IHTMLDOMNode temp = (IHTMLDOMNode)((HTMLDocument)document).createTextNode(splits[i]);
+                            IHTMLDOMNode temp = (IHTMLDOMNode)document.createTextNode(splits[i]);
                             parent.insertBefore(temp, node);
                         }
 
-                        IHTMLDOMNode text = (IHTMLDOMNode)((HTMLDocument)document).createTextNode((keyword));
+                        IHTMLDOMNode text = (IHTMLDOMNode)document.createTextNode((keyword));
 
-                        IHTMLDOMNode span = (IHTMLDOMNode)((HTMLDocument)document).createElement("SPAN");
+                        IHTMLDOMNode span = (IHTMLDOMNode)document.createElement("SPAN");
                         IHTMLStyle style = ((IHTMLElement)span).style;
                         style.color = "black";
                         style.backgroundColor = "yellow";
@@ -533,7 +533,7 @@ namespace GarneVo.ControlsLib.ConversationBrowser
 
                     if (splits[splits.Length - 1] != "")
                     {
-                        IHTMLDOMNode temp = (IHTMLDOMNode)((HTMLDocument)document).createTextNode(splits[splits.Length - 1]);
+                        IHTMLDOMNode temp = (IHTMLDOMNode)document.createTextNode(splits[splits.Length - 1]);
                         parent.insertBefore(temp, node);
                     }
 
