@@ -590,7 +590,7 @@ namespace GarneVo.ControlsLib.GridControls
             // GotFocus and LostFocus handlers.
             if (nCode >= 0 && _isControlGotFocus==true)
             {
-                switch ((Int32)wParam)
+                switch (wParam)
                 { 
                     case (int)Keys.Back:
                         if (nCode == 0)
