@@ -34,7 +34,7 @@ namespace EasyMailTrimmerCategoryClean
                     // failures are swallowed inside RemoveEmailCategory.
                     Registry.CurrentUser.DeleteSubKeyTree(TrimmedEmail_Key);
                 }
-                if (mRDOSession != null) Marshal.ReleaseComObject((Object)mRDOSession);
+                if (mRDOSession != null) Marshal.ReleaseComObject(mRDOSession);
             }
             catch (Exception) { }
             finally { }
@@ -70,7 +70,7 @@ namespace EasyMailTrimmerCategoryClean
                     mail.Categories = Categories;
                     mail.Save();
                 }
-                Marshal.ReleaseComObject((Object)mail);
+                Marshal.ReleaseComObject(mail);
             }
             catch (Exception) { }
         }
