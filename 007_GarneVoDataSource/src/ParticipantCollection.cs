@@ -20,8 +20,7 @@ namespace GarneVo.DataSource
             if (this.Count > 0)
             {
                 compareParticipant = participant;
-                var index = this.FindIndex(this.MatchParticipant);
-                return index;
+                return this.FindIndex(this.MatchParticipant);
             }
             return -1;
         }

@@ -16,8 +16,7 @@ namespace GarneVo.DataSource
             if (this.Count > 0)
             {
                 comparePointRulesType = pointRulesType;
-                PointRules results = this.FindLast(this.MatchPointRulesType);
-                return results;
+                return this.FindLast(this.MatchPointRulesType);
             }
             return default(PointRules);
         }
