@@ -45,20 +45,20 @@ namespace GarneVo.Business
 
          public DataTable GetPowerQueueItems()
          {
-             string PatemId = string.Empty;
+             string ownAddressList = string.Empty;
              foreach (string str in ProjectUtils.OEAccounts.Keys)
              {
                  // Each account key is single-quoted, with embedded quotes doubled, and joined by
                  // commas to build the NOT IN list. The trailing comma is trimmed below.
-                 PatemId = PatemId + "'" + str.Replace("'", "''") + "',";
+                 ownAddressList = ownAddressList + "'" + str.Replace("'", "''") + "',";
              }
-             if (!string.IsNullOrEmpty(PatemId))
+             if (!string.IsNullOrEmpty(ownAddressList))
              {
-                 PatemId = PatemId.Remove(PatemId.Length - 1);
+                 ownAddressList = ownAddressList.Remove(ownAddressList.Length - 1);
              }
              // Returns at most the 10 highest-scoring contact addresses and leaves out the user's
              // own account addresses. A null score sorts as 0.
-             string selectSql = "SELECT email, IFNull(score,0) As score FROM ContactEmail Where email not in(" + PatemId + ") ORDER BY score desc Limit 0,10";
+             string selectSql = "SELECT email, IFNull(score,0) As score FROM ContactEmail Where email not in(" + ownAddressList + ") ORDER BY score desc Limit 0,10";
              return this._iELMDBOperator.GetDataTable(selectSql);
          }
          /// <summary>
@@ -118,15 +118,15 @@ namespace GarneVo.Business
              // The queue being renamed is excluded by its ID, so keeping its own name does not
              // count as a clash. Pass an ID that matches no queue when checking a brand-new name.
              string strSql = "Select Count(*) from CustomQueue Where QueueID!=" + oldQueueID + " and QueueName='" + queueTextReplace + "'";
-             object queueor = this._iELMDBOperator.GetSingleValue(strSql);
+             object countResult = this._iELMDBOperator.GetSingleValue(strSql);
              // A null result is treated as "no duplicate" rather than being converted.
-             if (queueor == null)
+             if (countResult == null)
              {
                  return false;
              }
              else
              {
-                 int count = DataUtils.TransformDBValueToIntger(queueor);
+                 int count = DataUtils.TransformDBValueToIntger(countResult);
                  return count >0;
              }
          }
@@ -142,8 +142,8 @@ namespace GarneVo.Business
                  // A duplicate member text within the same queue returns -1 before anything is
                  // counted or inserted, so callers can tell a duplicate (-1) from a failure (0).
                  string strCheckSql = "Select Count(*) from CustomQueueMember  Where QueueID='" + queueID + "' and MemberText='" + queueTextReplace + "'";
-                 object queueor = this._iELMDBOperator.GetSingleValue(strCheckSql);
-                 int count = DataUtils.TransformDBValueToIntger(queueor);
+                 object countResult = this._iELMDBOperator.GetSingleValue(strCheckSql);
+                 int count = DataUtils.TransformDBValueToIntger(countResult);
                  if(count >0)
                      return -1;
                  // A member matches a message whether it is stored as a full sender address or as
@@ -199,8 +199,8 @@ namespace GarneVo.Business
          {
              string queueTextReplace = memberText.Replace("'","''");
              string strSql = "Select Count(*) from CustomQueueMember Where QueueID='" + queueID + "' and MemberText='" + queueTextReplace + "'";
-             object queueor = this._iELMDBOperator.GetSingleValue(strSql);
-             int count = DataUtils.TransformDBValueToIntger(queueor);
+             object countResult = this._iELMDBOperator.GetSingleValue(strSql);
+             int count = DataUtils.TransformDBValueToIntger(countResult);
              return count > 0;
          }
          /// <summary>
@@ -361,7 +361,7 @@ namespace GarneVo.Business
                     unrepliedCount = DataUtils.TransformDBValueToIntger(this._iELMDBOperator.GetSingleValue("Select count(*) from email Where EmailType=0 and IsReplied=1 and (fromaddress = '" + memberTextReplace + "' or domain = '" + memberTextReplace + "')"));
                     // Passing a cutoff of 0 disables the age filter for the unread count, which
                     // matches the unlimited branch above.
-                    unreadCount = GetQueueMemberUnReadCount(memberText, (long)0);
+                    unreadCount = GetQueueMemberUnReadCount(memberText, 0);
                   
                 }
                 else

@@ -16,13 +16,12 @@ namespace GarneVo.DataSource
             if (this.Count > 0)
             {
                 comparePointRulesType = pointRulesType;
-                PointRules results = this.FindLast(this.MathPointRulesType);
-                return results;
+                return this.FindLast(this.MatchPointRulesType);
             }
             return default(PointRules);
         }
 
-        private bool MathPointRulesType(PointRules pointRules)
+        private bool MatchPointRulesType(PointRules pointRules)
         {
             return pointRules.PointRulesType == comparePointRulesType;
         }
