@@ -170,42 +170,42 @@ namespace GarneVo.AnalyzeMail
                 case RelatedEmail.EmailStoreTypes.SENDTYPE:
                     try
                     {
-                        // The IDs of earlier emails in the same conversation. A null or empty list
-                        // means there is nothing to score.
-                        List<int> sendEmailIDs = EmailAssociativeDictionary.GetRepliedEmailIDWithConversationIndex(relatedEmail.ConversationIndex);
-                        if (sendEmailIDs == null || sendEmailIDs.Count == 0)
+                        // The IDs of the later replies to this email (their conversation index
+                        // extends this one's). A null or empty list means there is nothing to score.
+                        List<int> replyEmailIDs = EmailAssociativeDictionary.GetRepliedEmailIDWithConversationIndex(relatedEmail.ConversationIndex);
+                        if (replyEmailIDs == null || replyEmailIDs.Count == 0)
                         {
                             break;
                         }
 
-                        foreach (int emailID in sendEmailIDs)
+                        foreach (int replyEmailID in replyEmailIDs)
                         {
-                            // This inner try reports a failure for one earlier email and lets the
+                            // This inner try reports a failure for one reply and lets the
                             // loop go on with the next ID.
                             try
                             {
                                 rules = new PointRules();
-                                DateTime sendDateTime;
-                                _conversationBusines.EmailBusines.GetRelatedEmailSender(emailID, out sendDateTime);
-                                if (sendDateTime == DateTime.MinValue)
+                                DateTime replyDateTime;
+                                _conversationBusines.EmailBusines.GetRelatedEmailSender(replyEmailID, out replyDateTime);
+                                if (replyDateTime == DateTime.MinValue)
                                 {
                                     continue;
                                 }
 
                                 string name = relatedEmail.SendName;
                                 string address = relatedEmail.SendEmailAddress;
-                                // Builds the current sender as a Recipient so it can be looked up
-                                // among the earlier email's recipients. The match depends on how
+                                // Builds this email's sender as a Recipient so it can be looked up
+                                // among the reply's recipients. The match depends on how
                                 // RecipentCollection.Contains compares Recipients.
-                                Recipient sendRecipent = new Recipient();
-                                sendRecipent.RpName = name;
-                                sendRecipent.EmailAddress = address;
+                                Recipient sender = new Recipient();
+                                sender.RpName = name;
+                                sender.EmailAddress = address;
 
-                                RecipentCollection sendEmailRecipents = _conversationBusines.EmailBusines.GetRecipents(emailID);
-                                if (sendEmailRecipents != null && sendEmailRecipents.Count > 0 && sendEmailRecipents.Contains(sendRecipent))
+                                RecipentCollection replyRecipents = _conversationBusines.EmailBusines.GetRecipents(replyEmailID);
+                                if (replyRecipents != null && replyRecipents.Count > 0 && replyRecipents.Contains(sender))
                                 {
-                                    DateTime replyDateTime = relatedEmail.SendOnTime;
-                                    TimeSpan timeSpan = sendDateTime.Subtract(replyDateTime);
+                                    DateTime receivedDateTime = relatedEmail.SendOnTime;
+                                    TimeSpan timeSpan = replyDateTime.Subtract(receivedDateTime);
                                     // The bands are inclusive and checked in order: up to 4 hours,
                                     // then 8, then 24.
                                     if (timeSpan.TotalHours <= 4)
@@ -223,7 +223,7 @@ namespace GarneVo.AnalyzeMail
                                 }
                                 else
                                 {
-                                    // If the sender is not among the earlier email's recipients,
+                                    // If the sender is not among the reply's recipients,
                                     // the 1-hour reply rule is used whatever the time difference.
                                     rules = QueueBusiness.EmailsPointRules.GetPointRules(PointRules.PointRulesTypes.REPLY_1HOURS);
                                 }
@@ -235,11 +235,11 @@ namespace GarneVo.AnalyzeMail
 
                                 if (_elmEngine == null)
                                 {
-                                    _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, emailID, rules);
+                                    _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, replyEmailID, rules);
                                 }
                                 else
                                 {
-                                    _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, emailID, rules, _elmEngine);
+                                    _queueBusines.ScoreingReplyFowarEmail(relatedEmail.EmailID, replyEmailID, rules, _elmEngine);
                                 }
                             }
                             catch (Exception ex)
