@@ -114,32 +114,32 @@ namespace EvveNex.AnalyzeMail
             }
 
             PointRules pointRules = new PointRules();
-            List<int> repliedmmsEmailIDList = _scoringStatisticianBusiness
+            List<int> replyEmailIDs = _scoringStatisticianBusiness
                 .GetRepliedEmailIDWithConversationIndex(relatedEmail.ConversationIndex);
 
-            if (repliedmmsEmailIDList == null
-                || repliedmmsEmailIDList.Count == 0)
+            if (replyEmailIDs == null
+                || replyEmailIDs.Count == 0)
                 return;
 
-            foreach (int repliedmmsEmailID in repliedmmsEmailIDList)
+            foreach (int replyEmailID in replyEmailIDs)
             {
                 pointRules = new PointRules();
-                DateTime repliedEmailSendOn = _relatedEmailBusiness.GetRelatedEmailSendOn(repliedmmsEmailID);
-                if (repliedEmailSendOn.Equals(DateTime.MinValue))
+                DateTime replyDateTime = _relatedEmailBusiness.GetRelatedEmailSendOn(replyEmailID);
+                if (replyDateTime.Equals(DateTime.MinValue))
                 {
                     continue;
                 }
 
                 // 说明是回复的邮件
-                if (_relatedEmailBusiness.IsRepliedEmail(repliedmmsEmailID,
+                if (_relatedEmailBusiness.IsRepliedEmail(replyEmailID,
                         relatedEmail.SendEmailAddress,
                         relatedEmail.SendName))
                 {
                     // 然后根据上下两封邮件的发送时间差计算
-                    DateTime currentReplyEmailTime = relatedEmail.SendOnTime;
+                    DateTime receivedDateTime = relatedEmail.SendOnTime;
 
                     TimeSpan sendEmailDiffReplyEmailTime =
-                        repliedEmailSendOn.Subtract(currentReplyEmailTime);
+                        replyDateTime.Subtract(receivedDateTime);
 
                     //SendEmailDiffReplied < 4 Hours：+5
                     //4 hours<=SendEmailDiffReplied < 8 hours：+4
@@ -172,7 +172,7 @@ namespace EvveNex.AnalyzeMail
 
                 _scoringStatisticianBusiness.DoExtraPointsOfReplyOrFowarEmail(relatedEmail.SendEmailAddress,
                     relatedEmail.EmailID,
-                    repliedmmsEmailID,
+                    replyEmailID,
                     pointRules);
             }
         }
