@@ -55,10 +55,10 @@ namespace EvveNex.ServiceCommand
                     // no parameters, so handlers must tolerate a missing CommondParas.
                     if (commondPacket.Length == 3)
                     {
-                        string analyzeType = commondPacket[1];
-                        string analyzeTarget = commondPacket[2];
+                        string entryID = commondPacket[1];
+                        string storeID = commondPacket[2];
 
-                        string[] commondParas = { analyzeType, analyzeTarget };
+                        string[] commondParas = { entryID, storeID };
 
                         result.CommondParas = commondParas;
                     }
@@ -67,13 +67,13 @@ namespace EvveNex.ServiceCommand
                     result.Description = "Auto Received Analyze";
 
                     // Same three-field rule as RQ05; the second and third fields are kept in order
-                    // as store code then date range.
+                    // as entry ID then store ID.
                     if (commondPacket.Length == 3)
                     {
-                        string storeCode = commondPacket[1];
-                        string dateRange = commondPacket[2];
+                        string entryID = commondPacket[1];
+                        string storeID = commondPacket[2];
 
-                        string[] commondParas = { storeCode, dateRange };
+                        string[] commondParas = { entryID, storeID };
 
                         result.CommondParas = commondParas;
                     }
@@ -86,10 +86,10 @@ namespace EvveNex.ServiceCommand
                     // apart.
                     if (commondPacket.Length == 3)
                     {
-                        string storeCode = commondPacket[1];
-                        string dateRange = commondPacket[2];
+                        string entryID = commondPacket[1];
+                        string storeID = commondPacket[2];
 
-                        string[] commondParas = { storeCode, dateRange };
+                        string[] commondParas = { entryID, storeID };
 
                         result.CommondParas = commondParas;
                     }
@@ -134,24 +134,24 @@ namespace EvveNex.ServiceCommand
                 case "RP01":
                     // Convert.ToInt32 accepts null as 0 but throws on text that is not a number,
                     // and the exception propagates to SendCommand's caller.
-                    int currentStatus = Convert.ToInt32(commondPara);
-                    message += currentStatus.ToString();
+                    int emailsCount = Convert.ToInt32(commondPara);
+                    message += emailsCount.ToString();
                     break;
                 case "RP02":
-                    int analyzeReceiveArticlesTotalCount = Convert.ToInt32(commondPara);
-                    message += analyzeReceiveArticlesTotalCount.ToString();
+                    int serialNumber = Convert.ToInt32(commondPara);
+                    message += serialNumber.ToString();
                     break;
                 case "RP03":
-                    string analyzeReceiveArticlesCurrentItem = Convert.ToString(commondPara);
-                    message += analyzeReceiveArticlesCurrentItem;
+                    string subject = Convert.ToString(commondPara);
+                    message += subject;
                     break;
                 case "RP04":
-                    string analyzeSendArticlesCurrentItem = Convert.ToString(commondPara);
-                    message += analyzeSendArticlesCurrentItem;
+                    string errorText = Convert.ToString(commondPara);
+                    message += errorText;
                     break;
                 case "RP05":
-                    int analyzeSalesRowsTotalCount = Convert.ToInt32(commondPara);
-                    message += analyzeSalesRowsTotalCount.ToString();
+                    int emailID = Convert.ToInt32(commondPara);
+                    message += emailID.ToString();
                     break;
                 case "RP0500":
                     if (commondPara != null)
@@ -179,12 +179,12 @@ namespace EvveNex.ServiceCommand
                     }
                     break;
                 case "RP07":
-                    string analyzeReceiveIndexItem = Convert.ToString(commondPara);
-                    message += analyzeReceiveIndexItem;
+                    string promptMessage = Convert.ToString(commondPara);
+                    message += promptMessage;
                     break;
                 case "RP08":
-                    string analyzeSendIndexItem = Convert.ToString(commondPara);
-                    message += analyzeSendIndexItem;
+                    string debugText = Convert.ToString(commondPara);
+                    message += debugText;
                     break;
                 case "RP09":
                     // Convert.ToString(null) gives an empty string, so a null parameter sends
@@ -204,8 +204,8 @@ namespace EvveNex.ServiceCommand
                     //无参数
                     break;
                 case "RPF01":
-                    string analyzeArticleNotFind = Convert.ToString(commondPara);
-                    message += analyzeArticleNotFind;
+                    string startFolderID = Convert.ToString(commondPara);
+                    message += startFolderID;
                     break;
                 case "RPF0101":
                     if (commondPara != null)
@@ -220,8 +220,8 @@ namespace EvveNex.ServiceCommand
                     }
                     break;
                 case "RPF02":
-                    string analyzeArticleUploadFailure = Convert.ToString(commondPara);
-                    message += analyzeArticleUploadFailure;
+                    string endFolderID = Convert.ToString(commondPara);
+                    message += endFolderID;
                     break;
                 case "RPF0102":
                     if (commondPara != null)
@@ -234,12 +234,12 @@ namespace EvveNex.ServiceCommand
                     }
                     break;
                 case "RPF03":
-                    int analyzeUnknownError = Convert.ToInt32(commondPara);
-                    message += analyzeUnknownError.ToString();
+                    int folderEmailsCount = Convert.ToInt32(commondPara);
+                    message += folderEmailsCount.ToString();
                     break;
                 case "RPF04":
-                    int analyzeEmailBoxConnectFailure = Convert.ToInt32(commondPara);
-                    message += analyzeEmailBoxConnectFailure.ToString();
+                    int folderSerialNumber = Convert.ToInt32(commondPara);
+                    message += folderSerialNumber.ToString();
                     break;
                 default:
                     break;
