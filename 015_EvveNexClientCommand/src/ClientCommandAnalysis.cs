@@ -75,21 +75,21 @@ namespace EvveNex.ClientCommand {
                 case "RP05": {
                         structure.Description = "Response Analyze OnlyOneComplated";
                         if (commondArray.Length == 2) {
-                            int serialNumber = 0;
-                            if (int.TryParse(commondArray[1], out serialNumber)) {
-                                structure.CommondParas = serialNumber; //转化参数为整数
+                            int emailID = 0;
+                            if (int.TryParse(commondArray[1], out emailID)) {
+                                structure.CommondParas = emailID; //转化参数为整数
                             }
                         }
                     } break;
                 case "RP0500": {
                         structure.Description = "Response Analyze OnlyOneIntoDBComplated";
-                        // The result is a string array with the serial number in text form.
-                        // "RP0500|3|abc" gives {"3","abc"}, but only if the serial number parses.
+                        // The result is a string array with the email ID in text form.
+                        // "RP0500|3|abc" gives {"3","abc"}, but only if the email ID parses.
                         if (commondArray.Length == 3) {
-                            int serialNumber = 0;
-                            if (int.TryParse(commondArray[1], out serialNumber)) {
-                                string mailId = commondArray[2];
-                                string[] paras = { serialNumber.ToString(), mailId };
+                            int emailID = 0;
+                            if (int.TryParse(commondArray[1], out emailID)) {
+                                string entryID = commondArray[2];
+                                string[] paras = { emailID.ToString(), entryID };
                                 structure.CommondParas = paras; //转化参数为整数
                             }
                         }
@@ -100,17 +100,17 @@ namespace EvveNex.ClientCommand {
                         // that fails to parse becomes 0 instead of dropping the command.
                         // "RP06|SimpleAnalyze|10|9|x" gives {"SimpleAnalyze",10,9,0.0}.
                         if (commondArray.Length == 5) {
-                            string folderName = commondArray[1];
-                            int emailTotalCount = 0,
-                                successCount = 0;
+                            string analyzeType = commondArray[1];
+                            int totalTimeConsuming = 0,
+                                totalEmails = 0;
                             double analysisSpeed = 0;
 
-                            int.TryParse(commondArray[2], out emailTotalCount);
-                            int.TryParse(commondArray[3], out successCount);
+                            int.TryParse(commondArray[2], out totalTimeConsuming);
+                            int.TryParse(commondArray[3], out totalEmails);
                             double.TryParse(commondArray[4], out analysisSpeed);
                             // The service sends {analyze type, seconds, emails, speed}: handlers
                             // take (string, int, int, double).
-                            object[] paras = { folderName, emailTotalCount, successCount, analysisSpeed }; //转化参数
+                            object[] paras = { analyzeType, totalTimeConsuming, totalEmails, analysisSpeed }; //转化参数
 
                             structure.CommondParas = paras;
                         }
@@ -175,13 +175,13 @@ namespace EvveNex.ClientCommand {
                     break;
                 case "RPF0101": { //返回Service 需要分析的文件夹，以及结束时间
                         structure.Description = "Response  Service  need Analyze Folder ";
-                        // Exactly four fields are needed. The two times stay as the raw strings
-                        // sent by the service.
+                        // Exactly four fields are needed. The store ID, folder ID and folder name stay
+                        // as the raw strings sent by the service.
                         if (commondArray.Length == 4) {
-                            string folderName = commondArray[1];
-                            string fromTime = commondArray[2];
-                            string endTime = commondArray[3];
-                            string[] folder = { folderName, fromTime, endTime };
+                            string storeID = commondArray[1];
+                            string folderID = commondArray[2];
+                            string folderName = commondArray[3];
+                            string[] folder = { storeID, folderID, folderName };
                             structure.CommondParas = folder;
                         }
                     }
