@@ -484,23 +484,23 @@ namespace ElteLor.AnalyzeServiceManager
         {
             try
             {
-                int num;
+                int count;
                 object[] sendDelegateParas;
-                int rI;
-                string str1, str2;
-                int rNuFId;
+                int serialNumber;
+                string paraText;
+                int emailID;
                 string entryID;
                 object objs;
-                string[] pS;
+                string[] emailAndEntryID;
                 switch (receivedCommand.Code)
                 {
                     case "RP01":
                         if (receivedCommand.CommondParas != null)
                         {
-                            num = 0;
-                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out num))
+                            count = 0;
+                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out count))
                             {
-                                sendDelegateParas=new object[]{num};
+                                sendDelegateParas=new object[]{count};
                                 ProjectUtils.InvokeMethod.Invoke(DealAnalyzeEmailsCount, sendDelegateParas);
                             }
                         }
@@ -508,10 +508,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP02":
                         if (receivedCommand.CommondParas != null)
                         {
-                            rI = 0;
-                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out rI))
+                            serialNumber = 0;
+                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out serialNumber))
                             {
-                                sendDelegateParas=new object[]{rI};
+                                sendDelegateParas=new object[]{serialNumber};
                                 ProjectUtils.InvokeMethod.Invoke(DealAnalyzeSerialnumber, sendDelegateParas);
                             }
                         }
@@ -519,10 +519,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP03":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str1 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str1))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str1};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealEmailSubject, sendDelegateParas);
                             }
                         }
@@ -530,10 +530,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP04":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str2 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str2))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str2};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealErrorInformation, sendDelegateParas);
                             }
                         }
@@ -542,11 +542,11 @@ namespace ElteLor.AnalyzeServiceManager
                         // Unlike the other codes, RP05 has no null check. A null parameter throws
                         // a NullReferenceException, which the catch below logs. Only IDs greater
                         // than 0 are passed on.
-                        if (int.TryParse(receivedCommand.CommondParas.ToString(), out rNuFId))
+                        if (int.TryParse(receivedCommand.CommondParas.ToString(), out emailID))
                         {
-                            if (rNuFId > 0)
+                            if (emailID > 0)
                             {
-                                ProjectUtils.InvokeMethod.Invoke(DealOneEmailAnalyzeComplated, new object[] { rNuFId });
+                                ProjectUtils.InvokeMethod.Invoke(DealOneEmailAnalyzeComplated, new object[] { emailID });
                             }
                         }
                         break;
@@ -555,13 +555,13 @@ namespace ElteLor.AnalyzeServiceManager
                         // RP0500 expects a string[] of the form {emailID, entryID}. A different
                         // type, or fewer than two elements, throws and is logged. An ID of 0 or
                         // less is ignored.
-                        pS = (string[])objs;
-                        if (int.TryParse(pS[0].ToString(), out rNuFId))
+                        emailAndEntryID = (string[])objs;
+                        if (int.TryParse(emailAndEntryID[0].ToString(), out emailID))
                         {
-                            if (rNuFId > 0)
+                            if (emailID > 0)
                             {
-                                entryID = pS[1];
-                                sendDelegateParas=new object[]{rNuFId,entryID};
+                                entryID = emailAndEntryID[1];
+                                sendDelegateParas=new object[]{emailID,entryID};
                                 ProjectUtils.InvokeMethod.Invoke(DealOneEmailToDBComplated, sendDelegateParas);
                             }
                         }
@@ -579,10 +579,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP07":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str1 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str1))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str1};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealPromptMessage, sendDelegateParas);
                             }
                         }
@@ -590,10 +590,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP08":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str1 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str1))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str1};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealDebugInformation, sendDelegateParas);
                             }
                         }
@@ -601,10 +601,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP09":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str1 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str1))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str1};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealErrorInformation, sendDelegateParas);
                             }
                         }
@@ -617,12 +617,12 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP10":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str2 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str2))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
                                 // RP10, RP11 and RP12 are all treated the same way: the state
                                 // string they carry goes to dealSeviceStateChanged.
-                                sendDelegateParas=new object[]{str2};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealSeviceStateChanged, sendDelegateParas);
                             }
                         }
@@ -630,10 +630,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP11":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str2 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str2))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str2};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealSeviceStateChanged, sendDelegateParas);
                             }
                         }
@@ -641,10 +641,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP12":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str2 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str2))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str2};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealSeviceStateChanged, sendDelegateParas);
                             }
                         }
@@ -652,10 +652,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RPF01":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str2 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str2))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str2};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealStartAnalyzeFolder, sendDelegateParas);
                             }
                         }
@@ -663,10 +663,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RPF02":
                         if (receivedCommand.CommondParas != null)
                         {
-                            str2 = receivedCommand.CommondParas.ToString();
-                            if (!string.IsNullOrEmpty(str2))
+                            paraText = receivedCommand.CommondParas.ToString();
+                            if (!string.IsNullOrEmpty(paraText))
                             {
-                                sendDelegateParas=new object[]{str2};
+                                sendDelegateParas=new object[]{paraText};
                                 ProjectUtils.InvokeMethod.Invoke(DealEndAnalyzeFolder, sendDelegateParas);
                             }
                         }
@@ -684,12 +684,12 @@ namespace ElteLor.AnalyzeServiceManager
                         if (receivedCommand.CommondParas != null)
                         {
                             string[] paras = (string[])(receivedCommand.CommondParas);
-                            num = 0;
+                            count = 0;
                             // Only the first element is read as the folder count; any other
                             // elements are ignored.
-                            if (int.TryParse(paras[0], out num))
+                            if (int.TryParse(paras[0], out count))
                             {
-                                sendDelegateParas=new object[]{num};
+                                sendDelegateParas=new object[]{count};
                                 ProjectUtils.InvokeMethod.Invoke(DealNeedAnalyzeFolderCount, sendDelegateParas);
                             }
                         }
@@ -697,10 +697,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RPF03":
                         if (receivedCommand.CommondParas != null)
                         {
-                            num = 0;
-                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out num))
+                            count = 0;
+                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out count))
                             {
-                                sendDelegateParas=new object[]{num};
+                                sendDelegateParas=new object[]{count};
                                 ProjectUtils.InvokeMethod.Invoke(DealAnalyzeFolderEmailsCount, sendDelegateParas);
                             }
                         }
@@ -708,10 +708,10 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RPF04":
                         if (receivedCommand.CommondParas != null)
                         {
-                            rI = 0;
-                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out rI))
+                            serialNumber = 0;
+                            if (int.TryParse(receivedCommand.CommondParas.ToString(), out serialNumber))
                             {
-                               sendDelegateParas=new object[]{rI};
+                               sendDelegateParas=new object[]{serialNumber};
                                 ProjectUtils.InvokeMethod.Invoke(DealAnalyzeFolderSerialnumber, sendDelegateParas);
                             }
                         }
