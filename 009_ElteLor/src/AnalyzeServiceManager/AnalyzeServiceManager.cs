@@ -490,14 +490,12 @@ namespace ElteLor.AnalyzeServiceManager
                 string paraText;
                 int emailID;
                 string entryID;
-                object objs;
                 string[] emailAndEntryID;
                 switch (receivedCommand.Code)
                 {
                     case "RP01":
                         if (receivedCommand.CommondParas != null)
                         {
-                            count = 0;
                             if (int.TryParse(receivedCommand.CommondParas.ToString(), out count))
                             {
                                 sendDelegateParas=new object[]{count};
@@ -508,7 +506,6 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RP02":
                         if (receivedCommand.CommondParas != null)
                         {
-                            serialNumber = 0;
                             if (int.TryParse(receivedCommand.CommondParas.ToString(), out serialNumber))
                             {
                                 sendDelegateParas=new object[]{serialNumber};
@@ -551,11 +548,10 @@ namespace ElteLor.AnalyzeServiceManager
                         }
                         break;
                     case "RP0500":
-                        objs = receivedCommand.CommondParas;
                         // RP0500 expects a string[] of the form {emailID, entryID}. A different
                         // type, or fewer than two elements, throws and is logged. An ID of 0 or
                         // less is ignored.
-                        emailAndEntryID = (string[])objs;
+                        emailAndEntryID = (string[])receivedCommand.CommondParas;
                         if (int.TryParse(emailAndEntryID[0].ToString(), out emailID))
                         {
                             if (emailID > 0)
@@ -684,7 +680,6 @@ namespace ElteLor.AnalyzeServiceManager
                         if (receivedCommand.CommondParas != null)
                         {
                             string[] paras = (string[])(receivedCommand.CommondParas);
-                            count = 0;
                             // Only the first element is read as the folder count; any other
                             // elements are ignored.
                             if (int.TryParse(paras[0], out count))
@@ -697,7 +692,6 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RPF03":
                         if (receivedCommand.CommondParas != null)
                         {
-                            count = 0;
                             if (int.TryParse(receivedCommand.CommondParas.ToString(), out count))
                             {
                                 sendDelegateParas=new object[]{count};
@@ -708,7 +702,6 @@ namespace ElteLor.AnalyzeServiceManager
                     case "RPF04":
                         if (receivedCommand.CommondParas != null)
                         {
-                            serialNumber = 0;
                             if (int.TryParse(receivedCommand.CommondParas.ToString(), out serialNumber))
                             {
                                sendDelegateParas=new object[]{serialNumber};
