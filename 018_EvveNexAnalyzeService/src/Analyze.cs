@@ -318,20 +318,20 @@ namespace EvveNex.AnalyzeService
                     _log.Info("Search InBox Items  ");
                 }
 
-                Recordset squledEmailsInbox = objInBox as Recordset;
+                Recordset inboxEmails = objInBox as Recordset;
                 // This is the total announced to the UI as RP01; the Sent items are not counted in
                 // it.
-                int countInBox = squledEmailsInbox.RecordCount;
+                int countInBox = inboxEmails.RecordCount;
 
-                Recordset squledEmailsSendBox = null;
+                Recordset sendBoxEmails = null;
 
                 if (SendBoxMaxEmails > 0)
                 {
                     RDOItems itemsSendBox = _rdoSession.Stores.DefaultStore.GetDefaultFolder(rdoDefaultFolders.olFolderSentMail).Items;
                     MAPITable sendBoxMapiTable = itemsSendBox.MAPITable;
                     object objSendBox = sendBoxMapiTable.ExecSQL("Select Top " + SendBoxMaxEmails.ToString() + " EntryID,Subject from Folder   order by ReceivedTime desc");
-                    squledEmailsSendBox = objSendBox as Recordset;
-                    int countSendBox = squledEmailsSendBox.RecordCount;
+                    sendBoxEmails = objSendBox as Recordset;
+                    int countSendBox = sendBoxEmails.RecordCount;
 
                     if (_log.IsDebugEnabled)
                     {
@@ -363,7 +363,7 @@ namespace EvveNex.AnalyzeService
                 }
 
                 //邮件开始分析
-                analyzeRecordSet(squledEmailsInbox, storeEntryID, numberEmail, out numberEmail);
+                analyzeRecordSet(inboxEmails, storeEntryID, numberEmail, out numberEmail);
 
 
                 if (_log.IsDebugEnabled)
@@ -372,11 +372,11 @@ namespace EvveNex.AnalyzeService
                     _log.Info("Start analyze SebdBox Recordset ");
                 }
 
-                if (squledEmailsSendBox != null)
+                if (sendBoxEmails != null)
                 {
                     // Runs only when SendBoxMaxEmails > 0, since the Sent recordset is never built
                     // otherwise.
-                    analyzeRecordSet(squledEmailsSendBox, storeEntryID, numberEmail, out numberEmail);
+                    analyzeRecordSet(sendBoxEmails, storeEntryID, numberEmail, out numberEmail);
                 }
 
                 if (_log.IsDebugEnabled)
@@ -452,8 +452,8 @@ namespace EvveNex.AnalyzeService
 
                 MAPITable inboxMapiTable = itemsInBox.MAPITable;
                 object objInBox = inboxMapiTable.ExecSQL("SELECT Top " + InBoxMaxEmails.ToString() + " EntryID,Subject from Folder  order by ReceivedTime desc");
-                Recordset squledEmailsInbox = objInBox as Recordset;
-                int countInBox = squledEmailsInbox.RecordCount;
+                Recordset inboxEmails = objInBox as Recordset;
+                int countInBox = inboxEmails.RecordCount;
 
                 if (_log.IsInfoEnabled)
                 {
@@ -473,7 +473,7 @@ namespace EvveNex.AnalyzeService
 
 
                 // Only the Inbox is covered by the block form; the Sent folder is not read here.
-                analyzeRecordSet(squledEmailsInbox, storeEntryID, start, end, numberEmail, out numberEmail);
+                analyzeRecordSet(inboxEmails, storeEntryID, start, end, numberEmail, out numberEmail);
 
                 #endregion
                 
@@ -1021,7 +1021,7 @@ namespace EvveNex.AnalyzeService
         /// </summary>
         /// <param name="folderEntryID"></param>
         /// <param name="folderStoreID"></param>
-        /// <param name="squledEmailsInbox"></param>
+        /// <param name="recordSet"></param>
         private void analyzeRecordSet(Recordset recordSet, string storeID, int start, int end, int currentNo, out int no)
         {
             // Always rewinds, so the whole recordset is scanned again even when only one block is
@@ -1588,11 +1588,11 @@ namespace EvveNex.AnalyzeService
         #region 测试程序
         private void GetCup()
         {
-            PerformanceCounter PC = new PerformanceCounter("Processor", "% Processor Time", "_Total");
-            PC.MachineName = ".";
+            PerformanceCounter processorCounter = new PerformanceCounter("Processor", "% Processor Time", "_Total");
+            processorCounter.MachineName = ".";
             // The first NextValue of a processor counter always returns 0; a meaningful reading
             // needs a second sample.
-            PC.NextValue();
+            processorCounter.NextValue();
             
 
                 

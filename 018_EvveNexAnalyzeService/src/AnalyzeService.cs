@@ -466,9 +466,9 @@ namespace EvveNex.AnalyzeService
             Debug.Print(@"End Monitors");
         }
 
-        private void _monitors_CpuWarning(float cupRate)
+        private void _monitors_CpuWarning(float cpuRate)
         {
-            Debug.Print(cupRate.ToString());
+            Debug.Print(cpuRate.ToString());
         }
  
         #endregion
@@ -1023,7 +1023,7 @@ namespace EvveNex.AnalyzeService
         //cpu使用量
         private const float cpuWarningBenchmark = 5;
         //事件声明
-        public delegate void delegateCpuWarning(float cupRate);
+        public delegate void delegateCpuWarning(float cpuRate);
  
         //cpu使用量异常处理
         public event delegateCpuWarning CpuWarning;
@@ -1068,14 +1068,14 @@ namespace EvveNex.AnalyzeService
 
         private void _timerMonitors_Tick(object sender, EventArgs e)
         {
-            float cupRate = GetCurrentCpuUsage();
-			System.Diagnostics.Debug.Print(cupRate.ToString());
+            float cpuRate = GetCurrentCpuUsage();
+			System.Diagnostics.Debug.Print(cpuRate.ToString());
             //cpu 使用量异常处理
-            if (cupRate >= cpuWarningBenchmark)
+            if (cpuRate >= cpuWarningBenchmark)
             {
                 if (CpuWarning != null)
                 {
-                    CpuWarning(cupRate);
+                    CpuWarning(cpuRate);
                 }
             }
         }
@@ -1088,8 +1088,8 @@ namespace EvveNex.AnalyzeService
         {
             // NextValue compares against the previous sample, so the value reflects usage since
             // the last call, here about the last tick.
-            float cupRate = cpuCounter.NextValue();
-            return cupRate;
+            float cpuRate = cpuCounter.NextValue();
+            return cpuRate;
         }
         /// <summary>
         /// 获取可用RAM
