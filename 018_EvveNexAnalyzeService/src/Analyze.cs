@@ -222,7 +222,9 @@ namespace EvveNex.AnalyzeService
                 // The address book is attached to the engine before any database is opened.
                 _elmEngine.ContactBook = _elmEngineContactBook;
                 
-                string uuidDBPath = RegisterUtils.GetWorkingFolder(false);//数据库文件
+                // The working folder itself is not needed here; the call still saves the default
+                // folder and creates it when missing.
+                RegisterUtils.GetWorkingFolder(false);
                 string dbPath = RegisterUtils.GetWorkingDBPath();//数据库文件
                 string dbContenPath = RegisterUtils.GetWorkingContentDBPath();
                
@@ -914,8 +916,6 @@ namespace EvveNex.AnalyzeService
                     //分析之前邮件信息
                     try
                     {
-                        int markRecall = 0;
-
                         #region read folder EntryID and Subject
                         if (_log.IsDebugEnabled)
                         {
