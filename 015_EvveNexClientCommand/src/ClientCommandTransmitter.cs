@@ -79,8 +79,8 @@ namespace EvveNex.ClientCommand{
 
                 // If the wait failed, pipeHandle is still IntPtr.Zero, so this call fails and the
                 // method returns after logging.
-                uint ul = NamedPipeNative.PIPE_READMODE_MESSAGE;
-                isSuccess = NamedPipeNative.SetNamedPipeHandleState(pipeHandle, ref ul, IntPtr.Zero, IntPtr.Zero);
+                uint pipeMode = NamedPipeNative.PIPE_READMODE_MESSAGE;
+                isSuccess = NamedPipeNative.SetNamedPipeHandleState(pipeHandle, ref pipeMode, IntPtr.Zero, IntPtr.Zero);
                 if (!isSuccess) {
                     dwError = NamedPipeNative.GetLastError();
                     _log.Error(string.Format("<NamedPipeNative.SetNamedPipeHandleState> errcode: {0}", dwError));

@@ -213,9 +213,9 @@ namespace EvveNex.ServiceCommand
                 cbReadMessage = messageStream.ToArray();
             }
 
-            string cReadMessage = Encoding.UTF8.GetString(cbReadMessage);
+            string messageText = Encoding.UTF8.GetString(cbReadMessage);
 
-            return cReadMessage;
+            return messageText;
         }
 
         private void callBackProcess(object arg)
