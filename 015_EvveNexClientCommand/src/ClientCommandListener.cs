@@ -74,7 +74,7 @@ namespace EvveNex.ClientCommand {
                                                           (UInt32)(PipeMode.PIPE_TYPE_MESSAGE | PipeMode.PIPE_READMODE_MESSAGE),
                                                           255, 1024, 1024, 0, IntPtr.Zero);
             //创建失败
-            if (hPipe == IntPtr.Zero || ((IntPtr)hPipe).ToInt32() == -1) {
+            if (hPipe == IntPtr.Zero || hPipe.ToInt32() == -1) {
                 dwError = NamedPipeNative.GetLastError();
                 _log.Error(string.Format("Server Named pipe Start Error,Errcode: {0},Exit.", dwError));
                 return; //创建时错返回
