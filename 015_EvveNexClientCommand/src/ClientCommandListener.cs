@@ -40,11 +40,6 @@ namespace EvveNex.ClientCommand {
         /// </summary>
         private const int READ_CHUNK_SIZE = 1024;
 
-        /// <summary>
-        /// 消息尚未读完（ERROR_MORE_DATA）
-        /// </summary>
-        private const uint ERROR_MORE_DATA = 234;
-
         private static ILog _log = null;
 
         #region Construct
@@ -170,7 +165,7 @@ namespace EvveNex.ClientCommand {
                         dwError = NamedPipeNative.GetLastError();
                         // ERROR_MORE_DATA means a chunk was read but the message-mode message
                         // continues, so reading goes on.
-                        if (dwError != ERROR_MORE_DATA) {
+                        if (dwError != NamedPipeNative.ERROR_MORE_DATA) {
                             _log.Error(string.Format("<NamedPipeNative.ReadFile> read message error,  errcode: {0}", dwError));
                             return string.Empty;
                         }

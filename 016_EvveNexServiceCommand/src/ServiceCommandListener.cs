@@ -36,11 +36,6 @@ namespace EvveNex.ServiceCommand
         private volatile bool isExitListener = true;
 
         /// <summary>
-        /// ReadFile: 消息未读完
-        /// </summary>
-        private const uint ERROR_MORE_DATA = 234;
-
-        /// <summary>
         /// 每次从管道读取的字节数
         /// </summary>
         private const int READ_CHUNK_SIZE = 1024;
@@ -187,7 +182,7 @@ namespace EvveNex.ServiceCommand
                         // In message mode ERROR_MORE_DATA only means the chunk was smaller than
                         // the message, so reading continues; it is fatal only when this chunk was
                         // expected to finish the message.
-                        if (errcode != ERROR_MORE_DATA || toRead == remaining)
+                        if (errcode != NamedPipeNative.ERROR_MORE_DATA || toRead == remaining)
                         {
                             _log.Error(string.Format("<NamedPipeNative.ReadFile> read message error,  errcode: {0}", errcode));
                             return string.Empty;
