@@ -135,7 +135,7 @@ namespace GarneVo.AnalyzeMail
             float readMailNumbers = 0;
             float percentage = 0;
             string txtProgress = AnalyzeMailResourceManage.GetMessage("m003") + " ";
-            string txt3 = AnalyzeMailResourceManage.GetMessage("m011");
+            string strFinished = AnalyzeMailResourceManage.GetMessage("m011");
             ProjectUtils.InvokeMethod.Invoke(AnalyzeBackgroundWorker.ShowProgress, new object[0]);
             try
             {
@@ -247,14 +247,14 @@ namespace GarneVo.AnalyzeMail
                 ProjectUtils.SetCrashEmailEntryIDAndStoreID(string.Empty, string.Empty);
                 _elmEngineContactbook.Save();
                 _elmEngine.EndParse();
-                ReportProgress(100, txt3, txtProgress + readMailNumbers + "/" + mapiSelection.Count, EnumAnalyzes.AnalyzeStates.Finished);
+                ReportProgress(100, strFinished, txtProgress + readMailNumbers + "/" + mapiSelection.Count, EnumAnalyzes.AnalyzeStates.Finished);
             }
             catch (Exception ex)
             {
                 _elmEngineContactbook.Save();
                 _elmEngine.EndParse();
                 ProjectUtils.SetCrashEmailEntryIDAndStoreID(string.Empty, string.Empty);
-                ReportProgress(100, txt3, txtProgress + readMailNumbers + "/" + mapiSelection.Count, EnumAnalyzes.AnalyzeStates.Finished);
+                ReportProgress(100, strFinished, txtProgress + readMailNumbers + "/" + mapiSelection.Count, EnumAnalyzes.AnalyzeStates.Finished);
                 ErrorUtils.Show(ex);
 
                 if (_doWorkArgs != null)
@@ -268,7 +268,7 @@ namespace GarneVo.AnalyzeMail
         {
             List<RDOFolder> rdoFolderTempList = new List<RDOFolder>();
             string txtProgress = AnalyzeMailResourceManage.GetMessage("m003") + " ";
-            string txt1 = AnalyzeMailResourceManage.GetMessage("m012") + " \n\n";
+            string strAnalyzing = AnalyzeMailResourceManage.GetMessage("m012") + " \n\n";
             string strFinished = AnalyzeMailResourceManage.GetMessage("m011");
             string analyzeEmailsCount = "  " + AnalyzeMailResourceManage.GetMessage("RealAnalyzeCount");
             string notSearChildStrFinished = "  " + AnalyzeMailResourceManage.GetMessage("RealAnalyzeAllCount");
@@ -281,7 +281,7 @@ namespace GarneVo.AnalyzeMail
             ProjectUtils.InvokeMethod.Invoke(AnalyzeBackgroundWorker.ShowProgress, new object[0]);
             try
             {
-                txt = txt1;
+                txt = strAnalyzing;
                 ReportProgress(0, txt, string.Empty, EnumAnalyzes.AnalyzeStates.ReadyAnalyze);
                 _log.Debug("start AnalyzeSelectedFolders");
                 _log.Debug("Strart read Folders");
@@ -374,7 +374,7 @@ namespace GarneVo.AnalyzeMail
                         }
 
                        
-                        txt = txt1;
+                        txt = strAnalyzing;
                         if (!string.IsNullOrEmpty(rdoMail.Subject))
                             txt += rdoMail.Subject;
                         else txt += "[Empty]";
