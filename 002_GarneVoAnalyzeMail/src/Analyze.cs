@@ -140,25 +140,25 @@ namespace GarneVo.AnalyzeMail
             try
             {
                 ReportProgress(0, txt, string.Empty, EnumAnalyzes.AnalyzeStates.ReadyAnalyze);
-                string wfd = RegisterUtils.GetWorkingFolder(false);
+                string workingFolder = RegisterUtils.GetWorkingFolder(false);
 
-                string dp = RegisterUtils.GetWorkingDBPath();
-                string dpContent = RegisterUtils.GetWorkingContentDBPath();
+                string dbPath = RegisterUtils.GetWorkingDBPath();
+                string contentDBPath = RegisterUtils.GetWorkingContentDBPath();
 
                 // The paths must be set before SbmApi_OpenDB. The contact book uses the same
                 // database file as the main path.
-                _elmEngine.Options.DbPath3_2 = dp;
-                _elmEngine.Options.DbPathContent = dpContent;
-                _elmEngine.Options.DbPathContact = dp;
+                _elmEngine.Options.DbPath3_2 = dbPath;
+                _elmEngine.Options.DbPathContent = contentDBPath;
+                _elmEngine.Options.DbPathContact = dbPath;
 
-                initConversationIndexDictionary(dp);
+                initConversationIndexDictionary(dbPath);
                 _elmEngine.SbmApi_OpenDB();
-                _elmEngineContactbook.Open(dp);
-                _elmEngine.contactBook.Open(dp);
+                _elmEngineContactbook.Open(dbPath);
+                _elmEngine.contactBook.Open(dbPath);
 
                 // StartParse must come before any AnalyzeBuild. Every exit below pairs it with
                 // Save and EndParse.
-                _elmEngine.StartParse(wfd);
+                _elmEngine.StartParse(workingFolder);
                 foreach (object obj in mapiSelection)
                 {
                     // Cancel is checked between mails only, and outlookExit is static, so setting
@@ -330,17 +330,17 @@ namespace GarneVo.AnalyzeMail
                 _log.Debug("init ElmEngine");
                 _stopwatch.Reset();
                 _stopwatch.Start();
-                string wfd = RegisterUtils.GetWorkingFolder(false);
-                string dp = RegisterUtils.GetWorkingDBPath();
-                string dpContent = RegisterUtils.GetWorkingContentDBPath();
+                string workingFolder = RegisterUtils.GetWorkingFolder(false);
+                string dbPath = RegisterUtils.GetWorkingDBPath();
+                string contentDBPath = RegisterUtils.GetWorkingContentDBPath();
 
-                _elmEngine.Options.DbPath3_2 = dp;
-                _elmEngine.Options.DbPathContent = dpContent;
-                _elmEngine.Options.DbPathContact = dp;
-                initConversationIndexDictionary(dp);
+                _elmEngine.Options.DbPath3_2 = dbPath;
+                _elmEngine.Options.DbPathContent = contentDBPath;
+                _elmEngine.Options.DbPathContact = dbPath;
+                initConversationIndexDictionary(dbPath);
                 _elmEngine.SbmApi_OpenDB();
-                _elmEngineContactbook.Open(dp);
-                _elmEngine.contactBook.Open(dp);
+                _elmEngineContactbook.Open(dbPath);
+                _elmEngine.contactBook.Open(dbPath);
 
                 _elmEngine.StartParse(RegisterUtils.GetWorkingFolder(false));
                 _stopwatch.Stop();
@@ -561,20 +561,20 @@ namespace GarneVo.AnalyzeMail
                     }
                     if (rdoMail == null)
                         return;
-                    string wfd = RegisterUtils.GetWorkingFolder(false);
-                    string dp = RegisterUtils.GetWorkingDBPath();
-                    string dpContent = RegisterUtils.GetWorkingContentDBPath();
+                    string workingFolder = RegisterUtils.GetWorkingFolder(false);
+                    string dbPath = RegisterUtils.GetWorkingDBPath();
+                    string contentDBPath = RegisterUtils.GetWorkingContentDBPath();
 
-                    this._elmEngine.Options.DbPath3_2 = dp;
-                    this._elmEngine.Options.DbPathContent = dpContent;
-                    this._elmEngine.Options.DbPathContact = dp;
+                    this._elmEngine.Options.DbPath3_2 = dbPath;
+                    this._elmEngine.Options.DbPathContent = contentDBPath;
+                    this._elmEngine.Options.DbPathContact = dbPath;
 
-                    initConversationIndexDictionary(dp);
+                    initConversationIndexDictionary(dbPath);
                     this._elmEngine.SbmApi_OpenDB();
-                    this._elmEngineContactbook.Open(dp);
-                    this._elmEngine.contactBook.Open(dp);
+                    this._elmEngineContactbook.Open(dbPath);
+                    this._elmEngine.contactBook.Open(dbPath);
 
-                    _elmEngine.StartParse(wfd);
+                    _elmEngine.StartParse(workingFolder);
 
                     GarneVo.Utils.ProjectUtils.SetCrashEmailEntryIDAndStoreID(rdoMail.EntryID, rdoMail.Store.EntryID);
                     // Automatic analysis always rebuilds, whatever processing option the wizard
@@ -609,20 +609,20 @@ namespace GarneVo.AnalyzeMail
                 }
                 if (rdoMail == null)
                     return;
-                string wfd = RegisterUtils.GetWorkingFolder(false);
-                string dp = RegisterUtils.GetWorkingDBPath();
-                string dpContent = RegisterUtils.GetWorkingContentDBPath();
+                string workingFolder = RegisterUtils.GetWorkingFolder(false);
+                string dbPath = RegisterUtils.GetWorkingDBPath();
+                string contentDBPath = RegisterUtils.GetWorkingContentDBPath();
 
-                this._elmEngine.Options.DbPath3_2 = dp;
-                this._elmEngine.Options.DbPathContent = dpContent;
-                this._elmEngine.Options.DbPathContact = dp;
+                this._elmEngine.Options.DbPath3_2 = dbPath;
+                this._elmEngine.Options.DbPathContent = contentDBPath;
+                this._elmEngine.Options.DbPathContact = dbPath;
 
-                initConversationIndexDictionary(dp);
+                initConversationIndexDictionary(dbPath);
                 this._elmEngine.SbmApi_OpenDB();
-                this._elmEngineContactbook.Open(dp);
-                this._elmEngine.contactBook.Open(dp);
+                this._elmEngineContactbook.Open(dbPath);
+                this._elmEngine.contactBook.Open(dbPath);
 
-                _elmEngine.StartParse(wfd);
+                _elmEngine.StartParse(workingFolder);
 
                 GarneVo.Utils.ProjectUtils.SetCrashEmailEntryIDAndStoreID(rdoMail.EntryID, rdoMail.Store.EntryID);
                 _rdoMailSynthesizer.AnalyzeBuild(rdoMail, true, false);
@@ -814,10 +814,10 @@ namespace GarneVo.AnalyzeMail
         /// <summary>
         /// Loads the conversation indexes of the stored mails, which the reply scoring looks up.
         /// </summary>
-        private void initConversationIndexDictionary(string dp)
+        private void initConversationIndexDictionary(string dbPath)
         {
             SqlLiteDataOperator elmDBOperator = new SqlLiteDataOperator();
-            elmDBOperator.ConnectDB("data source= " + dp + ";useutf16encoding=True");
+            elmDBOperator.ConnectDB("data source= " + dbPath + ";useutf16encoding=True");
             EmailAssociativeDictionary.InitConversationIndexDictionary(elmDBOperator);
             elmDBOperator.CloseDB();
         }
