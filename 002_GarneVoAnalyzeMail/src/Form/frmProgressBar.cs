@@ -371,11 +371,11 @@ namespace GarneVo.AnalyzeMail.Form
 
                 //if not the finish, ask the user whether to cancel
                 String promptString = AnalyzeMailResourceManage.GetMessage("m016");
-                DialogResult dgre = DevComponents.DotNetBar.MessageBoxEx.Show(promptString, GarneVo.Utils.ResourceUtils.GetMessage("prompt"),
+                DialogResult cancelAnswer = DevComponents.DotNetBar.MessageBoxEx.Show(promptString, GarneVo.Utils.ResourceUtils.GetMessage("prompt"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
                 // Closing runs Form1_FormClosing, which suspends and cancels the worker.
-                if (dgre == DialogResult.Yes)
+                if (cancelAnswer == DialogResult.Yes)
                 {
                     this.Close();
                 }
