@@ -190,7 +190,7 @@ namespace GarneVo.AnalyzeMail.Form
             this.Opacity = 0.95;
             this.ShowIcon = false;
             this.Load += new System.EventHandler(this.frmProgressBar_Load);
-            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.Form1_FormClosing);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.frmProgressBar_FormClosing);
             this.pnlError.ResumeLayout(false);
             this.pnlError.PerformLayout();
             this.ResumeLayout(false);
@@ -330,7 +330,7 @@ namespace GarneVo.AnalyzeMail.Form
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
-        private void Form1_FormClosing(object sender, FormClosingEventArgs e)
+        private void frmProgressBar_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
             {
@@ -374,7 +374,7 @@ namespace GarneVo.AnalyzeMail.Form
                 DialogResult cancelAnswer = DevComponents.DotNetBar.MessageBoxEx.Show(promptString, GarneVo.Utils.ResourceUtils.GetMessage("prompt"),
                     MessageBoxButtons.YesNo, MessageBoxIcon.Question);
 
-                // Closing runs Form1_FormClosing, which suspends and cancels the worker.
+                // Closing runs frmProgressBar_FormClosing, which suspends and cancels the worker.
                 if (cancelAnswer == DialogResult.Yes)
                 {
                     this.Close();
