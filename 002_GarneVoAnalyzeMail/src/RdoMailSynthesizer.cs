@@ -206,7 +206,7 @@ namespace GarneVo.AnalyzeMail
                 {
                     for (int i = 0; i <= relatedEmail.Attachments.Count - 1; i++)
                     {
-                        Attachment attachment = (Attachment)relatedEmail.Attachments[i];
+                        Attachment attachment = relatedEmail.Attachments[i];
                         // Convert.ToInt32 throws OverflowException for values outside the int
                         // range, and that exception goes to the analysing-error event.
                         int intFileCreatedTime = Convert.ToInt32(ProjectUtils.CalculateUTCSeconds(attachment.FileCreatedTime));
