@@ -40,7 +40,7 @@ namespace EvveNex.ClientCommand {
                         // parses. "RP01|12" gives 12, while "RP01|x" or "RP01|1|2" leaves
                         // CommondParas null.
                         if (commondArray.Length == 2) { //返回需要药分析的数量
-                            int emailsCount = 0;
+                            int emailsCount;
                             if (int.TryParse(commondArray[1], out emailsCount)) {
                                 structure.CommondParas = emailsCount; //转化参数为整数
                             }
@@ -50,7 +50,7 @@ namespace EvveNex.ClientCommand {
                 case "RP02": { //返回开始分析的邮件序号
                         structure.Description = "Response Analyze Serial Number";
                         if (commondArray.Length == 2) {
-                            int serialNumber = 0;
+                            int serialNumber;
                             if (int.TryParse(commondArray[1], out serialNumber)) {
                                 structure.CommondParas = serialNumber; //转化参数为整数
                             }
@@ -75,7 +75,7 @@ namespace EvveNex.ClientCommand {
                 case "RP05": {
                         structure.Description = "Response Analyze OnlyOneComplated";
                         if (commondArray.Length == 2) {
-                            int emailID = 0;
+                            int emailID;
                             if (int.TryParse(commondArray[1], out emailID)) {
                                 structure.CommondParas = emailID; //转化参数为整数
                             }
@@ -86,7 +86,7 @@ namespace EvveNex.ClientCommand {
                         // The result is a string array with the email ID in text form.
                         // "RP0500|3|abc" gives {"3","abc"}, but only if the email ID parses.
                         if (commondArray.Length == 3) {
-                            int emailID = 0;
+                            int emailID;
                             if (int.TryParse(commondArray[1], out emailID)) {
                                 string entryID = commondArray[2];
                                 string[] paras = { emailID.ToString(), entryID };
@@ -101,9 +101,9 @@ namespace EvveNex.ClientCommand {
                         // "RP06|SimpleAnalyze|10|9|x" gives {"SimpleAnalyze",10,9,0.0}.
                         if (commondArray.Length == 5) {
                             string analyzeType = commondArray[1];
-                            int totalTimeConsuming = 0,
-                                totalEmails = 0;
-                            double analysisSpeed = 0;
+                            int totalTimeConsuming,
+                                totalEmails;
+                            double analysisSpeed;
 
                             int.TryParse(commondArray[2], out totalTimeConsuming);
                             int.TryParse(commondArray[3], out totalEmails);
