@@ -40,11 +40,6 @@ namespace EvveNex.ClientCommand {
         /// </summary>
         private const int READ_CHUNK_SIZE = 1024;
 
-        /// <summary>
-        /// 消息尚未读完（ERROR_MORE_DATA）
-        /// </summary>
-        private const uint ERROR_MORE_DATA = 234;
-
         private static ILog _log = null;
 
         #region Construct
@@ -74,7 +69,7 @@ namespace EvveNex.ClientCommand {
                                                           (UInt32)(PipeMode.PIPE_TYPE_MESSAGE | PipeMode.PIPE_READMODE_MESSAGE),
                                                           255, 1024, 1024, 0, IntPtr.Zero);
             //创建失败
-            if (hPipe == IntPtr.Zero || ((IntPtr)hPipe).ToInt32() == -1) {
+            if (hPipe == IntPtr.Zero || hPipe.ToInt32() == -1) {
                 dwError = NamedPipeNative.GetLastError();
                 _log.Error(string.Format("Server Named pipe Start Error,Errcode: {0},Exit.", dwError));
                 return; //创建时错返回
@@ -170,7 +165,7 @@ namespace EvveNex.ClientCommand {
                         dwError = NamedPipeNative.GetLastError();
                         // ERROR_MORE_DATA means a chunk was read but the message-mode message
                         // continues, so reading goes on.
-                        if (dwError != ERROR_MORE_DATA) {
+                        if (dwError != NamedPipeNative.ERROR_MORE_DATA) {
                             _log.Error(string.Format("<NamedPipeNative.ReadFile> read message error,  errcode: {0}", dwError));
                             return string.Empty;
                         }
