@@ -122,6 +122,33 @@ namespace Tests
         }
 
         [Fact]
+        public void AttachmentsClosedBeforeShowAgainWhenTheViewIsSwitchedBackOn()
+        {
+            RegisterUtils.SetFirstRunStatus(false);
+            bool oldView = RegisterUtils.GetViewAttachments();
+            RegisterUtils.SetViewAttachments(true);
+            try
+            {
+                Control panel = ShowPanel();
+                Control attachments = panel.Controls.Find("AttachmentsPanelContainer", true).Single();
+                ((DevComponents.DotNetBar.ButtonX)panel.Controls.Find("btnAttachmentClose", true).Single()).PerformClick();
+                Assert.False(attachments.Visible);
+
+                // As the Options dialog would: the view is switched on again, and the panel lays out again.
+                RegisterUtils.SetViewAttachments(true);
+                var zoom = (DevComponents.DotNetBar.ButtonX)panel.Controls.Find("btnParticipantZoom", true).Single();
+                zoom.PerformClick();
+                zoom.PerformClick();
+                Application.DoEvents();
+                Assert.True(attachments.Visible);
+            }
+            finally
+            {
+                RegisterUtils.SetViewAttachments(oldView);
+            }
+        }
+
+        [Fact]
         public void OnTheFirstRunThePanelShowsTheFirstRunPageWithItsStartButtons()
         {
             RegisterUtils.SetFirstRunStatus(true);
