@@ -983,40 +983,40 @@ namespace GarneVo.ControlsLib.GridControls
                     }
                     //先列出活动的联系人
                     if (this._activeParticipants != null)
-                    foreach (Participant participant in this._activeParticipants)
                     {
-                        // Active participants are taken out so they are not listed twice. The list
-                        // then holds only those with neither a synopsis nor the active mark.
-                        participants.Remove(participant);
-                    }
-
-                    // This sorts the _activeParticipants field itself, so the set kept by
-                    // MarkActiveParticipants changes order as a side effect.
-                    if (this._activeParticipants != null)
-                    this._activeParticipants.Sort();
-                    // Rows here come from _activeParticipants, not from e.Participants. An active
-                    // participant missing from the passed list still gets a row, placed between
-                    // the synopsis rows and the sorted inactive ones.
-                    if (this._activeParticipants != null)
-                    foreach (Participant participant in this._activeParticipants)
-                    {
-                        if (!participantsWithSynopsis.Contains(participant))
+                        foreach (Participant participant in this._activeParticipants)
                         {
-                            //添加到列表节点，添加到联系人表格
-                            Node participantNode = createParticipantNode(participant);
-                            if (participantNode != null)
+                            // Active participants are taken out so they are not listed twice. The list
+                            // then holds only those with neither a synopsis nor the active mark.
+                            participants.Remove(participant);
+                        }
+
+                        // This sorts the _activeParticipants field itself, so the set kept by
+                        // MarkActiveParticipants changes order as a side effect.
+                        this._activeParticipants.Sort();
+                        // Rows here come from _activeParticipants, not from e.Participants. An active
+                        // participant missing from the passed list still gets a row, placed between
+                        // the synopsis rows and the sorted inactive ones.
+                        foreach (Participant participant in this._activeParticipants)
+                        {
+                            if (!participantsWithSynopsis.Contains(participant))
                             {
-                                LoadingParticipantEventArgs args = new LoadingParticipantEventArgs(participant);
-                                args.HasSynopsis = false;
-                                args.Aem = null;
-                                OnLoadingParticipants(args);
-
-                                if (args.Cancel == true)
+                                //添加到列表节点，添加到联系人表格
+                                Node participantNode = createParticipantNode(participant);
+                                if (participantNode != null)
                                 {
-                                    continue;
-                                }
+                                    LoadingParticipantEventArgs args = new LoadingParticipantEventArgs(participant);
+                                    args.HasSynopsis = false;
+                                    args.Aem = null;
+                                    OnLoadingParticipants(args);
 
-                                this.advTreeGridControl.Nodes.Add(participantNode);
+                                    if (args.Cancel == true)
+                                    {
+                                        continue;
+                                    }
+
+                                    this.advTreeGridControl.Nodes.Add(participantNode);
+                                }
                             }
                         }
                     }
