@@ -120,26 +120,26 @@ namespace GarneVo.Utils.Form
 
 
         /// <summary>
-        /// Save option
+        /// Save option; false when the working folder is empty or missing and nothing was saved.
         /// </summary>
-        private void SaveOption()
+        private bool SaveOption()
         {
             try
             {
-                // Both checks return before anything is saved. The callers then see the folder is
-                // still invalid and keep the dialog open with its edits pending.
+                // Both checks return false before anything is saved, so the callers keep the
+                // dialog open with its edits pending.
                 if (this.txtWorkingFolder.Text.Trim().Length == 0)
                 {
                     MessageBoxEx.Show(ResourceUtils.GetMessage("optionMessage001"), ResourceUtils.GetMessage("warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtWorkingFolder.Focus();
-                    return;
+                    return false;
                 }
 
                 if (!Directory.Exists(this.txtWorkingFolder.Text))
                 {
                     MessageBoxEx.Show(ResourceUtils.GetMessage("optionMessage002"), ResourceUtils.GetMessage("warning"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     this.txtWorkingFolder.Focus();
-                    return;
+                    return false;
                 }
 
                 // Normalises the path to end with a backslash, e.g. "C:\Mail" becomes "C:\Mail\".
@@ -228,6 +228,7 @@ namespace GarneVo.Utils.Form
                     RegisterUtils.SetViewQueuePanel(this.enableVipPanelcheckBox.Checked);
                     enabledVipPanelChanged = false;
                 }
+                return true;
             }
             catch
             { throw; }
@@ -316,8 +317,7 @@ namespace GarneVo.Utils.Form
                 // reloading resources because the form is about to close.
                 if (this.ApplyButton.Enabled)
                 {
-                    SaveOption();
-                    if (!Directory.Exists(this.txtWorkingFolder.Text)) return;
+                    if (!SaveOption()) return;
                     SaveLanguage(false);
                 }
                 this.Close();
@@ -335,8 +335,7 @@ namespace GarneVo.Utils.Form
                 // Order matters. Reloading resources rebuilds the language list, which re-marks
                 // the language as changed and enables Apply, so Apply is disabled only after the
                 // reload.
-                SaveOption();
-                if (!Directory.Exists(this.txtWorkingFolder.Text)) return;
+                if (!SaveOption()) return;
                 SaveLanguage(true);
                 SetApplyButtonStatus(false);
             }
