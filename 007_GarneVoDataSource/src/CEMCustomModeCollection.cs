@@ -144,7 +144,6 @@ namespace GarneVo.DataSource
             tempRtn = tempRtn.Replace(")", "\\u0029");
             tempRtn = tempRtn.Replace("+", "\\u002B");
             tempRtn = tempRtn.Replace("?", "\\u003F");
-            tempRtn = tempRtn.Replace("\\\\", "\\u005C");
 
 
             // 将*通配符替换为.*? 进行非贪婪匹配
