@@ -496,11 +496,11 @@ namespace ElteLor.PanelContainer
                         // Small. Custom and any other mode also go to Medium.
                         if (_conversationWay == ViewConversationWay.Small)
                         {
-                            this.menuTopConversationSmailMode.Checked = true;
+                            this.menuTopConversationLargeMode.Checked = true;
                         }
                         else if (_conversationWay == ViewConversationWay.Medium)
                         {
-                            this.menuTopConversationLargeMode.Checked = true;
+                            this.menuTopConversationSmailMode.Checked = true;
                         }
                         else
                         {
