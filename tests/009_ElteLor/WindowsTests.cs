@@ -300,6 +300,8 @@ namespace Tests
             var home = new ParticipantEmailAddressCollection();
             home.AddSample(new ParticipantEmailAddress { Address = "ann@home.example" });
             p.Cem.RdoContactItemManager.AddContactItem(p.Store, "Ann", home, new ParticipantTelCollection()).Save();
+            // Annabel, a contact without an address: her row has no address rows under it.
+            p.Cem.RdoContactItemManager.AddContactItem(p.Store, "Annabel", new ParticipantEmailAddressCollection(), new ParticipantTelCollection()).Save();
             // The add-in's menu entry: refused without activation.
             var shown = new List<string>();
             p.Run(() => Call(new ElteLor.Connect(), "SearchParticipantEmails", SearchParticipant.SearchParticipantTypes.FromPerson), Say(shown));
@@ -316,6 +318,8 @@ namespace Tests
                     Get<TextBoxX>(f, "txtSearchMember").Text = "Ann";
                     Call(f, "txtSearchMember_ButtonCustomClick", null, EventArgs.Empty);
                     var tree = Get<DevComponents.AdvTree.AdvTree>(f, "advTreeSearchResult");
+                    DevComponents.AdvTree.Node annabel = tree.Nodes.Cast<DevComponents.AdvTree.Node>().Single(n => n.Text == "Annabel");
+                    Call(f, "advTreeSearchResult_NodeDoubleClick", tree, new DevComponents.AdvTree.TreeNodeMouseEventArgs(annabel, MouseButtons.Left, 2, 0, 0, 0));
                     DevComponents.AdvTree.Node ann = tree.Nodes.Cast<DevComponents.AdvTree.Node>().Single(n => n.Text == "Ann");
                     addresses = Nodes(ann.Nodes).OrderBy(x => x).ToArray();
                     Call(f, "advTreeSearchResult_NodeDoubleClick", tree, new DevComponents.AdvTree.TreeNodeMouseEventArgs(ann, MouseButtons.Left, 2, 0, 0, 0));
@@ -323,6 +327,8 @@ namespace Tests
                 });
             }
             Assert.Equal(new[] { "ann@client.example", "ann@home.example" }, addresses);
+            // Annabel, chosen first, has no mails: the window said so and stayed open for Ann.
+            Assert.Equal(new[] { ResourceUtils.GetMessage("trailExpire"), ResourceUtils.GetMessage("message032") }, shown);
             Until(() => !Busy(ContactNetwork.Instance));
             Assert.Equal(new[] { "Budget" }, Mails(Get<RelatedEmailAdvTreeGrid>(ContactNetwork.Instance, "relatedEmailGrid")));
         }

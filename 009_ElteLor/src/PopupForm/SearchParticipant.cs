@@ -182,8 +182,8 @@ namespace ElteLor.PopupForm
         {
             // Address rows are children of a person row and carry no Tag, so a click on an address
             // resolves to its parent person; btnOK_Click casts the Tag to Participant, which only
-            // person nodes hold.
-            Node currentNode = clickedNode.HasChildNodes ? clickedNode : clickedNode.Parent;
+            // person nodes hold. A person row has no parent, with or without address rows.
+            Node currentNode = clickedNode.Parent ?? clickedNode;
             if (currentNode != lastCheckedNode)
             {
                 currentNode.Checked = true;
@@ -204,7 +204,7 @@ namespace ElteLor.PopupForm
             {
                 // Same person-or-parent resolution as CheckCurrentNode, so both methods agree on
                 // which node a click means.
-                Node currentNode = currentClickedNode.HasChildNodes ? currentClickedNode : currentClickedNode.Parent;
+                Node currentNode = currentClickedNode.Parent ?? currentClickedNode;
                 if (currentNode != lastCheckedNode)
                 {
                     lastCheckedNode.Checked = false;
