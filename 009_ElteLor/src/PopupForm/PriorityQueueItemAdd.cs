@@ -359,6 +359,7 @@ namespace ElteLor.PopupForm
                     _searchType = SearchType.SearchEmail;
                 }
             }
+            catch (Exception ex) { Errors.Show(ex); }
             finally
             {
                 labelLoading.Visible = false;

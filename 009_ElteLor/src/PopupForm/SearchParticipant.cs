@@ -515,6 +515,7 @@ namespace ElteLor.PopupForm
                     advTreeSearchResult.Nodes.Sort();
                 }
             }
+            catch (Exception ex) { Errors.Show(ex); }
             finally
             {
                 labelLoading.Visible = false;
