@@ -403,19 +403,22 @@ namespace ElteLor.PanelContainer
                     SafeNativeMethods.ScreenToClient(_outlookWindow, ref MiddleTmpPoint);
                     SafeNativeMethods.POINT NaviTmpPoint = new SafeNativeMethods.POINT(NavagationRect.Left, NavagationRect.Top);
                     SafeNativeMethods.ScreenToClient(_outlookWindow, ref NaviTmpPoint);
+                    // A release above the queue's top or below the navigation area counts as one
+                    // at that edge, so neither the queue nor the middle panel gets a negative height.
+                    int releaseY = Math.Max(QueuePanelContainer.Top + _expandableSplitter.Height, Math.Min(e.Y, NaviTmpPoint.Y + NavagationRect.Height));
                     int resizeheight = 0;
                     // The new queue height is the old height minus how far the release point sits
                     // above the splitter's bottom edge. Example: panel 244, splitter top 244,
                     // height 5, release at Y 200 gives 244 - (249 - 200) = 195.
-                    resizeheight = QueuePanelContainer.Height - (_expandableSplitter.Top + _expandableSplitter.Height - e.Y);
+                    resizeheight = QueuePanelContainer.Height - (_expandableSplitter.Top + _expandableSplitter.Height - releaseY);
                     // The middle panel grows by the same amount the queue shrinks, so the two
                     // heights together stay constant. Example: a 400 panel with a release at Y 200
                     // under a splitter ending at 249 becomes 449.
-                    int resizeBoxHeight = (MiddleParentPanelRect.Height + (_expandableSplitter.Top + _expandableSplitter.Height - e.Y));
+                    int resizeBoxHeight = (MiddleParentPanelRect.Height + (_expandableSplitter.Top + _expandableSplitter.Height - releaseY));
                     int remainwidth = MiddleTmpPoint.X;
                     // The middle panel's new top is the release point itself, in host client
                     // coordinates.
-                    int remaintop = e.Y;
+                    int remaintop = releaseY;
 
                     IntPtr HWND_TOPMOST = new IntPtr(-1);
                     IntPtr HWND_TOP = new IntPtr(0);
