@@ -878,13 +878,21 @@ namespace EvveNex.AnalyzeService
         /// 分析
         /// </summary>
         /// <param name="analyzeType"></param>
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.Synchronized)]
         public void Analyze(StructAnalyzes.AnalyzeType analyzeType)
         {
             
             try
             {
-                // A fresh BackgroundWorker is created per run and replaces the reference, so
-                // IsBusy checks elsewhere always see the most recent run only.
+                // A request that comes while this worker's run is going on starts when that run
+                // completes, so the run keeps its worker and reports its own type.
+                if (backgroundWorker != null && backgroundWorker.IsBusy)
+                {
+                    backgroundWorker.RunWorkerCompleted += delegate { Analyze(analyzeType); };
+                    return;
+                }
+                // A fresh BackgroundWorker is created per run and replaces the finished one's
+                // reference.
                 backgroundWorker = new BackgroundWorker();
                 backgroundWorker.WorkerReportsProgress = true;
                 backgroundWorker.WorkerSupportsCancellation = true;

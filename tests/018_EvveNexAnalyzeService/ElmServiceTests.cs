@@ -140,6 +140,24 @@ namespace Tests
         }
 
         [Fact]
+        public void AMailRequestedWhileASentMailIsAnalysedRunsAfterIt()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                string sent = MailboxStore.Mailbox.Hex("Sent Items/s1.eml"), shown = MailboxStore.Mailbox.Hex("Inbox/a2.eml");
+                run.Start();
+                client.Send("RQ0501", sent, run.Box.Mailbox.StoreID);
+                client.Send("RQ05", shown, run.Box.Mailbox.StoreID);
+                // The sent mail's run ends as itself, then the shown mail's run goes.
+                Assert.Equal("AutoSend", ((object[])client.Next("RP06").CommondParas)[0]);
+                client.Next("RP07");
+                client.Next("RP07");
+                Assert.Equal(new[] { sent, shown }.OrderBy(x => x), run.Stored().OrderBy(x => x));
+            }
+        }
+
+        [Fact]
         public void NewMailsListedForAnalysisAreStoredAndTakenOffTheList()
         {
             using (var run = new ServiceRun())
