@@ -53,6 +53,8 @@ namespace EvveNex.AnalyzeService
                     // Free and Analyzing both clear the stop flag; only Pasue sets it. The client
                     // tells the states apart by RP10, RP11 and RP12.
                     case AnalyzeServiceWorkState.Free:
+                        // A free service has nothing paused, so a run that a pause caught goes on.
+                        AnalyzeBackgroundWorker.CancelSuspendAsync();
                         RegisterUtils.SetElmAnalyzingStop(false);
                         _log.Info(@"Sevice Send Command RP10 Service State Free");
                         _commandTransmitter.SendCommand("RP10", null);
@@ -958,7 +960,13 @@ namespace EvveNex.AnalyzeService
             {
                 _log.Info(@"Start BackgroundWorker");
                 //初始化线程同步标记 分析开始时 肯定是不能中断的
-                _suspensionPending = false;
+                // Monitor and single-mail runs leave the shared flag, so one that starts while a
+                // manual analysis is paused does not resume it.
+                EnumAnalyzes.AnalyzeType startedType = ((StructAnalyzes.AnalyzeType)e.Argument).Type;
+                if (startedType != EnumAnalyzes.AnalyzeType.AutoReceived && startedType != EnumAnalyzes.AnalyzeType.AutoSend && startedType != EnumAnalyzes.AnalyzeType.OnlyOneEmail)
+                {
+                    _suspensionPending = false;
+                }
 
                 // The cast matches the struct passed to RunWorkerAsync. A different payload throws
                 // and is only logged.

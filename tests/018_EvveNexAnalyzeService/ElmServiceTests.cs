@@ -158,6 +158,29 @@ namespace Tests
         }
 
         [Fact]
+        public void APausedAnalysisStaysPausedWhenAMonitorRequestComes()
+        {
+            using (var run = new ServiceRun())
+            using (var client = new TestClient())
+            {
+                // Twenty more mails, so that the pause comes while the analysis goes on.
+                for (int i = 0; i < 20; i++) run.Mail("Inbox", "p" + i, "Alice <alice@client.example>", "Me <me@home.example>", "Note " + i, "Wed, 3 Jun 2026 09:00:00 +0000", "BQIDBAUGBwgJCgsMDQ4PEBESEx" + (char)('A' + i) + "V");
+                run.Start();
+                client.Send("RQ03");
+                client.Next("RPF0102");
+                client.Send("RQ06");
+                client.Next("RP12");
+                // A sent mail's run goes on during the pause; the full analysis waits for RQ07.
+                client.Send("RQ0501", MailboxStore.Mailbox.Hex("Sent Items/s1.eml"), run.Box.Mailbox.StoreID);
+                Assert.Equal("AutoSend", ((object[])client.Next("RP06").CommondParas)[0]);
+                System.Threading.Thread.Sleep(2000);
+                Assert.Empty(client.All("RP06"));
+                client.Send("RQ07");
+                Assert.Equal("FullAnalyze", ((object[])client.Next("RP06").CommondParas)[0]);
+            }
+        }
+
+        [Fact]
         public void NewMailsListedForAnalysisAreStoredAndTakenOffTheList()
         {
             using (var run = new ServiceRun())
