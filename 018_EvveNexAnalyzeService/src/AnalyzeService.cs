@@ -959,18 +959,17 @@ namespace EvveNex.AnalyzeService
             try
             {
                 _log.Info(@"Start BackgroundWorker");
-                //初始化线程同步标记 分析开始时 肯定是不能中断的
-                // Monitor and single-mail runs leave the shared flag, so one that starts while a
-                // manual analysis is paused does not resume it.
-                EnumAnalyzes.AnalyzeType startedType = ((StructAnalyzes.AnalyzeType)e.Argument).Type;
-                if (startedType != EnumAnalyzes.AnalyzeType.AutoReceived && startedType != EnumAnalyzes.AnalyzeType.AutoSend && startedType != EnumAnalyzes.AnalyzeType.OnlyOneEmail)
-                {
-                    _suspensionPending = false;
-                }
-
                 // The cast matches the struct passed to RunWorkerAsync. A different payload throws
                 // and is only logged.
                 StructAnalyzes.AnalyzeType analyzeType = (StructAnalyzes.AnalyzeType)e.Argument;
+
+                //初始化线程同步标记 分析开始时 肯定是不能中断的
+                // Monitor and single-mail runs leave the shared flag, so one that starts while a
+                // manual analysis is paused does not resume it.
+                if (analyzeType.Type != EnumAnalyzes.AnalyzeType.AutoReceived && analyzeType.Type != EnumAnalyzes.AnalyzeType.AutoSend && analyzeType.Type != EnumAnalyzes.AnalyzeType.OnlyOneEmail)
+                {
+                    _suspensionPending = false;
+                }
 
                 if (analyzeType.Type == EnumAnalyzes.AnalyzeType.SimpleAnalyze)
                 {
