@@ -249,14 +249,7 @@ namespace ElteLor.PopupForm
 
         private void btnSearchEmail_Click(object sender, System.EventArgs e)
         {
-            try
-            {
-                DoSearchEmail();          
-            }
-            catch (Exception ex)
-            {
-                Errors.Show(ex);
-            }
+            DoSearchEmail();
         }
 
         /// <summary>
